@@ -1,0 +1,26 @@
+// The start: plays the host's part. It builds the logo scene, runs it, and builds each level the game asks
+// for, printing what happens. Prefs are saved beside the program, so a second run takes the later-launch route.
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main()
+	{
+		Host.Reset();
+		Host.PrefsFile(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
+		Host.OnLevel(1, Scena.Strip);
+		Host.Level(0);
+		Host.Build(Scena.Logo);
+		Host.Run(8);
+		// The comic strip: a tap on the picture plays the next panel, until the menu loads.
+		for (int i = 0; i < 10 && Host.LoadedLevel == 1; i++)
+		{
+			Scena.Tapni(GameObject.Find("Ostalo"));
+			Console.WriteLine("[host] tapped the comic strip");
+		}
+		PlayerPrefs.Save();
+		Console.WriteLine("[host] now in level " + Host.LoadedLevel + (Host.LoadedLevel == 2 ? " (menu)" : ""));
+	}
+}
