@@ -11,6 +11,7 @@ public static class Program
 		Host.Reset();
 		Host.PrefsFile(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
 		Host.OnLevel(1, Scena.Strip);
+		Host.OnLevel(2, delegate { Scena.Meni(); });
 		Host.Level(0);
 		Host.Build(Scena.Logo);
 		Host.Run(8);
@@ -20,7 +21,11 @@ public static class Program
 			Scena.Tapni(GameObject.Find("Ostalo"));
 			Console.WriteLine("[host] tapped the comic strip");
 		}
+		Host.Run(1);
+		foreach (string ekran in new string[] { "PrviEkran", "DrugiEkran", "CetvrtiEkran", "FacebookEkran", "GoogleEkran" })
+			if (GameObject.Find(ekran) != null) Console.WriteLine("[host] screen open: " + ekran);
+		Console.WriteLine("[host] lives on the heart: " + GameObject.Find("ZivotiSrce").GetComponent<TextMesh>().text);
+		Console.WriteLine("[host] the activity was asked: " + string.Join(", ", Host.ActivityCalls.ConvertAll(p => p.Key)));
 		PlayerPrefs.Save();
-		Console.WriteLine("[host] now in level " + Host.LoadedLevel + (Host.LoadedLevel == 2 ? " (menu)" : ""));
 	}
 }

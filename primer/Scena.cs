@@ -34,18 +34,25 @@ public static class Scena
 		return c;
 	}
 
-	/// <summary>A script on a new object; each of its public object, sound and text fields left empty gets
-	/// an object of its own, named after the field, under the script's object.</summary>
-	public static T Skripta<T>(string ime, GameObject roditelj = null) where T : MonoBehaviour, new()
+	/// <summary>A script on a new object, its fields filled as Popuni does unless popuni is false.</summary>
+	public static T Skripta<T>(string ime, GameObject roditelj = null, bool popuni = true) where T : MonoBehaviour, new()
 	{
-		GameObject go = Objekat(ime, roditelj);
-		T s = go.AddComponent<T>();
-		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+		T s = Objekat(ime, roditelj).AddComponent<T>();
+		if (popuni) Popuni(s);
+		return s;
+	}
+
+	/// <summary>Each public object, sound and text field of the script left empty gets an object of its own,
+	/// named after the field, under the script's object.</summary>
+	public static T Popuni<T>(T s) where T : MonoBehaviour
+	{
+		foreach (FieldInfo f in s.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
-			if (f.GetValue(s) != null && !(f.GetValue(s) is Object && (Object)f.GetValue(s) == null)) continue;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(s, Objekat(f.Name, go));
-			else if (f.FieldType == typeof(AudioSource)) f.SetValue(s, Objekat(f.Name, go).AddComponent<AudioSource>());
-			else if (f.FieldType == typeof(TextMesh)) f.SetValue(s, Objekat(f.Name, go).AddComponent<TextMesh>());
+			object v = f.GetValue(s);
+			if (v != null && !(v is Object && (Object)v == null)) continue;
+			if (f.FieldType == typeof(GameObject)) f.SetValue(s, Objekat(f.Name, s.gameObject));
+			else if (f.FieldType == typeof(AudioSource)) f.SetValue(s, Objekat(f.Name, s.gameObject).AddComponent<AudioSource>());
+			else if (f.FieldType == typeof(TextMesh)) f.SetValue(s, Objekat(f.Name, s.gameObject).AddComponent<TextMesh>());
 		}
 		return s;
 	}
@@ -84,5 +91,47 @@ public static class Scena
 		GameObject skip = Objekat("Skip");
 		strip.SkipDugme = Dugme("DugmeSkip", skip, 0, 0, 0, 1.5f);
 		Dugme("Ostalo", null, 0, 0, 0, 40);
+	}
+
+	/// <summary>The menu scene's first objects: the bridge, the menu sounds, the start-up routing and the
+	/// screens it opens (the main screen with its script, the others hidden).</summary>
+	public static GlavnaPrviMeni Meni()
+	{
+		Kamera();
+		Komunikacija komunikacija = Skripta<Komunikacija>("Komunikacija", null, false);
+		komunikacija.PrvaScena = true;
+		ZvuciPrviMeni zvuci = Skripta<ZvuciPrviMeni>("Zvuci");
+		zvuci.ZvuciSvi = new AudioSource[4];
+		for (int i = 0; i < 4; i++) zvuci.ZvuciSvi[i] = Objekat("Zvuk" + i, zvuci.gameObject).AddComponent<AudioSource>();
+		GlavnaPrviMeni meni = Skripta<GlavnaPrviMeni>("GlavnaPrviMeni", null, false);
+		Ekran1 prvi = Skripta<Ekran1>("PrviEkran", null, false);
+		meni.PrviEkran = prvi.gameObject;
+		Popuni(meni);
+		foreach (GameObject ekran in new GameObject[] { meni.PrviEkran, meni.DrugiEkran, meni.TreciEkran, meni.CetvrtiEkran,
+			meni.FacebookEkran, meni.GoogleEkran, meni.JeziciEkran })
+		{
+			ekran.transform.parent = null;
+			ekran.SetActive(false);
+		}
+		prvi.ZvukGame = zvuci.gameObject;
+		prvi.KomunikacijaGame = komunikacija.gameObject;
+		prvi.DrugiEkran = meni.DrugiEkran;
+		Popuni(prvi);
+		foreach (GameObject ekran in new GameObject[] { prvi.SettingsEkran, prvi.LeaderBoardEkran, prvi.CreditsEkran,
+			prvi.EkranGledajVideoDaDobijesZivot, prvi.EkranNemaVideoOglasa, prvi.EkranNijeOnline })
+		{
+			ekran.transform.parent = null;
+			ekran.SetActive(false);
+		}
+		komunikacija.PrviEkran = prvi.gameObject;
+		komunikacija.DrugiEkran = meni.DrugiEkran;
+		komunikacija.FacebookEkran = meni.FacebookEkran;
+		komunikacija.GoogleEkran = meni.GoogleEkran;
+		komunikacija.SettingsEkran = prvi.SettingsEkran;
+		komunikacija.LeaderBoardEkran = prvi.LeaderBoardEkran;
+		komunikacija.EkranNemaVideoOglasa = prvi.EkranNemaVideoOglasa;
+		komunikacija.EkranNijeOnline = prvi.EkranNijeOnline;
+		komunikacija.TimeGame = Objekat("TimeGame");
+		return meni;
 	}
 }
