@@ -1,4 +1,7 @@
-// The engine's state is global: tests run one at a time, each from a clean engine.
+// The engine's state is global: tests run one at a time, each from a clean engine and with the game's static
+// fields as a fresh launch has them.
+using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,5 +13,11 @@ public abstract class Osnova
 	{
 		Host.Reset();
 		Host.Echo(false);
+		foreach (Type t in typeof(Logo).Assembly.GetTypes())
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
+			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+		}
 	}
 }
