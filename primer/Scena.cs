@@ -42,19 +42,36 @@ public static class Scena
 		return s;
 	}
 
-	/// <summary>Each public object, sound and text field of the script left empty gets an object of its own,
-	/// named after the field, under the script's object.</summary>
+	/// <summary>Each public object, sound, text or particle field of the script left empty gets an object of its
+	/// own, named after the field, under the script's object; an empty array of those gets 30.</summary>
 	public static T Popuni<T>(T s) where T : MonoBehaviour
 	{
 		foreach (FieldInfo f in s.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			object v = f.GetValue(s);
-			if (v != null && !(v is Object && (Object)v == null)) continue;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(s, Objekat(f.Name, s.gameObject));
-			else if (f.FieldType == typeof(AudioSource)) f.SetValue(s, Objekat(f.Name, s.gameObject).AddComponent<AudioSource>());
-			else if (f.FieldType == typeof(TextMesh)) f.SetValue(s, Objekat(f.Name, s.gameObject).AddComponent<TextMesh>());
+			if (v != null && !(v is Object && (Object)v == null) && !(v is System.Array && ((System.Array)v).Length == 0)) continue;
+			System.Type tip = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+			if (Deo(tip, null, null) == null) continue;
+			if (!f.FieldType.IsArray) { f.SetValue(s, Deo(tip, f.Name, s.gameObject)); continue; }
+			System.Array niz = System.Array.CreateInstance(tip, 30);
+			for (int i = 0; i < niz.Length; i++) niz.SetValue(Deo(tip, f.Name + i, s.gameObject), i);
+			f.SetValue(s, niz);
 		}
 		return s;
+	}
+
+	// A new object for a field of that type (null without a name: only says whether the type is filled).
+	static object Deo(System.Type tip, string ime, GameObject roditelj)
+	{
+		if (tip != typeof(GameObject) && tip != typeof(Transform) && tip != typeof(AudioSource) && tip != typeof(TextMesh)
+			&& tip != typeof(ParticleSystem)) return null;
+		if (ime == null) return tip;
+		GameObject go = Objekat(ime, roditelj);
+		if (tip == typeof(GameObject)) return go;
+		if (tip == typeof(Transform)) return go.transform;
+		if (tip == typeof(AudioSource)) return go.AddComponent<AudioSource>();
+		if (tip == typeof(TextMesh)) return go.AddComponent<TextMesh>();
+		return go.AddComponent<ParticleSystem>();
 	}
 
 	/// <summary>Screen point of a world position, as the main camera sees it.</summary>
