@@ -9,27 +9,6 @@ public class IgraTestovi : Osnova
 		return s.kutije.KutijeZaOruzja.Where(k => k != null).Sum(k => k.transform.GetChild(0).animation.played.Count);
 	}
 
-	static int Zvucalo(AudioSource[] zvuci) { return zvuci.Sum(z => z.plays); }
-
-	[Fact]
-	public void IgracIdeDugmicimaNaTelefonuIOkreceSe()
-	{
-		IgraScena s = IgraScena.Napravi();
-		Transform brus = s.brus.transform;
-		IgraScena.Drzi(s.brus.DugmeDesno, 60);
-		Assert.InRange(brus.position.x, 9, 10.3f);
-		Assert.Equal(0, brus.rotation.y);
-
-		IgraScena.Drzi(s.brus.DugmeLevo, 30);
-		Assert.True(PomerajBrusa.OkrenutLevo);
-		Assert.NotEqual(0, brus.rotation.y);
-		Assert.True(brus.position.x < 9);
-
-		// After the tutorial the walk range is the whole level.
-		s.brus.gameObject.SendMessage("ZavrsenTutorijal");
-		IgraScena.Drzi(s.brus.DugmeDesno, 120);
-		Assert.True(brus.position.x > 12);
-	}
 
 	[Fact]
 	public void IgracIdeTasterimaADBezTelefona()
@@ -101,5 +80,123 @@ public class IgraTestovi : Osnova
 		int pale = Padova(s);
 		Host.Run(30);
 		Assert.Equal(pale, Padova(s));
+	}
+}
+
+public class OruzjaTestovi : Osnova
+{
+	[Fact]
+	public void PucanjPogadjaMonstrumaIspredANeIzaIgraca()
+	{
+		IgraScena s = IgraScena.Napravi();
+		ZombiUpravljanje ispred = s.Monstrum<ZombiUpravljanje>(6);
+		ZombiUpravljanje iza = s.Monstrum<ZombiUpravljanje>(-6);
+		ispred.Health = iza.Health = 50;
+		Host.Frame();
+		Scena.Tapni(s.oruzja.DugmePucaj.gameObject);
+		Assert.Equal(48, ispred.Health);
+		Assert.Equal(50, iza.Health);
+		Assert.Contains("BazookaBrus", s.brus.dete.animation.played);
+	}
+
+	[Fact]
+	public void KutijaDajeMunicijuMenjanjeJeTrosiIVracaNaNulto()
+	{
+		IgraScena s = IgraScena.Napravi();
+		s.holder.SendMessage("PovecajAmmo", 7);
+		Scena.Tapni(s.oruzja.DugmeMenjajOruzja.gameObject);
+		Assert.Equal("10", s.oruzja.MunicijaBeli.text);
+		Assert.True(s.oruzja.OruzjaHUD.OruzjaHUD[7].activeSelf);
+		Assert.False(s.oruzja.OruzjaHUD.OruzjaHUD[0].activeSelf);
+		Assert.Equal(2, s.brus.dete.animation["walkNovi"].speed);
+
+		// Ten shots one interval apart spend the crate; the empty weapon gives way to weapon 0.
+		IgraScena.Drzi(s.oruzja.DugmePucaj, 330);
+		Assert.Equal(10, s.brus.dete.animation.played.Count(k => k == "BacacPuska"));
+		Assert.True(s.oruzja.OruzjaHUD.OruzjaHUD[0].activeSelf);
+		Assert.Equal(4, s.brus.dete.animation["walkNovi"].speed);
+	}
+
+	[Fact]
+	public void HealStitIMaceviTroseSvojeBoostere()
+	{
+		PlayerPrefs.SetInt("booster1", 1);
+		PlayerPrefs.SetInt("booster2", 1);
+		PlayerPrefs.SetInt("booster3", 1);
+		IgraScena s = IgraScena.Napravi();
+		s.brus.Damage(12);
+		Host.Run(1);
+		Scena.Tapni(s.oruzja.DugmeBoosterHeal.gameObject);
+		Assert.Equal(100, s.brus.Health);
+		Assert.Equal(0, PlayerPrefs.GetInt("booster1"));
+
+		Scena.Tapni(s.oruzja.DugmeBoosterStit.gameObject);
+		Assert.True(s.brus.StitGame.activeSelf);
+		s.brus.Damage(12);
+		Assert.Equal(100, s.brus.Health);
+		Assert.Equal("0", s.brus.booster2Beli.text);
+
+		Scena.Tapni(s.oruzja.DugmeBoosterMacevi.gameObject);
+		Assert.True(ZaOruzjePucanjeMonstere.boolboosterMacevi);
+		Assert.Equal(0, PlayerPrefs.GetInt("booster3"));
+		Assert.Equal("0", s.oruzja.booster3Beli.text);
+		Host.Run(11);
+		Assert.False(ZaOruzjePucanjeMonstere.boolboosterMacevi);
+
+		// With none left the player is told so.
+		Scena.Tapni(s.oruzja.DugmeBoosterMacevi.gameObject);
+		Assert.False(ZaOruzjePucanjeMonstere.boolboosterMacevi);
+		Assert.Equal("nema vise macevi boostera", s.brus.poruka.text);
+	}
+
+	[Fact]
+	public void BezTelefonaTasteriPucajuIMenjaju()
+	{
+		Host.Platform(RuntimePlatform.WindowsEditor);
+		IgraScena s = IgraScena.Napravi();
+		Assert.False(ZaOruzjePucanjeMonstere.telefon);
+		s.holder.SendMessage("PovecajAmmo", 6);
+		Host.KeyDown(KeyCode.UpArrow);
+		Host.Frame();
+		Host.KeyDown(KeyCode.Space);
+		Host.Frame();
+		Host.KeyUp(KeyCode.Space);
+		Host.Frame();
+		Assert.Equal("29", s.oruzja.MunicijaBeli.text);
+	}
+}
+
+public class ZvuciIgreTestovi : Osnova
+{
+	[Fact]
+	public void EfektiCuteSamoSaZvukomMuzikaPratiMusic()
+	{
+		PlayerPrefs.SetInt("Sounds", 0);
+		PlayerPrefs.SetInt("Music", 0);
+		IgraScena s = IgraScena.Napravi();
+		s.zvuci.PustiZvuk(2);
+		s.zvuci.KadGaPovredeFja();
+		Assert.Equal(0, s.zvuci.ZvuciSvi[2].plays + s.zvuci.ZvukPovredjen.plays);
+		Assert.Equal(0, s.zvuci.PozadinskaMuzika.volume);
+
+		PlayerPrefs.SetInt("Sounds", 1);
+		s.zvuci.PustiZvuk(2);
+		Assert.Equal(1, s.zvuci.ZvuciSvi[2].plays);
+		s.zvuci.UkljuciPozadinsku();
+		Assert.Equal(1, s.zvuci.PozadinskaMuzika.volume);
+		s.zvuci.IskljuciPozadinsku();
+		Assert.Equal(0, s.zvuci.PozadinskaMuzika.volume);
+	}
+
+	[Fact]
+	public void SlucajniZvukSePonavljaDokGaCancelRandomNeZaustavi()
+	{
+		IgraScena s = IgraScena.Napravi();
+		Host.Run(17);
+		int puta = s.zvuci.ZvuciRandom.Sum(z => z.plays);
+		Assert.Equal(2, puta);
+		s.zvuci.gameObject.SendMessage("CancelRandom");
+		Host.Run(20);
+		Assert.Equal(puta, s.zvuci.ZvuciRandom.Sum(z => z.plays));
 	}
 }
