@@ -18,8 +18,8 @@ public static class Program
 		// The comic strip: a tap on the picture plays the next panel, until the menu loads.
 		for (int i = 0; i < 10 && Host.LoadedLevel == 1; i++)
 		{
+			Console.WriteLine("[host] tap on the comic strip");
 			Scena.Tapni(GameObject.Find("Ostalo"));
-			Console.WriteLine("[host] tapped the comic strip");
 		}
 		Host.Run(1);
 		foreach (string ekran in new string[] { "PrviEkran", "DrugiEkran", "CetvrtiEkran", "FacebookEkran", "GoogleEkran" })
