@@ -118,28 +118,18 @@ public static class Scena
 		Komunikacija komunikacija = Skripta<Komunikacija>("Komunikacija", null, false);
 		komunikacija.PrvaScena = true;
 		ZvuciPrviMeni zvuci = Skripta<ZvuciPrviMeni>("Zvuci");
-		zvuci.ZvuciSvi = new AudioSource[4];
-		for (int i = 0; i < 4; i++) zvuci.ZvuciSvi[i] = Objekat("Zvuk" + i, zvuci.gameObject).AddComponent<AudioSource>();
 		GlavnaPrviMeni meni = Skripta<GlavnaPrviMeni>("GlavnaPrviMeni", null, false);
 		Ekran1 prvi = Skripta<Ekran1>("PrviEkran", null, false);
 		meni.PrviEkran = prvi.gameObject;
 		Popuni(meni);
-		foreach (GameObject ekran in new GameObject[] { meni.PrviEkran, meni.DrugiEkran, meni.TreciEkran, meni.CetvrtiEkran,
-			meni.FacebookEkran, meni.GoogleEkran, meni.JeziciEkran })
-		{
-			ekran.transform.parent = null;
-			ekran.SetActive(false);
-		}
+		Sakrij(meni.PrviEkran, meni.DrugiEkran, meni.TreciEkran, meni.CetvrtiEkran, meni.FacebookEkran, meni.GoogleEkran,
+			meni.JeziciEkran);
 		prvi.ZvukGame = zvuci.gameObject;
 		prvi.KomunikacijaGame = komunikacija.gameObject;
 		prvi.DrugiEkran = meni.DrugiEkran;
 		Popuni(prvi);
-		foreach (GameObject ekran in new GameObject[] { prvi.SettingsEkran, prvi.LeaderBoardEkran, prvi.CreditsEkran,
-			prvi.EkranGledajVideoDaDobijesZivot, prvi.EkranNemaVideoOglasa, prvi.EkranNijeOnline })
-		{
-			ekran.transform.parent = null;
-			ekran.SetActive(false);
-		}
+		Sakrij(prvi.SettingsEkran, prvi.LeaderBoardEkran, prvi.CreditsEkran, prvi.EkranGledajVideoDaDobijesZivot,
+			prvi.EkranNemaVideoOglasa, prvi.EkranNijeOnline);
 		komunikacija.PrviEkran = prvi.gameObject;
 		komunikacija.DrugiEkran = meni.DrugiEkran;
 		komunikacija.FacebookEkran = meni.FacebookEkran;
@@ -150,5 +140,15 @@ public static class Scena
 		komunikacija.EkranNijeOnline = prvi.EkranNijeOnline;
 		komunikacija.TimeGame = Objekat("TimeGame");
 		return meni;
+	}
+
+	// Screens stand on their own in the scene, hidden until something opens them.
+	static void Sakrij(params GameObject[] ekrani)
+	{
+		foreach (GameObject ekran in ekrani)
+		{
+			ekran.transform.parent = null;
+			ekran.SetActive(false);
+		}
 	}
 }
