@@ -2,6 +2,7 @@
 // fields as a fresh launch has them.
 using System;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -17,7 +18,17 @@ public abstract class Osnova
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
-			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+			if (t.TypeInitializer != null) PonovoInicijalizuj(t);
 		}
+	}
+
+	// Invoking TypeInitializer does not run a type initializer again once it has run, so it is called from emitted code.
+	static void PonovoInicijalizuj(Type t)
+	{
+		DynamicMethod m = new DynamicMethod("Inicijalizuj" + t.Name, null, Type.EmptyTypes, t.Module, true);
+		ILGenerator il = m.GetILGenerator();
+		il.Emit(OpCodes.Call, t.TypeInitializer);
+		il.Emit(OpCodes.Ret);
+		m.Invoke(null, null);
 	}
 }
