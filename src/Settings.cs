@@ -41,12 +41,11 @@ public class Settings : MonoBehaviour
 	bool kliknuto;
 	
 	/// <summary>
-	/// Must list languages in flag-number order; it differs from the list in JeziciEkran at two
-	/// positions, so some saved names find no match here.
+	/// Must list languages in flag-number order, the same as the list in JeziciEkran.
 	/// </summary>
 	string[] Jezici = new string[] 
 	{"engleski","francuski","ruski","nemacki","spanski","portugalski","arapski","kineski",
-	"grcki","turski","koreanski","indonezanski","srpski","hrvatski","vietnamski","malezijski"};
+	"grcki","turski","italijanski","indonezanski","srpski","hrvatski","vijetnamski","malezijski"};
 	
 	/// <summary>
 	/// Runs on every activation so sign-in labels and the flag reflect changes made while the panel
