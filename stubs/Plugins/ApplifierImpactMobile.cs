@@ -16,7 +16,7 @@ public class ApplifierImpactMobile {
 	static string kljucNagrade = string.Empty;
 
 	/// <summary>
-	/// For tests: when true, a shown video is skipped: no video-completed call, only open and close.
+	/// For tests: when true, a shown video is skipped: the video-completed call says so (skipped true).
 	/// </summary>
 	public static bool PreskociVideo;
 
@@ -88,8 +88,8 @@ public class ApplifierImpactMobile {
 			otvoren();
 		if(videoPoceo != null)
 			videoPoceo();
-		if(!PreskociVideo && videoZavrsen != null)
-			videoZavrsen(kljucNagrade, false);
+		if(videoZavrsen != null)
+			videoZavrsen(kljucNagrade, PreskociVideo);
 		if(zatvoren != null)
 			zatvoren();
 	}
