@@ -524,8 +524,6 @@ namespace UnityEngine
 			{
 				copy = CopyTree(source, null, map);
 				copy.name = source.name + "(Clone)";
-				copy.transform.position = position;
-				copy.transform.rotation = rotation;
 				foreach (KeyValuePair<object, object> pair in map)
 				{
 					Component c = pair.Key as Component;
@@ -533,6 +531,9 @@ namespace UnityEngine
 					if (c is MonoBehaviour) CopyFields(c, (Component)pair.Value, map);
 					else ((Component)pair.Value).CopyFrom(c, map);
 				}
+				// After the copied transforms, which would put the copy back where the original is.
+				copy.transform.position = position;
+				copy.transform.rotation = rotation;
 			}
 			finally { Host.building--; }
 			if (copy.activeInHierarchy) LifeCycle.Activate(copy, true);
