@@ -228,6 +228,15 @@ public class ZaOruzjePucanjeMonstere : MonoBehaviour
 	}
 	
 	/// <summary>
+	/// After a revive (UmreoSkripta.Kupio sends it to this holder): the crates drop again. The
+	/// spawner's waves need nothing, they wait in scaled time, which stood still while dying.
+	/// </summary>
+	void NastaviNapad()
+	{
+		GameObject.Find("KontrolerZaOruzja").SendMessage("NastaviPadanje");
+	}
+	
+	/// <summary>
 	/// A crate of type k (1..10) adds that weapon's ammo; the current weapon stays.
 	/// </summary>
 	public void PovecajAmmo(int k)
