@@ -110,6 +110,9 @@ public class SkriptaZaOruzja : MonoBehaviour
 		
 		float vremeOlaksica=0.25f;
 		int promenaVerovatnocaSaOlaksicama=3;
+		// From here nivo is the row used for spawning odds and drop timing, one below the level's
+		// number that keys the easing count.
+		nivo-=1;
 		int nivoZaOlaksice=nivo+1;
 		
 		// Easing count for the level; each step moves 3 points of odds from columns 1, 3, 5 to the
@@ -126,10 +129,6 @@ public class SkriptaZaOruzja : MonoBehaviour
 			if(Verovatnoce[nivo,5]>7) {Verovatnoce[nivo,5]-=(duzinaStektraOlaksica*promenaVerovatnocaSaOlaksicama);Verovatnoce[nivo,6]+=(duzinaStektraOlaksica*promenaVerovatnocaSaOlaksicama);}
 			vremeizmedjudvekutije[nivo]-=(duzinaStektraOlaksica*vremeOlaksica);
 		}
-		
-		// From here nivo is the row used for spawning odds and drop timing, one below the row that
-		// was eased above.
-		nivo-=1;
 		
 		// The first slot sits 3 units inside the left bound; slots then run every 3 units while
 		// below the right bound.
