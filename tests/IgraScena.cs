@@ -16,6 +16,18 @@ public class IgraScena
 	public SkriptaZaOruzja kutije;
 	public UmreoSkripta umreo;
 	public GameObject hud, prefabi;
+	public InstancirajMonstere instanciraj;
+	public TutorialSkripta tutorijal;
+
+	/// <summary>The monster scripts of the 13 types, in type order (type = index + 1), and their endless pools.</summary>
+	public static readonly Type[] TipoviMonstera = { typeof(JajeKontroler), typeof(NekSkripta), typeof(ZombiUpravljanje),
+		typeof(OktopodKontroler), typeof(OsmookoUpravljanje), typeof(CetvororukiUpravljanje), typeof(BolegUpravljanje),
+		typeof(PaukKontroler), typeof(ZmijaUpravljanje), typeof(KiklopUpravljanje), typeof(KraljicaUpravljanje),
+		typeof(ParnaKontroler), typeof(DoktorUpravljanje) };
+	public static readonly string[] Tatkovi = { "TatkoZaEndless01jaje", "TatkoZaEndless02nek", "TatkoZaEndless03zombi",
+		"TatkoZaEndless04oktropod", "TatkoZaEndless05osmooko", "TatkoZaEndless06cetvororuki", "TatkoZaEndless07boleg",
+		"TatkoZaEndless08gusenica_pauk", "TatkoZaEndless09zmija", "TatkoZaEndless10kiklop", "TatkoZaEndless11kraljica",
+		"TatkoZaEndless12parna", "TatkoZaEndless13doktor" };
 
 	/// <summary>Builds the scene for level nivo with character karakter (1 Brus, 2 Stiven); a frame runs Start.</summary>
 	public static IgraScena Napravi(int nivo = 1, int karakter = 1)
@@ -25,6 +37,18 @@ public class IgraScena
 		IgraScena s = new IgraScena();
 		Host.Level(4);
 		Host.Build(delegate { s.Gradi(); });
+		Host.Frame();
+		return s;
+	}
+
+	/// <summary>As Napravi, with the tutorial object TutorialIOstalo; the crates stay off until it ends.</summary>
+	public static IgraScena SaTutorijalom(int nivo = 1)
+	{
+		PlayerPrefs.SetInt("nivo", nivo);
+		PlayerPrefs.SetInt("Karakter", 1);
+		IgraScena s = new IgraScena();
+		Host.Level(4);
+		Host.Build(delegate { s.Gradi(); s.GradiTutorijal(); });
 		Host.Frame();
 		return s;
 	}
@@ -47,6 +71,14 @@ public class IgraScena
 		kraj = holder.AddComponent<TestSkriptaZaKraj>();
 		oruzja = holder.AddComponent<ZaOruzjePucanjeMonstere>();
 		kraj.zvuci = zvuci;
+		// The spawner is off until the tutorial ends (TutorialSkripta.KrajTutorijala switches it on).
+		instanciraj = Scena.Skripta<InstancirajMonstere>("InstancirajMonstera", null, false);
+		instanciraj.TatkoNaSvi = holder;
+		instanciraj.PrefabMonstera = new GameObject[13];
+		for (int i = 0; i < 13; i++) instanciraj.PrefabMonstera[i] = NoviMonstrum(TipoviMonstera[i], prefabi).gameObject;
+		instanciraj.gameObject.SetActive(false);
+		kraj.InstancirajMonstera = instanciraj.gameObject;
+		foreach (string ime in Tatkovi) Scena.Objekat(ime);
 		oruzja.DugmePucaj = Scena.Dugme("DugmePucaj", hud, 10, -5).transform;
 		oruzja.DugmeMenjajOruzja = Scena.Dugme("DugmeMenjajOruzja", hud, 8, -5).transform;
 		oruzja.DugmeBoosterMacevi = Scena.Dugme("DugmeBoosterMacevi", hud, 2, -5).transform;
@@ -91,6 +123,7 @@ public class IgraScena
 		umreo.Brus = igrac;
 		umreo.MonsteriHolder = holder;
 		umreo.KomunikacijaGame = komunikacija.gameObject;
+		komunikacija.UmreoEkran = umreo.gameObject;
 		Scena.Popuni(umreo);
 		prefabi.SetActive(false);
 	}
@@ -107,6 +140,42 @@ public class IgraScena
 					((GameObject)f.GetValue(m)).AddComponent<ParticleSystem>();
 			m.transform.position = new Vector3(x, 0, 0);
 		});
+		return m;
+	}
+
+	void GradiTutorijal()
+	{
+		tutorijal = Scena.Skripta<TutorialSkripta>("TutorialIOstalo", null, false);
+		tutorijal.ObjekatZaInstanciranjeMonstera = instanciraj.gameObject;
+		tutorijal.ObjekatZaInstanciranjeOruzja = kutije.gameObject;
+		kutije.gameObject.SetActive(false);
+		tutorijal.ObjekatZaOruzjaPucanjeMonstere = holder;
+		tutorijal.Igrac = brus.gameObject;
+		tutorijal.TatkoNaOruzja = Scena.Objekat("TatkoNaOruzja").transform;
+		tutorijal.tutorialKutija = Scena.Objekat("TutorialKutija", prefabi);
+		Scena.Objekat("Pad", tutorijal.tutorialKutija);
+		ZombiUpravljanje zombi = (ZombiUpravljanje)NoviMonstrum(typeof(ZombiUpravljanje), prefabi);
+		zombi.Health = 2;
+		tutorijal.tutorialNeprijatelj = zombi.gameObject;
+		tutorijal.DugmeLevo = brus.DugmeLevo;
+		tutorijal.DugmeDesno = brus.DugmeDesno;
+		tutorijal.DugmePucaj = oruzja.DugmePucaj;
+		tutorijal.DugmeMenjajOruzja = oruzja.DugmeMenjajOruzja;
+		tutorijal.DugmeBoosterMacevi = oruzja.DugmeBoosterMacevi;
+		tutorijal.DugmeBoosterStit = oruzja.DugmeBoosterStit;
+		tutorijal.DugmeBoosterHeal = oruzja.DugmeBoosterHeal;
+		tutorijal.DugmeSkipTutorial = Scena.Dugme("DugmeSkipTutorial", hud, 10, 5);
+		Scena.Popuni(tutorijal);
+	}
+
+	/// <summary>A monster with the script tip under roditelj, its parts and effects made for its fields, Health 10.</summary>
+	public static MonoBehaviour NoviMonstrum(Type tip, GameObject roditelj)
+	{
+		MonoBehaviour m = (MonoBehaviour)typeof(Scena).GetMethod("Skripta").MakeGenericMethod(tip).Invoke(null, new object[] { tip.Name, roditelj, true });
+		foreach (FieldInfo f in tip.GetFields(BindingFlags.Public | BindingFlags.Instance))
+			if (f.FieldType == typeof(GameObject) && ((GameObject)f.GetValue(m)).GetComponent<ParticleSystem>() == null)
+				((GameObject)f.GetValue(m)).AddComponent<ParticleSystem>();
+		tip.GetField("Health").SetValue(m, 10);
 		return m;
 	}
 
