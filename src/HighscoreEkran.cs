@@ -273,7 +273,8 @@ public class HighscoreEkran : MonoBehaviour {
 
 	/// <summary>
 	/// On the first and third showing it offers the like or tweet prompt not yet done, in opposite
-	/// order; every other showing and once both are done goes to the failed screen.
+	/// order, and once both are done the rate prompt until rated; every other showing goes to the
+	/// failed screen.
 	/// </summary>
 	public void PrikaziTwFbRateReklame(){
 		if(brojPrikazivanja==3){
@@ -282,6 +283,9 @@ public class HighscoreEkran : MonoBehaviour {
 			}
 			else if (!Lajkovano){
 				LikeEkran.SetActive(true);
+			}
+			else if (!Rejtovano){
+				RateEkran.SetActive(true);
 			}
 			else{
 				StartCoroutine(Reklame());
@@ -294,6 +298,9 @@ public class HighscoreEkran : MonoBehaviour {
 			}
 			else if (!Tvitovano){
 				this.TweetEkran.SetActive(true);
+			}
+			else if (!Rejtovano){
+				RateEkran.SetActive(true);
 			}
 			else{
 				StartCoroutine(Reklame());

@@ -32,7 +32,7 @@ public class ProsaoNivoEkran : MonoBehaviour
 		
 		PlayerPrefs.SetInt("Olaksaj"+nivo,0);
 		
-		if(PlayerPrefs.GetString(string.Empty)=="arapski")
+		if(PlayerPrefs.GetString("SetovanJezik")=="arapski")
 		 NaslovText.text=nivo+" "+PlayerPrefs.GetString("LevelTekst"); 	        	
 		else NaslovText.text=PlayerPrefs.GetString("LevelTekst")+" "+nivo;
 		

@@ -116,7 +116,7 @@ public class RateEkran : MonoBehaviour
 	
 	IEnumerator Rate()
 	{
-		KomunikacijaGame.SendMessage("Tweet");
+		KomunikacijaGame.SendMessage("Rate");
 		yield return null;
 		
 		#if UNITY_ANDROID

@@ -51,8 +51,8 @@ public class UmreoSigurnoEkran : MonoBehaviour
 
 		}
 
-		// An empty key is read here, so this branch depends on whatever value is saved under it.
-		if (PlayerPrefs.GetString ("") == "arapski") {
+		// The language the player chose; Arabic puts the number first.
+		if (PlayerPrefs.GetString ("SetovanJezik") == "arapski") {
 			NaslovText.text = " Failed  " + nivo.ToString ()+" "+ PlayerPrefs.GetString("LevelTekst");
 				} else {
 						NaslovText.text = PlayerPrefs.GetString("LevelTekst") +" "+ nivo.ToString () + "  Failed ";

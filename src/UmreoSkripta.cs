@@ -383,7 +383,8 @@ public class UmreoSkripta : MonoBehaviour {
 
     /// <summary>
     /// On the 1st end screen the like prompt comes before the tweet one, on the 3rd the tweet comes
-    /// first, and on any other the result screen shows. The count goes up every call and is saved.
+    /// first, and once both are done the rate prompt until rated; on any other the result screen
+    /// shows. The count goes up every call and is saved.
     /// </summary>
     public void PrikaziTwFbRateReklame()
     {
@@ -398,6 +399,10 @@ public class UmreoSkripta : MonoBehaviour {
             else if (Lajkovano == false)
             {
                 LikeEkran.SetActive(true);
+            }
+            else if (Rejtovano == false)
+            {
+                RateEkran.SetActive(true);
             }
             else 
             {
@@ -414,6 +419,10 @@ public class UmreoSkripta : MonoBehaviour {
             else if (Tvitovano == false)
             {
                 TweetEkran.SetActive(true);
+            }
+            else if (Rejtovano == false)
+            {
+                RateEkran.SetActive(true);
             }
             else 
             {

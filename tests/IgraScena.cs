@@ -16,6 +16,7 @@ public class IgraScena
 	public SkriptaZaOruzja kutije;
 	public UmreoSkripta umreo;
 	public GameObject hud, prefabi;
+	public GameObject posle, pauza;
 
 	/// <summary>Builds the scene for level nivo with character karakter (1 Brus, 2 Stiven); a frame runs Start.</summary>
 	public static IgraScena Napravi(int nivo = 1, int karakter = 1)
@@ -93,6 +94,105 @@ public class IgraScena
 		umreo.KomunikacijaGame = komunikacija.gameObject;
 		Scena.Popuni(umreo);
 		prefabi.SetActive(false);
+	}
+
+	/// <summary>The level's end and the pause as UmreoEkran and the pause button reach them: the HUD score
+	/// (its editor text "0"), the screens after the level, hidden under SviEkraniPosle, the pause button
+	/// `Pauza` with its menu, and the tuning panels as the camera's fifth child.</summary>
+	public void Ekrani()
+	{
+		Host.Build(delegate
+		{
+			GameObject zvuk = zvuci.gameObject;
+			GameObject komunikacija = umreo.KomunikacijaGame;
+			kraj.ScoreExperience.text = "0";
+			umreo.Experience = kraj.ScoreExperience;
+			umreo.HUD = hud;
+			komunikacija.GetComponent<Komunikacija>().UmreoEkran = umreo.gameObject;
+			posle = Scena.Objekat("SviEkraniPosle");
+			umreo.SviEkraniPosle = posle;
+			ProsaoNivoEkran prosao = Ekran<ProsaoNivoEkran>("ProsaoEkran", "ContinueDugme", "RestartDugme", "LevelsDugme");
+			UmreoSigurnoEkran nije = Ekran<UmreoSigurnoEkran>("NijeProsaoEkran", "RestartDugme", "LevelsDugme");
+			HighscoreEkran rekord = Ekran<HighscoreEkran>("HighScoreEkran", "ContinueDugme", "xDugme", "FacebookDugme");
+			TweetEkran tvit = Ekran<TweetEkran>("TweetEkran", "TweetDugme", "NoTnxDugme", "xDugme");
+			FacebookLike lajk = Ekran<FacebookLike>("LikeEkran", "LikeDugme", "NoTnxDugme", "xDugme");
+			RateEkran rejt = Ekran<RateEkran>("RateEkran", "RateDugme", "NoTnxDugme", "xDugme");
+			OtkljucanStiven stiven = Ekran<OtkljucanStiven>("EkranDaJeOtkljucanStiven", "xDugmeStiven");
+			prosao.ContinueDugme = prosao.transform.GetChild(0).gameObject;
+			prosao.EkranDaJeOtkljucanStiven = stiven.gameObject;
+			stiven.ProsaoNivoEkran = prosao.gameObject;
+			prosao.ZvukGame = nije.ZvukGame = rekord.ZvukGame = tvit.ZvukGame = lajk.ZvukGame = rejt.ZvukGame = stiven.ZvukGame = zvuk;
+			umreo.ProsaoEkran = rekord.ProsaoLevelEkran = tvit.ProsaoEkran = lajk.ProsaoEkran = rejt.ProsaoEkran = prosao.gameObject;
+			umreo.NijeProsaoEkran = rekord.NijeProsaoEkran = tvit.NijeProsaoEkran = lajk.NijeProsaoEkran = rejt.NijeProsaoEkran = nije.gameObject;
+			umreo.HighScoreEkran = rekord.gameObject;
+			umreo.TweetEkran = rekord.TweetEkran = tvit.gameObject;
+			umreo.LikeEkran = rekord.LikeEkran = lajk.gameObject;
+			umreo.RateEkran = rekord.RateEkran = rejt.gameObject;
+			rekord.Brus = brus.gameObject;
+			rekord.MonsteriSvi = holder;
+			foreach (MonoBehaviour e in new MonoBehaviour[] { prosao, nije, rekord, tvit, lajk, rejt, stiven })
+			{
+				Scena.Popuni(e);
+				e.gameObject.SetActive(false);
+			}
+
+			OtvoriPauzu otvori = Scena.Skripta<OtvoriPauzu>("Pauza", null, false);
+			pauza = otvori.gameObject;
+			Scena.Dugme("PauzaDugme6", pauza, 10, 5);
+			PauseMenu meni = Scena.Skripta<PauseMenu>("PauseMenu", pauza, false);
+			string[] dugmad = { "ResumeDugme", "RestartDugme", "MainMenuDugme", "SettingsDugme", "xDugme5", "ZPodesavanjaDugme" };
+			for (int i = 0; i < dugmad.Length; i++) Scena.Dugme(dugmad[i], meni.gameObject, 3 * i - 7.5f, 2, -1, 1.5f);
+			otvori.Dete = meni.gameObject;
+			meni.SoundHolder = zvuk;
+			meni.KomunikacijaGame = komunikacija;
+			meni.Settings = Scena.Objekat("Settings", null, false);
+			umreo.Pauza = umreo.HolderZaPauzu = pauza;
+
+			GameObject kamera = Camera.main.gameObject;
+			for (int i = 0; i < 4; i++) Scena.Objekat("KameraDeo" + i, kamera);
+			TestTempMatematika podesavanja = Scena.Skripta<TestTempMatematika>("PodesavanjaTest", kamera, false);
+			podesavanja.OsnovniHolder = Scena.Objekat("OsnovniHolder", podesavanja.gameObject);
+			podesavanja.DugmePodesavanjaOruzja = Scena.Dugme("DugmePodesavanjaOruzja", podesavanja.OsnovniHolder, -3, 0).transform;
+			podesavanja.DugmePodesavanjaMonstera = Scena.Dugme("DugmePodesavanjaMonstera", podesavanja.OsnovniHolder, 0, 0).transform;
+			podesavanja.DugmeClosePodesavanja = Scena.Dugme("DugmeClosePodesavanja", podesavanja.gameObject, 3, 0).transform;
+			podesavanja.PauzaHolder = meni.gameObject;
+			Scena.Popuni(podesavanja);
+			podesavanja.HolderPodesavanjaOruzja.SetActive(false);
+			podesavanja.HolderPodesavanjaMonstera.SetActive(false);
+			podesavanja.gameObject.SetActive(false);
+			meni.gameObject.SetActive(false);
+		});
+	}
+
+	// A screen after the level with its buttons in a row.
+	T Ekran<T>(string ime, params string[] dugmad) where T : MonoBehaviour, new()
+	{
+		T e = Scena.Skripta<T>(ime, posle, false);
+		for (int i = 0; i < dugmad.Length; i++) Scena.Dugme(dugmad[i], e.gameObject, 4 * i - 4, -2, -1, 1.5f);
+		return e;
+	}
+
+	/// <summary>Prati on the camera, which hangs under the holder that shakes it and carries the HUD; the
+	/// left buttons in DugmiciSveLevo, the door `Vrata`.</summary>
+	public Prati KameraPrati()
+	{
+		Prati prati = null;
+		Host.Build(delegate
+		{
+			Transform kamera = Camera.main.transform;
+			kamera.parent = Scena.Objekat("KameraTresac").transform;
+			hud.transform.parent = kamera;
+			prati = kamera.gameObject.AddComponent<Prati>();
+			prati.Igrac = brus.gameObject;
+			prati.HealthCeo = health.gameObject;
+			prati.Vrata = Scena.Objekat("Vrata");
+			prati.DugmiciSveLevo = Scena.Objekat("DugmiciSveLevo", hud);
+			prati.DugmiciSveLevo.transform.position = new Vector3(-11, 0, 0);
+			brus.DugmeLevo.parent = brus.DugmeDesno.parent = prati.DugmiciSveLevo.transform;
+			prati.DugmiciSveDesno = Scena.Objekat("DugmiciSveDesno", hud);
+			Scena.Popuni(prati);
+		});
+		return prati;
 	}
 
 	/// <summary>A monster with script T, on the holder at x, its parts and effects made for its fields.</summary>
