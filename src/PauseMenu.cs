@@ -101,9 +101,10 @@ public class PauseMenu : MonoBehaviour
 						{
 							Time.timeScale=1;
 							
-							// Restart also costs a life but, unlike main menu, never checks for 0.
+							// Restart also costs a life; reaching 0 stores the refill time.
 							int bz=PlayerPrefs.GetInt("BrojZivota");
 							bz--;
+							if(bz==0) SacuvajSledeceVreme();
 							PlayerPrefs.SetInt("BrojZivota",bz);
                             GlavnaPrviMeni.UcitajSta = 3;
 							Application.LoadLevel(2);
