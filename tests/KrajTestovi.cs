@@ -216,6 +216,9 @@ public class KrajTestovi : Osnova
 		Assert.True(s.umreo.NijeProsaoEkran.activeInHierarchy);
 		// The easing count stops at 5.
 		Assert.Equal(5, PlayerPrefs.GetInt("Olaksaj3"));
+		Tapni("LevelsDugme");
+		Assert.Equal(2, Host.LoadedLevel);
+		Assert.Equal(2, GlavnaPrviMeni.UcitajSta);
 	}
 
 	[Fact]
