@@ -1,0 +1,171 @@
+// The menu scene beyond Scena.Meni(): the level picker, the character picker with the Stiven dialogs, the
+// pre-level screen with its dialogs, the info dialogs' scripts, the lives timer and the AdColony object. Each
+// button is a collider named as the scripts compare it; only one screen shows at a time, so rows repeat.
+using System;
+using UnityEngine;
+
+public static class MeniScena
+{
+	public static GlavnaPrviMeni Meni;
+	public static Ekran1 E1;
+	public static Ekran2 E2;
+	public static Ekran3 E3;
+	public static Ekran4 E4;
+	public static TimeSkripta Vreme;
+	public static ZvuciPrviMeni Zvuk;
+
+	public static void Izgradi() { Host.Build(Sve); }
+
+	static void Sve()
+	{
+		Meni = Scena.Meni();
+		E1 = Meni.PrviEkran.GetComponent<Ekran1>();
+		GameObject zvuk = E1.ZvukGame, kom = E1.KomunikacijaGame;
+		Zvuk = zvuk.GetComponent<ZvuciPrviMeni>();
+		Dugme(E1.PlayDugme, "Play", 0, 2);
+		Dugme(E1.FacebookDugme, "Facebook", 0, 0);
+		Dugme(E1.GoogleDugme, "Google+", 0, 0);
+		Red(Meni.PrviEkran, 4, "Settings", "MoreGames", "Leaderboard", "Credits", "Srce");
+		Skripta<EkranGledajVideoDaDobijesZivot>(E1.EkranGledajVideoDaDobijesZivot, -3, "OKEkranGledajVideoDaDobijesZivot",
+			"SlicicaSrculencaDugme", "UgasiDijalogEkranGledajVideoDaDobijesZivot");
+		Skripta<EkranNemaVideoOglasa>(E1.EkranNemaVideoOglasa, -4.5f, "OKEkranNemaVideoOglasa", "UgasiDijalogEkranNemaVideoOglasa");
+		Skripta<EkranNijeOnline>(E1.EkranNijeOnline, -6, "OKEkranNijeOnline", "UgasiDijalogEkranNijeOnline");
+
+		E2 = Meni.DrugiEkran.AddComponent<Ekran2>();
+		E2.PrviEkran = Meni.PrviEkran;
+		E2.TreciEkran = Meni.TreciEkran;
+		E2.LevoGranica = -24;
+		E2.Levels = Scena.Objekat("Levels", Meni.DrugiEkran);
+		E2.Levels.transform.position = new Vector3(0, -0.73f, 0);
+		E2.Nivoi = new GameObject[12];
+		E2.SliciceNivoi = new GameObject[12];
+		E2.CheckCmarCi = new GameObject[11];
+		for (int i = 0; i < 12; i++)
+		{
+			E2.Nivoi[i] = Scena.Dugme("Level" + (i + 1), E2.Levels, -7.5f + 3 * (i % 6) + (i < 6 ? 0 : 24), -0.73f, 0, 2);
+			E2.SliciceNivoi[i] = Scena.Objekat("Slicica", E2.Nivoi[i]);
+			if (i < 11) E2.CheckCmarCi[i] = Scena.Objekat("Check", E2.Nivoi[i], false);
+		}
+		Red(Meni.DrugiEkran, 4, "BackDugme", "StrelicaLevo", "StrelicaDesno");
+		Ekran(E2, zvuk, kom);
+
+		E3 = Meni.TreciEkran.AddComponent<Ekran3>();
+		E3.DrugiEkran = Meni.DrugiEkran;
+		E3.CetvrtiEkran = Meni.CetvrtiEkran;
+		EkranZaOtkljucavanjeStivena zakljucan = Scena.Skripta<EkranZaOtkljucavanjeStivena>("EkranZaStivenaLocked", null, false);
+		E3.EkranZaStivena = zakljucan.gameObject;
+		zakljucan.Ekran3 = Meni.TreciEkran;
+		zakljucan.ZvukGame = zvuk;
+		zakljucan.KomunikacijaGame = kom;
+		zakljucan.XDugme = Scena.Dugme("xDugme", zakljucan.gameObject, -7.5f, 1.5f).transform;
+		OtkljucanStevaPrvaScena otkljucan = Skripta<OtkljucanStevaPrvaScena>(Scena.Objekat("EkranZaStivenaUnlocked"), 1.5f,
+			"xDugmeStiven", "OKEkranZaStivenaUnlocked");
+		otkljucan.Ekran3 = Meni.TreciEkran;
+		otkljucan.ZvukGame = zvuk;
+		zakljucan.EkranzaOtkljucanogStivena = otkljucan.gameObject;
+		Scena.Popuni(zakljucan);
+		Dugme(zakljucan.UnlockNowDugme, "UnlockNowDugme", -10, 1.5f);
+		Scena.Dugme("OKDugmeStivenLocked", zakljucan.gameObject, -5, 1.5f);
+		zakljucan.gameObject.SetActive(false);
+		Red(Meni.TreciEkran, 4, "BackDugme", "BrusDugme", "StivenDugme");
+		Ekran(E3, zvuk, kom);
+		E3.OtkljucanoTekst.SetActive(false);
+
+		Meni.CetvrtiEkran.name = "Ekran4";
+		E4 = Meni.CetvrtiEkran.AddComponent<Ekran4>();
+		E4.TreciEkran = Meni.TreciEkran;
+		GameObject pred = Scena.Objekat("EkranPredReklame", null, false);
+		E4.EkranPredReklame = pred;
+		E4.SlicicaBoosterHealth = Scena.Objekat("SlicicaBoosterHealth", pred);
+		E4.SlicicaBoosterStit = Scena.Objekat("SlicicaBoosterStit", pred);
+		E4.SlicicaBoosterMacevi = Scena.Objekat("SlicicaBoosterMacevi", pred);
+		Red(pred, 1.5f, "UgasiDijalogDugme", "OKEkranPredReklameDugme", "BoosterZaVideoSlicica1", "BoosterZaVideoSlicica2", "BoosterZaVideoSlicica3");
+		NoMoreLivesEkran nema = Skripta<NoMoreLivesEkran>(Scena.Objekat("NoMoreEkran"), 1.5f, "AskFriendsDugme", "GetMoreDugme", "xDugme");
+		E4.NoMoreEkran = nema.gameObject;
+		SkriptaZaNagradniBooster nagrada = Skripta<SkriptaZaNagradniBooster>(Scena.Objekat("NagradniEkranZaBoostere"), 1.5f,
+			"xDugmeNagradniBooster", "OKEkranNagradniBooster");
+		nagrada.Ekran4 = Meni.CetvrtiEkran;
+		nagrada.ZvukGame = zvuk;
+		nagrada.NoMoreEkran = nema.gameObject;
+		Scena.Popuni(nagrada);
+		E4.NagradniEkranZaBoostere = nagrada.gameObject;
+		Red(Meni.CetvrtiEkran, 4, "BackDugme", "Booster1", "Booster2", "Booster3", "Srce");
+		Ekran(E4, zvuk, kom);
+		Dugme(E4.PlayDugme, "PlayFinal", 0, 0);
+		E4.Vrata.SetActive(false);
+
+		Vreme = kom.GetComponent<Komunikacija>().TimeGame.AddComponent<TimeSkripta>();
+		Vreme.Srce1 = E1.ZivotiSrce;
+		Vreme.Srce2 = E2.ZivotiSrce;
+		Vreme.Srce3 = E3.ZivotiSrce;
+		Vreme.Srce4 = E4.ZivotiSrce;
+		Scena.Popuni(Vreme);
+		Scena.Skripta<AdColonyRenvoria>("AddColonyRenvoriaGame");
+	}
+
+	/// <summary>A screen's shared parts: sounds, the bridge and the three info dialogs of the main screen.</summary>
+	static void Ekran<T>(T s, GameObject zvuk, GameObject kom) where T : MonoBehaviour
+	{
+		foreach (string polje in new string[] { "ZvukGame", "KomunikacijaGame", "EkranGledajVideoDaDobijesZivot", "EkranNemaVideoOglasa", "EkranNijeOnline" })
+		{
+			System.Reflection.FieldInfo f = typeof(T).GetField(polje);
+			GameObject go = polje == "ZvukGame" ? zvuk : polje == "KomunikacijaGame" ? kom : (GameObject)typeof(Ekran1).GetField(polje).GetValue(E1);
+			if (f != null) f.SetValue(s, go);
+		}
+		Scena.Popuni(s);
+	}
+
+	/// <summary>A hidden dialog at the root with its script and a row of buttons.</summary>
+	static T Skripta<T>(GameObject go, float y, params string[] dugmad) where T : MonoBehaviour, new()
+	{
+		go.transform.parent = null;
+		T s = go.AddComponent<T>();
+		Red(go, y, dugmad);
+		go.SetActive(false);
+		return s;
+	}
+
+	static void Red(GameObject roditelj, float y, params string[] imena)
+	{
+		for (int i = 0; i < imena.Length; i++) Scena.Dugme(imena[i], roditelj, -10 + 2.5f * i, y);
+	}
+
+	static void Dugme(GameObject go, string ime, float x, float y)
+	{
+		go.name = ime;
+		go.transform.position = new Vector3(x, y, 0);
+		go.AddComponent<BoxCollider>();
+	}
+
+	public static void Tapni(string ime)
+	{
+		GameObject go = GameObject.Find(ime);
+		if (go == null) throw new InvalidOperationException("no active " + ime);
+		Scena.Tapni(go);
+	}
+
+	public static void Taster()
+	{
+		Host.KeyUp(KeyCode.Escape);
+		Host.Frame();
+	}
+
+	/// <summary>Lives as the timer keeps them: the count and the moment the next one is due.</summary>
+	public static void Zivoti(int broj, double zaSekundi)
+	{
+		DateTime d = DateTime.Now.AddSeconds(zaSekundi);
+		PlayerPrefs.SetInt("BrojZivota", broj);
+		PlayerPrefs.SetInt("godina", d.Year);
+		PlayerPrefs.SetInt("mesec", d.Month);
+		PlayerPrefs.SetInt("dan", d.Day);
+		PlayerPrefs.SetInt("sat", d.Hour);
+		PlayerPrefs.SetInt("minut", d.Minute);
+		PlayerPrefs.SetInt("sekunda", d.Second);
+	}
+
+	/// <summary>What the Java side answers, delivered to the bridge.</summary>
+	public static void Java(string poruka, string arg = "")
+	{
+		GameObject.Find("Komunikacija").SendMessage(poruka, arg);
+	}
+}
