@@ -14,7 +14,13 @@ public static class MeniScena
 	public static TimeSkripta Vreme;
 	public static ZvuciPrviMeni Zvuk;
 
-	public static void Izgradi() { Host.Build(Sve); }
+	/// <summary>The menu scene built and its first frame run (the start-up routing).</summary>
+	public static void Izgradi()
+	{
+		Host.Level(2);
+		Host.Build(Sve);
+		Host.Frame();
+	}
 
 	static void Sve()
 	{
@@ -137,11 +143,13 @@ public static class MeniScena
 		go.AddComponent<BoxCollider>();
 	}
 
+	/// <summary>A tap on the active button of that name, and a frame for what it opened to start.</summary>
 	public static void Tapni(string ime)
 	{
 		GameObject go = GameObject.Find(ime);
 		if (go == null) throw new InvalidOperationException("no active " + ime);
 		Scena.Tapni(go);
+		Host.Frame();
 	}
 
 	public static void Taster()

@@ -56,7 +56,6 @@ public class MeniTestovi : Osnova
 		if (google) PlayerPrefs.SetString("GoogleLogovan", "a");
 		GlavnaPrviMeni.UcitajSta = ucitajSta;
 		Izgradi();
-		Host.Frame();
 		Assert.Equal(new[] { ekran }, Otvoreni());
 		Assert.Equal(paljenje, PlayerPrefs.GetInt("PaljenjePoRedu"));
 		Assert.Empty(Argumenti("Reklame"));
@@ -69,7 +68,6 @@ public class MeniTestovi : Osnova
 	{
 		Zivoti(3, 0);
 		Izgradi();
-		Host.Frame();
 		Assert.Equal("3", E1.ZivotiSrce.text);
 		Tapni("MoreGames");
 		Tapni("Facebook");
@@ -115,7 +113,6 @@ public class MeniTestovi : Osnova
 	{
 		if (face) PlayerPrefs.SetString("FacebookLoged", "a");
 		Izgradi();
-		Host.Frame();
 		if (google) Java("UlogovaoSeNaGoogle");
 		Assert.Equal(!face, E1.FacebookDugme.activeSelf);
 		Assert.Equal(!google, E1.GoogleDugme.activeSelf);
@@ -124,5 +121,181 @@ public class MeniTestovi : Osnova
 		Assert.Equal(google, Pozivi().Contains("Leaderboard"));
 		Assert.Equal(!google, E1.LeaderBoardEkran.activeSelf);
 		Assert.Equal(google, E1.gameObject.activeSelf);
+	}
+
+	static string Zatamnjeni() { return string.Concat(E2.SliciceNivoi.Select(n => n.renderer.material.color.r < 1 ? "x" : "o")); }
+
+	static void DoPrvogLika(string nivo)
+	{
+		Izgradi();
+		Tapni("Play");
+		Tapni(nivo);
+	}
+
+	// M5
+	[Fact]
+	public void BiracNivoaPokazujeNapredakIKratakTapOtvaraNivo()
+	{
+		PlayerPrefs.SetInt("OtkljucanoDo", 3);
+		PlayerPrefs.SetInt("highscoreNivo1", 900);
+		PlayerPrefs.SetInt("highscoreNivo2", 900);
+		Izgradi();
+		Tapni("Play");
+		Assert.Equal("ooooxxxxxxxx", Zatamnjeni());
+		Assert.Equal("vv---------", string.Concat(E2.CheckCmarCi.Select(c => c.activeSelf ? "v" : "-")));
+		Assert.True(E2.Nivoi[3].animation.IsPlaying("playpulse"));
+		Tapni("Level5");
+		Assert.Equal(1, Zvuk.ZvuciSvi[2].plays);
+		Vector3 p = Scena.NaEkranu(E2.Nivoi[3]);
+		Host.PointerDown(p.x, p.y);
+		Host.Run(0.3f);
+		Host.PointerUp();
+		Host.Frame();
+		Assert.Equal(new[] { "DrugiEkran" }, Otvoreni());
+		Tapni("Level4");
+		Assert.Equal(4, PlayerPrefs.GetInt("nivo"));
+		Assert.Equal(new[] { "TreciEkran" }, Otvoreni());
+		Assert.Equal(0, Host.ErrorCount);
+	}
+
+	[Fact]
+	public void BiracNivoaPrevlacenjeIStreliceMenjajuStranu()
+	{
+		Izgradi();
+		Tapni("Play");
+		Vector3 a = Camera.main.WorldToScreenPoint(new Vector3(0, -4, 0)), b = Camera.main.WorldToScreenPoint(new Vector3(-8, -4, 0));
+		Host.PointerDown(a.x, a.y);
+		Host.Frame();
+		Host.PointerMove(b.x, b.y);
+		Host.Frame();
+		Assert.Equal(-8, E2.Levels.transform.position.x, 3);
+		Host.PointerUp();
+		Host.Run(2);
+		Assert.Equal(-24, E2.Levels.transform.position.x);
+		Assert.Equal(Vector3.one, E2.TackicaDesno.localScale);
+		Tapni("StrelicaLevo");
+		Host.Run(3);
+		Assert.Equal(0, E2.Levels.transform.position.x);
+		Assert.Equal(Vector3.one, E2.TackicaLevo.localScale);
+		Tapni("StrelicaDesno");
+		Host.Run(3);
+		Assert.Equal(-24, E2.Levels.transform.position.x);
+	}
+
+	[Theory]
+	[InlineData(10, false, false)]
+	[InlineData(10, true, true)]
+	[InlineData(11, false, true)]
+	public void DvanaestiNivoPosleJedanaestogIliBeskonacnog(int otkljucanoDo, bool beskonacni, bool otvara)
+	{
+		PlayerPrefs.SetInt("OtkljucanoDo", otkljucanoDo);
+		if (beskonacni) PlayerPrefs.SetString("EndlessOtkljucan", "da");
+		DoPrvogLika("Level12");
+		Assert.Equal(otvara, E3.gameObject.activeSelf);
+		Assert.Equal(otvara ? 12 : 0, PlayerPrefs.GetInt("nivo"));
+		Assert.Equal(otvara ? 0 : 1, Zvuk.ZvuciSvi[2].plays);
+	}
+
+	[Fact]
+	public void BiracNivoaOsvezavaOblakIOtkljucavanjeINazad()
+	{
+		PlayerPrefs.SetInt("OtkljucanoDo", 10);
+		Izgradi();
+		Tapni("Play");
+		Assert.Equal("ooooooooooox", Zatamnjeni());
+		Java("CloudSaveVraca", "8");
+		Assert.Equal("oooooooooxxx", Zatamnjeni());
+		Assert.True(E2.Nivoi[8].animation.IsPlaying("playpulse"));
+		Assert.False(E2.Nivoi[10].animation.IsPlaying("playpulse"));
+		Java("OtkljucaoSveNivoe");
+		Assert.Equal("ooooooooooox", Zatamnjeni());
+		Tapni("BackDugme");
+		Assert.Equal(new[] { "PrviEkran" }, Otvoreni());
+		Tapni("Play");
+		Taster();
+		Assert.Equal(new[] { "PrviEkran" }, Otvoreni());
+		Assert.Equal(0, Host.ErrorCount);
+	}
+
+	static bool Zima()
+	{
+		System.DateTime d = System.DateTime.Now;
+		return d.Month == 12 && d.Day > 20 || d.Month == 1 && d.Day < 5;
+	}
+
+	// M6
+	[Fact]
+	public void BiracLikaBrusUvekStivenPosleSestogNivoa()
+	{
+		PlayerPrefs.SetInt("OtkljucanoDo", 6);
+		DoPrvogLika("Level7");
+		Assert.False(E3.Kljuc.activeSelf);
+		Assert.True(E3.OtkljucanoTekst.activeSelf);
+		Assert.False(E3.ZakljucanoTekst.activeSelf);
+		Assert.Equal(Zima(), E3.Kapa1.activeSelf);
+		Assert.Equal(Zima(), E3.Kapa2.activeSelf);
+		Tapni("BrusDugme");
+		Assert.Equal(1, PlayerPrefs.GetInt("Karakter"));
+		Assert.Equal(new[] { "Ekran4" }, Otvoreni());
+		Tapni("BackDugme");
+		Tapni("StivenDugme");
+		Assert.Equal(2, PlayerPrefs.GetInt("Karakter"));
+		Assert.Equal(new[] { "Ekran4" }, Otvoreni());
+		Tapni("BackDugme");
+		Tapni("BackDugme");
+		Assert.Equal(new[] { "DrugiEkran" }, Otvoreni());
+		Assert.Equal(0, Host.ErrorCount);
+	}
+
+	// M7
+	[Fact]
+	public void ZakljucanStivenSeOtkljucavaNagradnimVideom()
+	{
+		DoPrvogLika("Level1");
+		Tapni("StivenDugme");
+		Assert.NotNull(GameObject.Find("EkranZaStivenaLocked"));
+		Assert.False(E3.gameObject.activeSelf);
+		Java("Online", "da");
+		AdColony.DodajOglas("YOUR_ZONE_ID_CHARACTER");
+		Tapni("UnlockNowDugme");
+		Assert.True(PlayerPrefs.HasKey("StivenKupljen"));
+		Assert.Null(GameObject.Find("EkranZaStivenaLocked"));
+		Tapni("OKEkranZaStivenaUnlocked");
+		Assert.Null(GameObject.Find("EkranZaStivenaUnlocked"));
+		Assert.False(E3.Kljuc.activeSelf);
+		Assert.True(E3.OtkljucanoTekst.activeSelf);
+		Tapni("StivenDugme");
+		Assert.Equal(2, PlayerPrefs.GetInt("Karakter"));
+		Assert.Equal(new[] { "Ekran4" }, Otvoreni());
+		Assert.Equal(0, Host.ErrorCount);
+	}
+
+	[Fact]
+	public void UnlockNowJednomUSekundiAZatvaranjaVracajuBiracLika()
+	{
+		DoPrvogLika("Level1");
+		Tapni("StivenDugme");
+		Tapni("xDugme");
+		Assert.Equal(new[] { "TreciEkran" }, Otvoreni());
+		Tapni("StivenDugme");
+		Java("Online", "da");
+		Tapni("UnlockNowDugme");
+		Tapni("UnlockNowDugme");
+		Assert.Equal(new object[] { "Stiven" }, Argumenti("PustiVunglu"));
+		Host.Run(1);
+		Tapni("UnlockNowDugme");
+		Assert.Equal(2, Argumenti("PustiVunglu").Count);
+		Host.Run(1);
+		Tapni("OKDugmeStivenLocked");
+		Assert.Equal(new[] { "TreciEkran" }, Otvoreni());
+		Assert.True(E3.Kljuc.activeSelf);
+
+		Tapni("StivenDugme");
+		AdColony.DodajOglas("YOUR_ZONE_ID_CHARACTER");
+		Tapni("UnlockNowDugme");
+		Taster();
+		Assert.Equal(new[] { "TreciEkran" }, Otvoreni());
+		Assert.False(E3.Kljuc.activeSelf);
+		Assert.Equal(0, Host.ErrorCount);
 	}
 }
