@@ -298,4 +298,101 @@ public class MeniTestovi : Osnova
 		Assert.False(E3.Kljuc.activeSelf);
 		Assert.Equal(0, Host.ErrorCount);
 	}
+
+	static string Busteri() { return E4.TextBooster1.text + E4.TextBooster2.text + E4.TextBooster3.text; }
+
+	// M8
+	[Fact]
+	public void PredNivoomBusteriPrekoVideaAPlayOtvaraVrataIPreloader()
+	{
+		DoPrvogLika("Level1");
+		Tapni("BrusDugme");
+		Assert.Equal("444", Busteri());
+		Tapni("Booster2");
+		Assert.Equal("ProveriOnline", Pozivi().Last());
+		Assert.True(E4.EkranPredReklame.activeSelf);
+		Assert.Equal(new[] { false, true, false }, new[] { E4.SlicicaBoosterHealth, E4.SlicicaBoosterStit, E4.SlicicaBoosterMacevi }.Select(g => g.activeSelf));
+		Taster();
+		Assert.False(E4.EkranPredReklame.activeSelf);
+		Assert.True(E4.gameObject.activeSelf);
+		Tapni("Booster2");
+		Java("Online", "da");
+		AdColony.DodajOglas("YOUR_ZONE_ID_BOOSTER2");
+		Tapni("OKEkranPredReklameDugme");
+		Assert.False(E4.EkranPredReklame.activeSelf);
+		Assert.Equal("454", Busteri());
+		Assert.Equal(5, PlayerPrefs.GetInt("booster2"));
+
+		Tapni("PlayFinal");
+		Assert.True(E4.Vrata.activeSelf);
+		Assert.Equal(1, Zvuk.ZvuciSvi[3].plays);
+		Assert.Equal(2, Host.LoadedLevel);
+		Host.Run(1);
+		Assert.Equal(3, Host.LoadedLevel);
+		Assert.Equal(0, Host.ErrorCount);
+	}
+
+	[Fact]
+	public void BezZivotaPlayNudiPrijateljeVideoIZatvaranje()
+	{
+		Zivoti(0, 600);
+		DoPrvogLika("Level1");
+		Tapni("BrusDugme");
+		Tapni("PlayFinal");
+		Assert.True(E4.NoMoreEkran.activeSelf);
+		Assert.False(E4.Vrata.activeSelf);
+		Tapni("AskFriendsDugme");
+		Assert.Equal("AskFriends", Pozivi().Last());
+		Tapni("GetMoreDugme");
+		Assert.True(E1.EkranNijeOnline.activeSelf);
+		Host.Run(5);
+		Assert.False(E1.EkranNijeOnline.activeSelf);
+		Tapni("xDugme");
+		Assert.False(E4.NoMoreEkran.activeSelf);
+		Assert.Equal(new[] { "Ekran4" }, Otvoreni());
+		Assert.Equal(2, Host.LoadedLevel);
+		Assert.Equal(0, Host.ErrorCount);
+	}
+
+	[Fact]
+	public void NagradniBusterJednomDnevnoIEkranSeVracaNaMesto()
+	{
+		PlayerPrefs.SetInt("nagradnibooster", 1);
+		PlayerPrefs.SetInt("godinabooster", System.DateTime.Now.Year - 1);
+		for (int i = 1; i <= 3; i++) PlayerPrefs.SetInt("booster" + i, 4);
+		DoPrvogLika("Level1");
+		Tapni("BrusDugme");
+		Assert.True(E4.NagradniEkranZaBoostere.activeSelf);
+		Assert.Equal(new Vector3(200, 200, 200), E4.transform.position);
+		Assert.Equal(13, PlayerPrefs.GetInt("booster1") + PlayerPrefs.GetInt("booster2") + PlayerPrefs.GetInt("booster3"));
+		Assert.Equal(13, Busteri().Sum(c => c - '0'));
+		Tapni("OKEkranNagradniBooster");
+		Assert.False(E4.NagradniEkranZaBoostere.activeSelf);
+		Assert.Equal(Vector3.zero, E4.transform.position);
+		Tapni("BackDugme");
+		Tapni("BrusDugme");
+		Assert.False(E4.NagradniEkranZaBoostere.activeSelf);
+		Assert.Equal(13, PlayerPrefs.GetInt("booster1") + PlayerPrefs.GetInt("booster2") + PlayerPrefs.GetInt("booster3"));
+		Assert.Equal(0, Host.ErrorCount);
+	}
+
+	// M9
+	[Fact]
+	public void PreloaderUcitavaIgru()
+	{
+		foreach (bool kamera in new[] { true, false })
+		{
+			Host.Reset();
+			Host.Echo(false);
+			Host.Level(3);
+			Host.Build(() =>
+			{
+				if (kamera) Scena.Skripta<PreloaderKamera>("Main Camera");
+				else Scena.Skripta<PreloaderScena>("PreloaderScena");
+			});
+			Host.Frame();
+			Assert.Equal(4, Host.LoadedLevel);
+			Assert.Equal(!kamera, GameObject.Find("PreloaderScena") != null);
+		}
+	}
 }
