@@ -85,9 +85,7 @@ public class TimeSkripta : MonoBehaviour {
 		sekunda2=PlayerPrefs.GetInt("sekunda");
 
 
-		// This uses the current second, not the saved one, so the due time can be off by up to 59
-		// seconds.
-		VremeKadDaDoda=new DateTime(godina2,mesec2,dan2,sat2,minut2,sekunda);
+		VremeKadDaDoda=new DateTime(godina2,mesec2,dan2,sat2,minut2,sekunda2);
 
 		// Positive difference means the due time has passed; negative means it is still ahead.
 		razlika=DatumVremePromenljiva-VremeKadDaDoda;
