@@ -20,8 +20,9 @@ public class EkranNijeOnline : MonoBehaviour {
 	    {
 			gameObject.SetActive(false);
 	    }
-		// rez is never assigned here, so it stays null; null differs from empty, so the check
-		// passes and rez == rez2 is false unless the raycast result matches null.
+		// A press records the button under it; a release over the same button counts.
+		if(Input.GetMouseButtonDown(0))
+			rez = RaycastFunct(Input.mousePosition);
 		if(Input.GetMouseButtonUp(0) && rez != string.Empty)
 	    {
 	        string rez2 = RaycastFunct(Input.mousePosition);
