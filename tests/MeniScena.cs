@@ -161,6 +161,8 @@ public static class MeniScena
 	/// <summary>Lives as the timer keeps them: the count and the moment the next one is due.</summary>
 	public static void Zivoti(int broj, double zaSekundi)
 	{
+		// Early in a second, so the timer, which keeps whole seconds, reads it before the next one starts.
+		while (DateTime.Now.Millisecond > 500) System.Threading.Thread.Sleep(10);
 		DateTime d = DateTime.Now.AddSeconds(zaSekundi);
 		PlayerPrefs.SetInt("BrojZivota", broj);
 		PlayerPrefs.SetInt("godina", d.Year);

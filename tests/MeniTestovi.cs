@@ -395,4 +395,109 @@ public class MeniTestovi : Osnova
 			Assert.Equal(!kamera, GameObject.Find("PreloaderScena") != null);
 		}
 	}
+
+	static string Srca() { return string.Join(",", new[] { E1, (MonoBehaviour)E2, E3, E4 }.Select(e => ((TextMesh)e.GetType().GetField("ZivotiSrce").GetValue(e)).text)); }
+
+	// M10
+	[Fact]
+	public void BezZivotaOdbrojavaDoNovogZivotaAKupljeniSePokazuje()
+	{
+		Zivoti(0, 2);
+		Izgradi();
+		Assert.Equal("0", E1.ZivotiSrce.text);
+		Host.Run(1.1f);
+		Assert.Equal("00:01", Vreme.KolikoOstalo.text);
+		Host.Run(1);
+		Assert.Equal("00:00", Vreme.KolikoOstalo.text);
+		Assert.Equal("1,1,1,1", Srca());
+		Java("KupioZivotV");
+		Assert.Equal("2,2,2,2", Srca());
+		Assert.Equal(2, PlayerPrefs.GetInt("BrojZivota"));
+		Assert.Equal(0, Host.ErrorCount);
+	}
+
+	[Fact]
+	public void OdbrojavanjeKreceOdSacuvaneSekunde()
+	{
+		Zivoti(0, 90);
+		Izgradi();
+		Host.Run(1.1f);
+		Assert.Equal("01:29", Vreme.KolikoOstalo.text);
+	}
+
+	[Fact]
+	public void ProsloVremeVracaZivoteNaPocetkuINaPovratkuDoPet()
+	{
+		Zivoti(0, -45 * 60);
+		Izgradi();
+		Assert.Equal("3,3,3,3", Srca());
+		Assert.Equal(System.DateTime.Now.Year + 5, PlayerPrefs.GetInt("godina"));
+
+		Zivoti(0, -3 * 3600);
+		Host.Pause(false);
+		Assert.Equal(0, PlayerPrefs.GetInt("BrojZivota"));
+		Host.Run(3);
+		Host.Pause(true);
+		Assert.Equal("5,5,5,5", Srca());
+		Assert.Equal(5, PlayerPrefs.GetInt("BrojZivota"));
+	}
+
+	// M11
+	[Fact]
+	public void InfoDijaloziSeZatvarajuNaEscapePosle5SekundiIDugmadima()
+	{
+		Izgradi();
+		GameObject[] dijalozi = { E1.EkranGledajVideoDaDobijesZivot, E1.EkranNemaVideoOglasa, E1.EkranNijeOnline };
+		System.Action[] otvori = { () => Tapni("Srce"), () => Java("NemaNiVungla"), () => { Tapni("Srce"); Tapni("SlicicaSrculencaDugme"); } };
+		string[][] dugmad = { new[] { "UgasiDijalogEkranGledajVideoDaDobijesZivot" },
+			new[] { "OKEkranNemaVideoOglasa", "UgasiDijalogEkranNemaVideoOglasa" }, new[] { "OKEkranNijeOnline", "UgasiDijalogEkranNijeOnline" } };
+		for (int i = 0; i < 3; i++)
+		{
+			foreach (string dugme in dugmad[i])
+			{
+				otvori[i]();
+				Tapni(dugme);
+				Assert.False(dijalozi[i].activeSelf);
+			}
+			otvori[i]();
+			Assert.True(dijalozi[i].activeSelf);
+			Taster();
+			Assert.False(dijalozi[i].activeSelf);
+			if (i == 0) continue;
+			otvori[i]();
+			Host.Run(4.8f);
+			Assert.True(dijalozi[i].activeSelf);
+			Host.Run(0.3f);
+			Assert.False(dijalozi[i].activeSelf);
+		}
+		Assert.False(Host.QuitRequested);
+		Assert.True(E1.gameObject.activeSelf);
+		Assert.Equal(0, Host.ErrorCount);
+	}
+
+	[Fact]
+	public void EkranNijeOnlineZatvaraSeSvojimDugmadimaUIgri()
+	{
+		Komunikacija k = null;
+		GameObject d = null;
+		Host.Level(4);
+		Host.Build(() =>
+		{
+			Scena.Kamera();
+			k = Scena.Skripta<Komunikacija>("Komunikacija", null, false);
+			k.PrvaScena = false;
+			d = Scena.Objekat("EkranNijeOnline", null, false);
+			d.AddComponent<EkranNijeOnline>();
+			Scena.Dugme("OKEkranNijeOnline", d, -3, 0);
+			Scena.Dugme("UgasiDijalogEkranNijeOnline", d, 3, 0);
+			k.EkranNijeOnline = d;
+		});
+		foreach (string dugme in new[] { "OKEkranNijeOnline", "UgasiDijalogEkranNijeOnline" })
+		{
+			k.gameObject.SendMessage("GetMore", 2);
+			Assert.True(d.activeSelf);
+			Tapni(dugme);
+			Assert.False(d.activeSelf);
+		}
+	}
 }
