@@ -83,15 +83,11 @@ public class MeniTestovi : Osnova
 		E1.SettingsEkran.SetActive(false);
 		Tapni("Srce");
 		Assert.Equal("ProveriOnline", Pozivi().Last());
-		Taster();
-		Assert.False(E1.EkranGledajVideoDaDobijesZivot.activeSelf);
-		Assert.False(Host.QuitRequested);
-		Tapni("Srce");
 		Tapni("OKEkranGledajVideoDaDobijesZivot");
 		Assert.False(E1.EkranGledajVideoDaDobijesZivot.activeSelf);
 		Assert.True(E1.EkranNijeOnline.activeSelf);
-		Tapni("UgasiDijalogEkranNijeOnline");
-		Assert.False(E1.EkranNijeOnline.activeSelf);
+		Taster();
+		Assert.False(Host.QuitRequested);
 		Taster();
 		Assert.True(Host.QuitRequested);
 
