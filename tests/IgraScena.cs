@@ -228,16 +228,13 @@ public class IgraScena
 		return prati;
 	}
 
-	/// <summary>A monster with script T, on the holder at x, its parts and effects made for its fields.</summary>
+	/// <summary>A monster with script T, on the holder at x, as NoviMonstrum makes it.</summary>
 	public T Monstrum<T>(float x) where T : MonoBehaviour, new()
 	{
 		T m = null;
 		Host.Build(delegate
 		{
-			m = Scena.Skripta<T>(typeof(T).Name, holder);
-			foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
-				if (f.FieldType == typeof(GameObject) && ((GameObject)f.GetValue(m)).GetComponent<ParticleSystem>() == null)
-					((GameObject)f.GetValue(m)).AddComponent<ParticleSystem>();
+			m = (T)NoviMonstrum(typeof(T), holder);
 			m.transform.position = new Vector3(x, 0, 0);
 		});
 		return m;
