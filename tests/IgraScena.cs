@@ -141,7 +141,6 @@ public class IgraScena
 			kraj.ScoreExperience.text = "0";
 			umreo.Experience = kraj.ScoreExperience;
 			umreo.HUD = hud;
-			komunikacija.GetComponent<Komunikacija>().UmreoEkran = umreo.gameObject;
 			posle = Scena.Objekat("SviEkraniPosle");
 			umreo.SviEkraniPosle = posle;
 			ProsaoNivoEkran prosao = Ekran<ProsaoNivoEkran>("ProsaoEkran", "ContinueDugme", "RestartDugme", "LevelsDugme");
