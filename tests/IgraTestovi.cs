@@ -9,6 +9,25 @@ public class IgraTestovi : Osnova
 		return s.kutije.KutijeZaOruzja.Where(k => k != null).Sum(k => k.transform.GetChild(0).animation.played.Count);
 	}
 
+	[Fact]
+	public void IgracIdeDugmicimaNaTelefonuIOkreceSe()
+	{
+		IgraScena s = IgraScena.Napravi();
+		Transform brus = s.brus.transform;
+		IgraScena.Drzi(s.brus.DugmeDesno, 60);
+		Assert.InRange(brus.position.x, 9, 10.3f);
+		Assert.Equal(0, brus.rotation.y);
+
+		IgraScena.Drzi(s.brus.DugmeLevo, 30);
+		Assert.True(PomerajBrusa.OkrenutLevo);
+		Assert.NotEqual(0, brus.rotation.y);
+		Assert.True(brus.position.x < 9);
+
+		// After the tutorial the walk range is the whole level.
+		s.brus.gameObject.SendMessage("ZavrsenTutorijal");
+		IgraScena.Drzi(s.brus.DugmeDesno, 120);
+		Assert.True(brus.position.x > 12);
+	}
 
 	[Fact]
 	public void IgracIdeTasterimaADBezTelefona()
@@ -41,6 +60,9 @@ public class IgraTestovi : Osnova
 		s = IgraScena.Napravi(1, 1);
 		Assert.Equal(100, s.brus.Health);
 		Assert.Equal("Brus-Vilis", s.brus.BrusMaterijal.mainTexture.name);
+		// The hat shows from 21 December to 4 January.
+		System.DateTime danas = System.DateTime.Now;
+		Assert.Equal((danas.Month == 12 && danas.Day > 20) || (danas.Month == 1 && danas.Day < 5), s.brus.Kapica.activeSelf);
 	}
 
 	[Fact]
