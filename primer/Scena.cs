@@ -1,5 +1,6 @@
 // The host's part of each scene: the objects the scripts find by name, their components and the fields the
-// editor would wire. Scenes are not data here, so each level's first objects are built in code.
+// editor would wire. Scenes are not data here, so each level's objects are built in code: the logo, the comic strip
+// and the preloader here, the menu in MeniScena, the gameplay scene in IgraScena.
 using System.Reflection;
 using UnityEngine;
 
@@ -110,45 +111,9 @@ public static class Scena
 		Dugme("Ostalo", null, 0, 0, 0, 40);
 	}
 
-	/// <summary>The menu scene's first objects: the bridge, the menu sounds, the start-up routing and the
-	/// screens it opens (the main screen with its script, the others hidden).</summary>
-	public static GlavnaPrviMeni Meni()
+	/// <summary>The preloader: its camera loads the gameplay scene.</summary>
+	public static void Preloader()
 	{
-		Kamera();
-		Komunikacija komunikacija = Skripta<Komunikacija>("Komunikacija", null, false);
-		komunikacija.PrvaScena = true;
-		ZvuciPrviMeni zvuci = Skripta<ZvuciPrviMeni>("Zvuci");
-		GlavnaPrviMeni meni = Skripta<GlavnaPrviMeni>("GlavnaPrviMeni", null, false);
-		Ekran1 prvi = Skripta<Ekran1>("PrviEkran", null, false);
-		meni.PrviEkran = prvi.gameObject;
-		Popuni(meni);
-		Sakrij(meni.PrviEkran, meni.DrugiEkran, meni.TreciEkran, meni.CetvrtiEkran, meni.FacebookEkran, meni.GoogleEkran,
-			meni.JeziciEkran);
-		prvi.ZvukGame = zvuci.gameObject;
-		prvi.KomunikacijaGame = komunikacija.gameObject;
-		prvi.DrugiEkran = meni.DrugiEkran;
-		Popuni(prvi);
-		Sakrij(prvi.SettingsEkran, prvi.LeaderBoardEkran, prvi.CreditsEkran, prvi.EkranGledajVideoDaDobijesZivot,
-			prvi.EkranNemaVideoOglasa, prvi.EkranNijeOnline);
-		komunikacija.PrviEkran = prvi.gameObject;
-		komunikacija.DrugiEkran = meni.DrugiEkran;
-		komunikacija.FacebookEkran = meni.FacebookEkran;
-		komunikacija.GoogleEkran = meni.GoogleEkran;
-		komunikacija.SettingsEkran = prvi.SettingsEkran;
-		komunikacija.LeaderBoardEkran = prvi.LeaderBoardEkran;
-		komunikacija.EkranNemaVideoOglasa = prvi.EkranNemaVideoOglasa;
-		komunikacija.EkranNijeOnline = prvi.EkranNijeOnline;
-		komunikacija.TimeGame = Objekat("TimeGame");
-		return meni;
-	}
-
-	// Screens stand on their own in the scene, hidden until something opens them.
-	static void Sakrij(params GameObject[] ekrani)
-	{
-		foreach (GameObject ekran in ekrani)
-		{
-			ekran.transform.parent = null;
-			ekran.SetActive(false);
-		}
+		Kamera().gameObject.AddComponent<PreloaderKamera>();
 	}
 }

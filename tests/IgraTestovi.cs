@@ -10,36 +10,36 @@ public class IgraTestovi : Osnova
 	}
 
 	[Fact]
-	public void IgracIdeDugmicimaNaTelefonuIOkreceSe()
+	public void IgracIdeDugmicimaNaTelefonuIOkreceSeUnutarNivoa()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		Transform brus = s.brus.transform;
 		IgraScena.Drzi(s.brus.DugmeDesno, 60);
-		Assert.InRange(brus.position.x, 9, 10.3f);
+		float x = brus.position.x;
+		Assert.True(x > 12);
 		Assert.Equal(0, brus.rotation.y);
 
 		IgraScena.Drzi(s.brus.DugmeLevo, 30);
 		Assert.True(PomerajBrusa.OkrenutLevo);
 		Assert.NotEqual(0, brus.rotation.y);
-		Assert.True(brus.position.x < 9);
+		Assert.True(brus.position.x < x);
 
-		// After the tutorial the walk range is the whole level.
-		s.brus.gameObject.SendMessage("ZavrsenTutorijal");
-		IgraScena.Drzi(s.brus.DugmeDesno, 120);
-		Assert.True(brus.position.x > 12);
+		// The level ends at 95.5.
+		IgraScena.Drzi(s.brus.DugmeDesno, 900);
+		Assert.InRange(brus.position.x, 95.5f, 96);
 	}
 
 	[Fact]
-	public void IgracIdeTasterimaADBezTelefona()
+	public void IgracIdeTasterimaADBezTelefonaUTutorijaluDo10()
 	{
 		Host.Platform(RuntimePlatform.WindowsEditor);
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.SaTutorijalom();
 		Host.KeyDown(KeyCode.D);
-		Host.Run(1);
+		Host.Run(3);
 		Host.KeyUp(KeyCode.D);
 		Host.Frame();
 		float x = s.brus.transform.position.x;
-		Assert.True(x > 1);
+		Assert.InRange(x, 10, 10.3f);
 		Host.KeyDown(KeyCode.A);
 		Host.Run(1);
 		Host.KeyUp(KeyCode.A);
@@ -51,15 +51,16 @@ public class IgraTestovi : Osnova
 	[Fact]
 	public void StivenIma140IsvojuTeksturuBrus100()
 	{
-		IgraScena s = IgraScena.Napravi(1, 2);
+		IgraScena s = Glavna2.Napravi(1, 2);
 		Assert.Equal(140, s.brus.Health);
 		Assert.Equal("Stiven-Sigal", s.brus.BrusMaterijal.mainTexture.name);
 		Assert.True(s.brus.Delovi2[25].activeSelf);
 
 		Host.Reset();
-		s = IgraScena.Napravi(1, 1);
+		s = Glavna2.Napravi(1, 1);
 		Assert.Equal(100, s.brus.Health);
 		Assert.Equal("Brus-Vilis", s.brus.BrusMaterijal.mainTexture.name);
+		Assert.False(s.brus.Delovi2[25].activeSelf);
 		// The hat shows from 21 December to 4 January.
 		System.DateTime danas = System.DateTime.Now;
 		Assert.Equal((danas.Month == 12 && danas.Day > 20) || (danas.Month == 1 && danas.Day < 5), s.brus.Kapica.activeSelf);
@@ -69,8 +70,9 @@ public class IgraTestovi : Osnova
 	public void UdaracMonstrumaSkidaHealthIBaroveSaPauzomIzmedju()
 	{
 		PlayerPrefs.SetInt("Vibration", 1);
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		ZombiUpravljanje zombi = s.Monstrum<ZombiUpravljanje>(1.5f);
+		Assert.False(s.brus.CrveniOkvir.activeSelf);
 		for (int i = 0; i < 300 && s.brus.Health == 100; i++) Host.Frame();
 		Assert.Equal(94, s.brus.Health);
 		Assert.True(s.brus.CrveniOkvir.activeSelf);
@@ -89,7 +91,7 @@ public class IgraTestovi : Osnova
 	[Fact]
 	public void NaNuliUmireJavljaUmreoEkranuIKutijeStaju()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		Host.Run(6);
 		Assert.True(Padova(s) > 0);
 		s.brus.Health = 5;
@@ -110,7 +112,7 @@ public class OruzjaTestovi : Osnova
 	[Fact]
 	public void PucanjPogadjaMonstrumaIspredANeIzaIgraca()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		ZombiUpravljanje ispred = s.Monstrum<ZombiUpravljanje>(6);
 		ZombiUpravljanje iza = s.Monstrum<ZombiUpravljanje>(-6);
 		ispred.Health = iza.Health = 50;
@@ -124,7 +126,7 @@ public class OruzjaTestovi : Osnova
 	[Fact]
 	public void KutijaDajeMunicijuMenjanjeJeTrosiIVracaNaNulto()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		s.holder.SendMessage("PovecajAmmo", 7);
 		Scena.Tapni(s.oruzja.DugmeMenjajOruzja.gameObject);
 		Assert.Equal("10", s.oruzja.MunicijaBeli.text);
@@ -145,13 +147,14 @@ public class OruzjaTestovi : Osnova
 		PlayerPrefs.SetInt("booster1", 1);
 		PlayerPrefs.SetInt("booster2", 1);
 		PlayerPrefs.SetInt("booster3", 1);
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		s.brus.Damage(12);
 		Host.Run(1);
 		Scena.Tapni(s.oruzja.DugmeBoosterHeal.gameObject);
 		Assert.Equal(100, s.brus.Health);
 		Assert.Equal(0, PlayerPrefs.GetInt("booster1"));
 
+		Assert.False(s.brus.StitGame.activeSelf);
 		Scena.Tapni(s.oruzja.DugmeBoosterStit.gameObject);
 		Assert.True(s.brus.StitGame.activeSelf);
 		s.brus.Damage(12);
@@ -175,7 +178,7 @@ public class OruzjaTestovi : Osnova
 	public void BezTelefonaTasteriPucajuIMenjaju()
 	{
 		Host.Platform(RuntimePlatform.WindowsEditor);
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		Assert.False(ZaOruzjePucanjeMonstere.telefon);
 		s.holder.SendMessage("PovecajAmmo", 6);
 		Host.KeyDown(KeyCode.UpArrow);
@@ -195,7 +198,7 @@ public class ZvuciIgreTestovi : Osnova
 	{
 		PlayerPrefs.SetInt("Sounds", 0);
 		PlayerPrefs.SetInt("Music", 0);
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		s.zvuci.PustiZvuk(2);
 		s.zvuci.KadGaPovredeFja();
 		Assert.Equal(0, s.zvuci.ZvuciSvi[2].plays + s.zvuci.ZvukPovredjen.plays);
@@ -213,7 +216,7 @@ public class ZvuciIgreTestovi : Osnova
 	[Fact]
 	public void SlucajniZvukSePonavljaDokGaCancelRandomNeZaustavi()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		Host.Run(17);
 		int puta = s.zvuci.ZvuciRandom.Sum(z => z.plays);
 		Assert.Equal(2, puta);

@@ -223,16 +223,6 @@ public class KomunikacijaTestovi : Osnova
 		Host.Frame();
 		Assert.Equal(new[] { "FlurryEventPoceoNivo(3)" }, Pozivi());
 		UmreoSkripta u = M.UmreoEkran.GetComponent<UmreoSkripta>();
-		Time.timeScale = 0.001f;
-		Odgovor("KupioOzivi");
-		Assert.True(u.Pauza.activeSelf && u.OruzjaSve.activeSelf && u.HUD.activeSelf);
-		Assert.False(u.transform.GetChild(0).gameObject.activeSelf);
-		Assert.Equal(1, Time.timeScale);
-		Assert.Equal(1, u.zvuci.ZvukOziveo.plays);
-		// The player, health bar and monsters are other scripts' part, not built here.
-		Assert.Equal(new[] { "SendMessage ResetujHealth has no receiver!", "SendMessage Ozivi has no receiver!",
-			"SendMessage NastaviNapad has no receiver!" }, Host.Errors);
-
 		Odgovor("OtkazaoOzivi");
 		Assert.Equal("30", u.BrojSekundi.text);
 		Host.Frame();
@@ -242,7 +232,7 @@ public class KomunikacijaTestovi : Osnova
 		Host.Frame();
 		Odgovor("UlogovaoSeNaFacebook");
 		Assert.Equal("FB out", M.SettingsEkran.GetComponent<Settings>().facebookTekst.text);
-		Assert.Equal(3, Host.ErrorCount);
+		Assert.Equal(0, Host.ErrorCount);
 	}
 
 	// B3

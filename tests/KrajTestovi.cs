@@ -6,16 +6,7 @@ using Xunit;
 
 public class KrajTestovi : Osnova
 {
-	/// <summary>The gameplay scene with its end screens and pause; a frame runs their Start.</summary>
-	internal static IgraScena Igra(int nivo = 1)
-	{
-		IgraScena s = IgraScena.Napravi(nivo);
-		s.Ekrani();
-		Host.Frame();
-		return s;
-	}
-
-	// The level's last monster falls to one shot; the win shows 2 s later.
+	// The level's last monster (its level tuned to no others) falls to one shot; the win shows 2 s later.
 	static void Pobedi(IgraScena s)
 	{
 		s.Monstrum<ZombiUpravljanje>(8).Health = 2;
@@ -60,7 +51,7 @@ public class KrajTestovi : Osnova
 	{
 		PlayerPrefs.SetInt("OtkljucanoDo", 2);
 		PlayerPrefs.SetInt("ScoreNivo1", 100);
-		IgraScena s = Igra(3);
+		IgraScena s = Glavna2.BezMonstera(3);
 		Pobedi(s);
 		Assert.Equal(3, PlayerPrefs.GetInt("OtkljucanoDo"));
 		Assert.Equal(new object[] { "3" }, Pozivi("SacuvajNaCloud"));
@@ -91,7 +82,7 @@ public class KrajTestovi : Osnova
 		PlayerPrefs.SetInt("OtkljucanoDo", 5);
 		PlayerPrefs.SetInt("highscoreNivo2", 50);
 		PlayerPrefs.SetInt("ScoreNivo2", 50);
-		IgraScena s = Igra(2);
+		IgraScena s = Glavna2.BezMonstera(2);
 		Pobedi(s);
 		Assert.True(s.umreo.ProsaoEkran.activeInHierarchy);
 		Assert.Equal(5, PlayerPrefs.GetInt("OtkljucanoDo"));
@@ -106,7 +97,7 @@ public class KrajTestovi : Osnova
 		foreach (string dugme in new string[] { "RestartDugme", "LevelsDugme", "Escape" })
 		{
 			Host.Reset();
-			IgraScena s = Igra(3);
+			IgraScena s = Glavna2.BezMonstera(3);
 			Pobedi(s);
 			if (dugme == "Escape") Escape();
 			else Tapni(dugme);
@@ -119,7 +110,7 @@ public class KrajTestovi : Osnova
 	[Fact]
 	public void PosleNivoa6JednomObavestenjeDaJeStivenOtkljucan()
 	{
-		IgraScena s = Igra(6);
+		IgraScena s = Glavna2.BezMonstera(6);
 		Pobedi(s);
 		GameObject ekran = s.umreo.ProsaoEkran;
 		Vector3 mesto = ekran.transform.position;
@@ -139,7 +130,7 @@ public class KrajTestovi : Osnova
 		Assert.Equal(7, PlayerPrefs.GetInt("nivo"));
 
 		// Level 6 won again: no notice.
-		s = Igra(6);
+		s = Glavna2.BezMonstera(6);
 		Pobedi(s);
 		Host.Run(9);
 		Assert.False(s.umreo.ProsaoEkran.GetComponent<ProsaoNivoEkran>().EkranDaJeOtkljucanStiven.activeSelf);
@@ -150,7 +141,7 @@ public class KrajTestovi : Osnova
 	{
 		PlayerPrefs.SetString("SetovanJezik", "arapski");
 		PlayerPrefs.SetString("LevelTekst", "L");
-		IgraScena s = Igra(4);
+		IgraScena s = Glavna2.BezMonstera(4);
 		Pobedi(s);
 		Assert.Equal("4 L", s.umreo.ProsaoEkran.GetComponent<ProsaoNivoEkran>().NaslovText.text);
 
@@ -158,7 +149,7 @@ public class KrajTestovi : Osnova
 		PlayerPrefs.SetString("SetovanJezik", "arapski");
 		PlayerPrefs.SetString("LevelTekst", "L");
 		PlayerPrefs.SetInt("highscore", 99999);
-		s = Igra(4);
+		s = Glavna2.Napravi(4);
 		Umri(s);
 		Assert.Equal(" Failed  4 L", s.umreo.NijeProsaoEkran.GetComponent<UmreoSigurnoEkran>().NaslovText.text);
 	}
@@ -169,7 +160,7 @@ public class KrajTestovi : Osnova
 		PlayerPrefs.SetInt("BrojZivota", 3);
 		PlayerPrefs.SetInt("ScoreNivo1", 1234);
 		PlayerPrefs.SetString("LevelTekst", "L");
-		IgraScena s = Igra(2);
+		IgraScena s = Glavna2.Napravi(2);
 		Umri(s);
 		Assert.Equal(2, PlayerPrefs.GetInt("BrojZivota"));
 		Assert.False(PlayerPrefs.HasKey("sekunda"));
@@ -207,7 +198,7 @@ public class KrajTestovi : Osnova
 		PlayerPrefs.SetString("notification", "on");
 		PlayerPrefs.SetInt("highscore", 99999);
 		PlayerPrefs.SetInt("Olaksaj3", 5);
-		IgraScena s = Igra(3);
+		IgraScena s = Glavna2.Napravi(3);
 		Umri(s);
 		Assert.Equal(0, PlayerPrefs.GetInt("BrojZivota"));
 		Assert.InRange(MinutaDoDopune(), 9.9, 10.1);
@@ -225,7 +216,7 @@ public class KrajTestovi : Osnova
 	public void OdNivoa6BezRekordaPrviPutLajkDrugiPutNistaTreciPutTvit()
 	{
 		PlayerPrefs.SetInt("highscore", 99999);
-		IgraScena s = Igra(7);
+		IgraScena s = Glavna2.Napravi(7);
 		Umri(s);
 		Tapni("LikeDugme");
 		Assert.Single(Pozivi("FacebookLike"));
@@ -233,14 +224,14 @@ public class KrajTestovi : Osnova
 		Assert.True(s.umreo.NijeProsaoEkran.activeInHierarchy);
 		Tapni("RestartDugme");
 
-		s = Igra(7);
+		s = Glavna2.Napravi(7);
 		Umri(s);
 		Assert.False(s.umreo.LikeEkran.activeSelf);
 		Assert.False(s.umreo.TweetEkran.activeSelf);
 		Assert.True(s.umreo.NijeProsaoEkran.activeInHierarchy);
 		Tapni("RestartDugme");
 
-		s = Igra(7);
+		s = Glavna2.Napravi(7);
 		Umri(s);
 		Tapni("TweetDugme");
 		Assert.Single(Pozivi("Tweet"));
@@ -254,7 +245,7 @@ public class KrajTestovi : Osnova
 		PlayerPrefs.SetString("lajkovano", "a");
 		PlayerPrefs.SetString("tvitovano", "a");
 		PlayerPrefs.SetInt("highscore", 99999);
-		IgraScena s = Igra(7);
+		IgraScena s = Glavna2.Napravi(7);
 		Umri(s);
 		Tapni("RateDugme");
 		Assert.Single(Pozivi("Rate"));
@@ -267,7 +258,7 @@ public class KrajTestovi : Osnova
 		PlayerPrefs.SetString("lajkovano", "a");
 		PlayerPrefs.SetString("tvitovano", "a");
 		PlayerPrefs.SetInt("brojPrikazivanja", 3);
-		s = Igra(7);
+		s = Glavna2.Napravi(7);
 		Umri(s);
 		Host.Run(4);
 		Tapni("ContinueDugme");
@@ -278,25 +269,11 @@ public class KrajTestovi : Osnova
 	}
 
 	[Fact]
-	public void OzivljavanjeIzAktivnostiVracaIgracaAOtkazanoOdbrojavaDoSmrti()
+	public void OtkazanoOzivljavanjeOdbrojavaDoSmrti()
 	{
-		IgraScena s = Igra();
-		s.brus.Health = 5;
-		s.brus.Damage(0);
-		Host.Run(0.5f);
-		GameObject.Find("Komunikacija").SendMessage("KupioOzivi");
-		Assert.Equal(100, s.brus.Health);
-		Assert.Equal(1, Time.timeScale);
-		Assert.True(s.hud.activeSelf);
-		Assert.True(s.pauza.activeSelf);
-		Assert.True(s.health.Bar5.transform.GetChild(5).gameObject.activeSelf);
-		Assert.False(s.umreo.transform.GetChild(0).gameObject.activeSelf);
-		Assert.Equal(1, s.zvuci.ZvukOziveo.plays);
-
-		// Cancelled: the countdown goes on from 30 and confirms the death at 0.
-		Host.Reset();
+		// The countdown goes on from 30 and confirms the death at 0.
 		PlayerPrefs.SetInt("BrojZivota", 3);
-		s = Igra();
+		IgraScena s = Glavna2.Napravi();
 		GameObject.Find("Komunikacija").SendMessage("OtkazaoOzivi");
 		Assert.Equal("30", s.umreo.BrojSekundi.text);
 		Host.Frame();

@@ -6,6 +6,41 @@ using static MeniScena;
 
 public class MeniTestovi : Osnova
 {
+	/// <summary>The menu scene built and its first frame run (the start-up routing).</summary>
+	static void Izgradi()
+	{
+		Host.Level(2);
+		Host.Build(MeniScena.Gradi);
+		Host.Frame();
+	}
+
+	static void Taster()
+	{
+		Host.KeyUp(KeyCode.Escape);
+		Host.Frame();
+	}
+
+	/// <summary>Lives as the timer keeps them: the count and the moment the next one is due.</summary>
+	static void Zivoti(int broj, double zaSekundi)
+	{
+		// Early in a second, so the timer, which keeps whole seconds, reads it before the next one starts.
+		while (System.DateTime.Now.Millisecond > 500) System.Threading.Thread.Sleep(10);
+		System.DateTime d = System.DateTime.Now.AddSeconds(zaSekundi);
+		PlayerPrefs.SetInt("BrojZivota", broj);
+		PlayerPrefs.SetInt("godina", d.Year);
+		PlayerPrefs.SetInt("mesec", d.Month);
+		PlayerPrefs.SetInt("dan", d.Day);
+		PlayerPrefs.SetInt("sat", d.Hour);
+		PlayerPrefs.SetInt("minut", d.Minute);
+		PlayerPrefs.SetInt("sekunda", d.Second);
+	}
+
+	/// <summary>What the Java side answers, delivered to the bridge.</summary>
+	static void Java(string poruka, string arg = "")
+	{
+		GameObject.Find("Komunikacija").SendMessage(poruka, arg);
+	}
+
 	static List<string> Pozivi() { return Host.ActivityCalls.Select(p => p.Key).ToList(); }
 
 	static List<object> Argumenti(string poziv)
@@ -383,7 +418,7 @@ public class MeniTestovi : Osnova
 			Host.Level(3);
 			Host.Build(() =>
 			{
-				if (kamera) Scena.Skripta<PreloaderKamera>("Main Camera");
+				if (kamera) Scena.Preloader();
 				else Scena.Skripta<PreloaderScena>("PreloaderScena");
 			});
 			Host.Frame();

@@ -42,8 +42,7 @@ public class MonsteriTestovi : Osnova
 		// Level 12 with its first wave of 5 far off, so this is the only monster out and the holder never drops
 		// under 5 (no endless wave).
 		Podesi(12, new int[] { 5 }, new int[] { 5 }, new float[] { 0, 1000 });
-		IgraScena s = IgraScena.Napravi(12);
-		s.instanciraj.gameObject.SetActive(true);
+		IgraScena s = Glavna2.Napravi(12);
 		MonoBehaviour m = null;
 		Host.Build(delegate
 		{

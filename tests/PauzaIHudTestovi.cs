@@ -17,7 +17,7 @@ public class PauzaIHudTestovi : Osnova
 	[Fact]
 	public void PauzaDugmetomEscapeomIOdlaskomUPozadinuAReklamaPriPovratku()
 	{
-		IgraScena s = KrajTestovi.Igra();
+		IgraScena s = Glavna2.Napravi();
 		GameObject meni = Meni(s);
 		Tapni("PauzaDugme6");
 		Assert.True(meni.activeInHierarchy);
@@ -50,7 +50,7 @@ public class PauzaIHudTestovi : Osnova
 	{
 		PlayerPrefs.SetInt("BrojZivota", 1);
 		PlayerPrefs.SetString("notification", "on");
-		KrajTestovi.Igra();
+		Glavna2.Napravi();
 		Tapni("PauzaDugme6");
 		Tapni("MainMenuDugme");
 		Assert.Equal(0, PlayerPrefs.GetInt("BrojZivota"));
@@ -65,7 +65,7 @@ public class PauzaIHudTestovi : Osnova
 	public void RestartIzPauzeNaPoslednjemZivotuCuvaVremeDopune()
 	{
 		PlayerPrefs.SetInt("BrojZivota", 1);
-		KrajTestovi.Igra();
+		Glavna2.Napravi();
 		Tapni("PauzaDugme6");
 		Tapni("RestartDugme");
 		Assert.Equal(0, PlayerPrefs.GetInt("BrojZivota"));
@@ -77,7 +77,7 @@ public class PauzaIHudTestovi : Osnova
 	[Fact]
 	public void IzPauzePodesavanjaIPaneliZaPodesavanje()
 	{
-		IgraScena s = KrajTestovi.Igra();
+		IgraScena s = Glavna2.Napravi();
 		PauseMenu meni = Meni(s).GetComponent<PauseMenu>();
 		Tapni("PauzaDugme6");
 		Tapni("SettingsDugme");
@@ -102,8 +102,8 @@ public class PauzaIHudTestovi : Osnova
 	[Fact]
 	public void KameraVodiIspredIgracaUnutarNivoaAPozadinaIdeParalaksom()
 	{
-		IgraScena s = IgraScena.Napravi();
-		Prati prati = s.KameraPrati();
+		IgraScena s = Glavna2.Napravi();
+		Prati prati = Camera.main.GetComponent<Prati>();
 		PozadinaParalax pozadina = null;
 		PomerajSeKaoKamera nebo = null;
 		Host.Build(delegate
@@ -130,7 +130,6 @@ public class PauzaIHudTestovi : Osnova
 		Assert.InRange(kamera.position.x - s.brus.transform.position.x, -5.1f, -4.9f);
 
 		// To the level's right end: the view stops at 104, the background at 52.
-		s.brus.gameObject.SendMessage("ZavrsenTutorijal");
 		IgraScena.Drzi(s.brus.DugmeDesno, 800);
 		Assert.Equal(104 - 10 * 1280f / 720, kamera.position.x, 2);
 		Assert.Equal(52, pozadina.transform.position.x, 3);
@@ -169,7 +168,7 @@ public class PauzaIHudTestovi : Osnova
 	[Fact]
 	public void NiskoZdravljePaliTrepkanjeKojeIdeSvetlimaTamoIOvamo()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		HealthScript h = s.health;
 		Host.Build(delegate
 		{
@@ -199,7 +198,7 @@ public class PauzaIHudTestovi : Osnova
 	[Fact]
 	public void PalaKutijaPosle5sTrepnePaPosle10sNestane()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		foreach (GameObject k in s.kutije.KutijeZaOruzja.Where(k => k != null))
 			k.transform.GetChild(0).gameObject.AddComponent<CekajIDeaktivirajKutiju>();
 		GameObject pala = null;
@@ -237,7 +236,7 @@ public class PauzaIHudTestovi : Osnova
 	[Fact]
 	public void PromenaOruzjaPokazujeSamoKutijuNovogOruzja()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		GameObject[] kutije = s.oruzja.OruzjaHUD.OruzjaHUD;
 		Assert.Equal(new GameObject[] { kutije[0] }, kutije.Where(k => k.activeSelf));
 		// A crate of weapon 3 picked up, then the switch button.
@@ -283,7 +282,7 @@ public class PauzaIHudTestovi : Osnova
 		// The game's HUD puts its button there.
 		kontrole.SetActive(false);
 		kamera.gameObject.SetActive(false);
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		Host.Build(delegate { s.hud.AddComponent<TestUcitavanjeDugmica>().Dugmici = new Transform[] { s.oruzja.DugmePucaj }; });
 		Host.Frame();
 		Assert.Equal(new Vector3(PlayerPrefs.GetFloat("SirinaDugmePucaj"), PlayerPrefs.GetFloat("VisinaDugmePucaj"), 0), s.oruzja.DugmePucaj.localPosition);

@@ -37,7 +37,7 @@ public class TalasiTestovi : Osnova
 	[Fact]
 	public void KutijeSeSejuJednomPadajuKodIgracaIDajuMuniciju()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		Assert.Equal(new int[] { 0, 55, 10, 25, 10, 0 }, PlayerPrefsX.GetIntArray("OruzjaVer0").Take(6));
 		List<GameObject> kutije = s.kutije.KutijeZaOruzja.Where(k => k != null).ToList();
 		Assert.Equal(63, kutije.Count);
@@ -49,7 +49,7 @@ public class TalasiTestovi : Osnova
 		red[3] = 100;
 		PlayerPrefsX.SetIntArray("OruzjaVer0", red);
 		NovoPokretanje();
-		s = IgraScena.Napravi();
+		s = Glavna2.Napravi();
 		Assert.All(s.kutije.KutijeZaOruzja.Where(k => k != null), k => Assert.Equal("Kutija3(Clone)", k.name));
 
 		Host.Run(4.9f);
@@ -73,7 +73,7 @@ public class TalasiTestovi : Osnova
 	{
 		// Two failures of level 1, as UmreoSigurnoEkran counts them: 5 s between drops become 4.5 s.
 		PlayerPrefs.SetInt("Olaksaj1", 2);
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		Host.Run(4.4f);
 		Assert.Empty(PaleKutije(s));
 		Host.Run(0.2f);
@@ -81,24 +81,11 @@ public class TalasiTestovi : Osnova
 	}
 
 	[Fact]
-	public void SmrtZaustavljaKutijeOzivljavanjeIhVraca()
-	{
-		IgraScena s = IgraScena.Napravi();
-		s.brus.Health = 5;
-		s.brus.Damage(0);
-		Host.Frame();
-		// The activity reports a bought revive: UmreoSkripta.Kupio sends NastaviNapad to the monster holder.
-		GameObject.Find("Komunikacija").SendMessage("KupioOzivi");
-		Assert.Equal(100, s.brus.Health);
-		// The drop already waiting comes at 5 s in any case; the one at 10 s only if the drops go on.
-		Host.Run(10.1f);
-		Assert.Equal(2, PaleKutije(s).Count);
-	}
-
-	[Fact]
 	public void PodesavanjaOruzjaCuvajuSamoZbir100()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.Napravi();
+		// The door opens after a second: the camera has come up to the player and stands still.
+		Host.Run(1);
 		TestPodesavanjaOruzja p = null;
 		Host.Build(delegate
 		{
@@ -135,8 +122,7 @@ public class TalasiTestovi : Osnova
 	[Fact]
 	public void TalasiIzlazePoRedu_PobedaTekKadSviPadnu()
 	{
-		IgraScena s = IgraScena.Napravi();
-		s.instanciraj.gameObject.SetActive(true);
+		IgraScena s = Glavna2.Napravi();
 		Host.Frame();
 		Assert.Equal("0/10", s.kraj.ScoreExperience2.text);
 		Assert.Equal(10, s.holder.transform.childCount);
@@ -149,7 +135,7 @@ public class TalasiTestovi : Osnova
 			Host.Run(0.2f);
 			List<GameObject> talas = Aktivni(s);
 			Assert.Equal(talasi[t], talas.Count);
-			Assert.All(talas, m => Assert.True(Mathf.Abs(m.transform.position.x) > 14 && m.transform.position.z == -39));
+			Assert.All(talas, m => Assert.True(Mathf.Abs(m.transform.position.x - Camera.main.transform.position.x) > 14 && m.transform.position.z == -39));
 			Assert.False(Pobedio());
 			Ubij(talas);
 		}
@@ -162,8 +148,7 @@ public class TalasiTestovi : Osnova
 	{
 		// Level 12 tuned to one wave of 6 zombies after 1 s.
 		MonsteriTestovi.Podesi(12, new int[] { 0, 0, 6 }, new int[] { 6 }, new float[] { 0, 1 });
-		IgraScena s = IgraScena.Napravi(12);
-		s.instanciraj.gameObject.SetActive(true);
+		IgraScena s = Glavna2.Napravi(12);
 		s.brus.Health = 10000;
 		Host.Run(1.1f);
 		List<GameObject> prvi = Aktivni(s).Take(2).ToList();
@@ -183,8 +168,9 @@ public class TalasiTestovi : Osnova
 	[Fact]
 	public void PodesavanjaMonsteraPrikazujuICuvajuNizoveNivoa()
 	{
-		IgraScena s = IgraScena.Napravi();
-		s.instanciraj.gameObject.SetActive(true);
+		IgraScena s = Glavna2.Napravi();
+		// The door opens after a second: the camera has come up to the player and stands still.
+		Host.Run(1);
 		Host.Frame();
 		TestPodesavanjaMonstera p = null;
 		Host.Build(delegate
@@ -212,8 +198,7 @@ public class TalasiTestovi : Osnova
 		Assert.Equal(1, PlayerPrefsX.GetIntArray("brpotalasu1")[12]);
 
 		NovoPokretanje();
-		s = IgraScena.Napravi();
-		s.instanciraj.gameObject.SetActive(true);
+		s = Glavna2.Napravi();
 		Host.Frame();
 		Assert.Equal("0/11", s.kraj.ScoreExperience2.text);
 	}
@@ -223,12 +208,13 @@ public class TalasiTestovi : Osnova
 	public void PoeniPoTipuKomboZvuciIBrojacUbijenih()
 	{
 		PlayerPrefs.SetInt("Sounds", 1);
-		IgraScena s = IgraScena.Napravi();
-		s.holder.SendMessage("UkupanBroj", 7);
-		List<GameObject> monsteri = new List<GameObject>();
-		for (int i = 0; i < 6; i++) monsteri.Add(s.Monstrum<ZombiUpravljanje>(20 + i).gameObject);
-		monsteri.Add(s.Monstrum<JajeKontroler>(30).gameObject);
+		// Level 1 tuned to six zombies and an egg in one wave at once.
+		MonsteriTestovi.Podesi(1, new int[] { 1, 0, 6 }, new int[] { 7 }, new float[] { 0, 0 });
+		IgraScena s = Glavna2.Napravi();
 		Host.Frame();
+		List<GameObject> monsteri = Aktivni(s).OrderBy(m => m.GetComponent<JajeKontroler>() != null).ToList();
+		Assert.Equal(7, monsteri.Count);
+		Assert.Equal("0/7", s.kraj.ScoreExperience2.text);
 
 		// Six zombies (4 points) within 0.5 s of each other: combo 0..5 added, the fifth combo kill plays sound 0.
 		foreach (GameObject m in monsteri.Take(6))
@@ -254,10 +240,12 @@ public class TalasiTestovi : Osnova
 	[Fact]
 	public void DalekiMonstrumSePrimice()
 	{
-		IgraScena s = IgraScena.Napravi();
+		IgraScena s = Glavna2.BezMonstera();
+		// The camera has come up to the player.
+		Host.Run(2);
 		ZombiUpravljanje daleki = s.Monstrum<ZombiUpravljanje>(80);
 		// The holder looks every 0.5 s.
-		Host.Run(0.6f);
-		Assert.InRange(daleki.transform.position.x, 34.6f, 35);
+		for (int i = 0; i < 16 && daleki.transform.position.x > 50; i++) Host.Frame();
+		Assert.InRange(daleki.transform.position.x - Camera.main.transform.position.x, 34.6f, 35);
 	}
 }

@@ -17,17 +17,21 @@ public class TutorijalTestovi : Osnova
 	[Fact]
 	public void TutorijalVodiKorakPoKorakIPaliSpawnerIKutije()
 	{
-		IgraScena s = IgraScena.SaTutorijalom();
+		IgraScena s = Glavna2.SaTutorijalom();
 		TutorialSkripta t = s.tutorijal;
 		Assert.True(t.TekstKlikniLevoDesno.gameObject.activeSelf);
 		Assert.False(s.oruzja.DugmePucaj.collider.enabled);
 		Assert.False(s.kutije.gameObject.activeSelf || s.instanciraj.gameObject.activeSelf);
+		Assert.False(t.Dijalog.activeSelf);
+		Host.Run(1);
+		Assert.True(t.Dijalog.activeSelf);
 
-		// A step: the crate drops ahead of the player (its fall clip ends where it is made, on the ground).
+		// A step: the crate drops 4 ahead of the camera, which leads the player (its fall clip ends where it is
+		// made, on the ground).
 		Scena.Tapni(s.brus.DugmeDesno.gameObject);
 		Transform kutija = t.TatkoNaOruzja.GetChild(0);
 		Assert.Contains("Pad", kutija.GetChild(0).animation.played);
-		Assert.Equal(4, kutija.position.x);
+		Assert.True(kutija.position.x > s.brus.transform.position.x + 4);
 		IgraScena.Drzi(s.brus.DugmeDesno, 30);
 		Assert.False(kutija.GetChild(0).gameObject.activeSelf);
 		Assert.True(t.StrelicaZaPucaj.activeSelf && s.oruzja.DugmePucaj.collider.enabled);
@@ -59,7 +63,7 @@ public class TutorijalTestovi : Osnova
 	[Fact]
 	public void PreskakanjeZavrsavaTutorijal()
 	{
-		IgraScena s = IgraScena.SaTutorijalom();
+		IgraScena s = Glavna2.SaTutorijalom();
 		Scena.Tapni(s.tutorijal.DugmeSkipTutorial);
 		Assert.False(s.tutorijal.DugmeSkipTutorial.activeSelf);
 		ProveriKraj(s);
@@ -69,7 +73,7 @@ public class TutorijalTestovi : Osnova
 	public void VidjenTutorijalOdmahPaliSpawnerIKutije()
 	{
 		PlayerPrefs.SetInt("Tutorial", 1);
-		IgraScena s = IgraScena.SaTutorijalom();
+		IgraScena s = Glavna2.SaTutorijalom();
 		ProveriKraj(s);
 	}
 }

@@ -1,6 +1,6 @@
-// The gameplay scene (Glavna2) as the tests need it: the player, the monster holder with the weapons
-// controller and the scorekeeper, the crates, the death screen, the sounds and the HUD buttons, joined by the
-// names and fields the scripts use.
+// The gameplay scene (Glavna2): the player, the monster holder with the weapons controller and the scorekeeper,
+// the spawner and the crates (off until the tutorial ends), the tutorial, the death and end screens, the pause
+// menu, the sounds, the HUD and the camera that follows the player, joined by the names and fields the scripts use.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -30,27 +30,14 @@ public class IgraScena
 		"TatkoZaEndless12parna", "TatkoZaEndless13doktor" };
 	public GameObject posle, pauza;
 
-	/// <summary>Builds the scene for level nivo with character karakter (1 Brus, 2 Stiven); a frame runs Start.</summary>
-	public static IgraScena Napravi(int nivo = 1, int karakter = 1)
+	/// <summary>The level's builder; the scene's objects as the level's scripts find them.</summary>
+	public static IgraScena Glavna2()
 	{
-		PlayerPrefs.SetInt("nivo", nivo);
-		PlayerPrefs.SetInt("Karakter", karakter);
 		IgraScena s = new IgraScena();
-		Host.Level(4);
-		Host.Build(delegate { s.Gradi(); });
-		Host.Frame();
-		return s;
-	}
-
-	/// <summary>As Napravi, with the tutorial object TutorialIOstalo; the crates stay off until it ends.</summary>
-	public static IgraScena SaTutorijalom(int nivo = 1)
-	{
-		PlayerPrefs.SetInt("nivo", nivo);
-		PlayerPrefs.SetInt("Karakter", 1);
-		IgraScena s = new IgraScena();
-		Host.Level(4);
-		Host.Build(delegate { s.Gradi(); s.GradiTutorijal(); });
-		Host.Frame();
+		s.Gradi();
+		s.GradiTutorijal();
+		s.Ekrani();
+		s.KameraPrati();
 		return s;
 	}
 
@@ -102,6 +89,9 @@ public class IgraScena
 		brus.DugmeDesno = Scena.Dugme("DugmeDesno", hud, -8, -5).transform;
 		Scena.Popuni(brus);
 		Scena.Objekat("Efekat", brus.OziviEfekat, false);
+		// Hidden in the scene until the player is hit, shielded or healed; Stiven's extra part shows for him.
+		foreach (GameObject skriven in new GameObject[] { brus.CrveniOkvir, brus.StitGame, brus.ParticleHeal, brus.Delovi2[25] })
+			skriven.SetActive(false);
 		brus.tempZaAnimaciju.transform.parent = null;
 		brus.PivotZaBarBoosterStit.transform.localScale = new Vector3(5, 1, 1);
 
@@ -109,7 +99,8 @@ public class IgraScena
 		kutije.TatkoNaSvi = holder;
 		kutije.Igrac = igrac;
 		kutije.GranicaIgralistaLevo = -96;
-		kutije.GranicaIgralistaDesno = 96;
+		// The playfield gives the 63 crate slots (x -93 .. 93) that SkriptaZaOruzja counts on.
+		kutije.GranicaIgralistaDesno = 94;
 		kutije.PrefabKutije = new GameObject[11];
 		for (int i = 0; i < 11; i++)
 		{
@@ -126,74 +117,72 @@ public class IgraScena
 		umreo.KomunikacijaGame = komunikacija.gameObject;
 		komunikacija.UmreoEkran = umreo.gameObject;
 		Scena.Popuni(umreo);
+		komunikacija.SettingsEkran = Scena.Objekat("Settings", null, false);
 		prefabi.SetActive(false);
 	}
 
 	/// <summary>The level's end and the pause as UmreoEkran and the pause button reach them: the HUD score
 	/// (its editor text "0"), the screens after the level, hidden under SviEkraniPosle, the pause button
 	/// `Pauza` with its menu, and the tuning panels as the camera's fifth child.</summary>
-	public void Ekrani()
+	void Ekrani()
 	{
-		Host.Build(delegate
+		GameObject zvuk = zvuci.gameObject;
+		GameObject komunikacija = umreo.KomunikacijaGame;
+		kraj.ScoreExperience.text = "0";
+		umreo.Experience = kraj.ScoreExperience;
+		umreo.HUD = hud;
+		posle = Scena.Objekat("SviEkraniPosle");
+		umreo.SviEkraniPosle = posle;
+		ProsaoNivoEkran prosao = Ekran<ProsaoNivoEkran>("ProsaoEkran", "ContinueDugme", "RestartDugme", "LevelsDugme");
+		UmreoSigurnoEkran nije = Ekran<UmreoSigurnoEkran>("NijeProsaoEkran", "RestartDugme", "LevelsDugme");
+		HighscoreEkran rekord = Ekran<HighscoreEkran>("HighScoreEkran", "ContinueDugme", "xDugme", "FacebookDugme");
+		TweetEkran tvit = Ekran<TweetEkran>("TweetEkran", "TweetDugme", "NoTnxDugme", "xDugme");
+		FacebookLike lajk = Ekran<FacebookLike>("LikeEkran", "LikeDugme", "NoTnxDugme", "xDugme");
+		RateEkran rejt = Ekran<RateEkran>("RateEkran", "RateDugme", "NoTnxDugme", "xDugme");
+		OtkljucanStiven stiven = Ekran<OtkljucanStiven>("EkranDaJeOtkljucanStiven", "xDugmeStiven");
+		prosao.ContinueDugme = prosao.transform.GetChild(0).gameObject;
+		prosao.EkranDaJeOtkljucanStiven = stiven.gameObject;
+		stiven.ProsaoNivoEkran = prosao.gameObject;
+		prosao.ZvukGame = nije.ZvukGame = rekord.ZvukGame = tvit.ZvukGame = lajk.ZvukGame = rejt.ZvukGame = stiven.ZvukGame = zvuk;
+		umreo.ProsaoEkran = rekord.ProsaoLevelEkran = tvit.ProsaoEkran = lajk.ProsaoEkran = rejt.ProsaoEkran = prosao.gameObject;
+		umreo.NijeProsaoEkran = rekord.NijeProsaoEkran = tvit.NijeProsaoEkran = lajk.NijeProsaoEkran = rejt.NijeProsaoEkran = nije.gameObject;
+		umreo.HighScoreEkran = rekord.gameObject;
+		umreo.TweetEkran = rekord.TweetEkran = tvit.gameObject;
+		umreo.LikeEkran = rekord.LikeEkran = lajk.gameObject;
+		umreo.RateEkran = rekord.RateEkran = rejt.gameObject;
+		rekord.Brus = brus.gameObject;
+		rekord.MonsteriSvi = holder;
+		foreach (MonoBehaviour e in new MonoBehaviour[] { prosao, nije, rekord, tvit, lajk, rejt, stiven })
 		{
-			GameObject zvuk = zvuci.gameObject;
-			GameObject komunikacija = umreo.KomunikacijaGame;
-			kraj.ScoreExperience.text = "0";
-			umreo.Experience = kraj.ScoreExperience;
-			umreo.HUD = hud;
-			posle = Scena.Objekat("SviEkraniPosle");
-			umreo.SviEkraniPosle = posle;
-			ProsaoNivoEkran prosao = Ekran<ProsaoNivoEkran>("ProsaoEkran", "ContinueDugme", "RestartDugme", "LevelsDugme");
-			UmreoSigurnoEkran nije = Ekran<UmreoSigurnoEkran>("NijeProsaoEkran", "RestartDugme", "LevelsDugme");
-			HighscoreEkran rekord = Ekran<HighscoreEkran>("HighScoreEkran", "ContinueDugme", "xDugme", "FacebookDugme");
-			TweetEkran tvit = Ekran<TweetEkran>("TweetEkran", "TweetDugme", "NoTnxDugme", "xDugme");
-			FacebookLike lajk = Ekran<FacebookLike>("LikeEkran", "LikeDugme", "NoTnxDugme", "xDugme");
-			RateEkran rejt = Ekran<RateEkran>("RateEkran", "RateDugme", "NoTnxDugme", "xDugme");
-			OtkljucanStiven stiven = Ekran<OtkljucanStiven>("EkranDaJeOtkljucanStiven", "xDugmeStiven");
-			prosao.ContinueDugme = prosao.transform.GetChild(0).gameObject;
-			prosao.EkranDaJeOtkljucanStiven = stiven.gameObject;
-			stiven.ProsaoNivoEkran = prosao.gameObject;
-			prosao.ZvukGame = nije.ZvukGame = rekord.ZvukGame = tvit.ZvukGame = lajk.ZvukGame = rejt.ZvukGame = stiven.ZvukGame = zvuk;
-			umreo.ProsaoEkran = rekord.ProsaoLevelEkran = tvit.ProsaoEkran = lajk.ProsaoEkran = rejt.ProsaoEkran = prosao.gameObject;
-			umreo.NijeProsaoEkran = rekord.NijeProsaoEkran = tvit.NijeProsaoEkran = lajk.NijeProsaoEkran = rejt.NijeProsaoEkran = nije.gameObject;
-			umreo.HighScoreEkran = rekord.gameObject;
-			umreo.TweetEkran = rekord.TweetEkran = tvit.gameObject;
-			umreo.LikeEkran = rekord.LikeEkran = lajk.gameObject;
-			umreo.RateEkran = rekord.RateEkran = rejt.gameObject;
-			rekord.Brus = brus.gameObject;
-			rekord.MonsteriSvi = holder;
-			foreach (MonoBehaviour e in new MonoBehaviour[] { prosao, nije, rekord, tvit, lajk, rejt, stiven })
-			{
-				Scena.Popuni(e);
-				e.gameObject.SetActive(false);
-			}
+			Scena.Popuni(e);
+			e.gameObject.SetActive(false);
+		}
 
-			OtvoriPauzu otvori = Scena.Skripta<OtvoriPauzu>("Pauza", null, false);
-			pauza = otvori.gameObject;
-			Scena.Dugme("PauzaDugme6", pauza, 10, 5);
-			PauseMenu meni = Scena.Skripta<PauseMenu>("PauseMenu", pauza, false);
-			string[] dugmad = { "ResumeDugme", "RestartDugme", "MainMenuDugme", "SettingsDugme", "xDugme5", "ZPodesavanjaDugme" };
-			for (int i = 0; i < dugmad.Length; i++) Scena.Dugme(dugmad[i], meni.gameObject, 3 * i - 7.5f, 2, -1, 1.5f);
-			otvori.Dete = meni.gameObject;
-			meni.SoundHolder = zvuk;
-			meni.KomunikacijaGame = komunikacija;
-			meni.Settings = Scena.Objekat("Settings", null, false);
-			umreo.Pauza = umreo.HolderZaPauzu = pauza;
+		OtvoriPauzu otvori = Scena.Skripta<OtvoriPauzu>("Pauza", null, false);
+		pauza = otvori.gameObject;
+		Scena.Dugme("PauzaDugme6", pauza, 10, 5);
+		PauseMenu meni = Scena.Skripta<PauseMenu>("PauseMenu", pauza, false);
+		string[] dugmad = { "ResumeDugme", "RestartDugme", "MainMenuDugme", "SettingsDugme", "xDugme5", "ZPodesavanjaDugme" };
+		for (int i = 0; i < dugmad.Length; i++) Scena.Dugme(dugmad[i], meni.gameObject, 3 * i - 7.5f, 2, -1, 1.5f);
+		otvori.Dete = meni.gameObject;
+		meni.SoundHolder = zvuk;
+		meni.KomunikacijaGame = komunikacija;
+		meni.Settings = umreo.KomunikacijaGame.GetComponent<Komunikacija>().SettingsEkran;
+		umreo.Pauza = umreo.HolderZaPauzu = pauza;
 
-			GameObject kamera = Camera.main.gameObject;
-			for (int i = 0; i < 4; i++) Scena.Objekat("KameraDeo" + i, kamera);
-			TestTempMatematika podesavanja = Scena.Skripta<TestTempMatematika>("PodesavanjaTest", kamera, false);
-			podesavanja.OsnovniHolder = Scena.Objekat("OsnovniHolder", podesavanja.gameObject);
-			podesavanja.DugmePodesavanjaOruzja = Scena.Dugme("DugmePodesavanjaOruzja", podesavanja.OsnovniHolder, -3, 0).transform;
-			podesavanja.DugmePodesavanjaMonstera = Scena.Dugme("DugmePodesavanjaMonstera", podesavanja.OsnovniHolder, 0, 0).transform;
-			podesavanja.DugmeClosePodesavanja = Scena.Dugme("DugmeClosePodesavanja", podesavanja.gameObject, 3, 0).transform;
-			podesavanja.PauzaHolder = meni.gameObject;
-			Scena.Popuni(podesavanja);
-			podesavanja.HolderPodesavanjaOruzja.SetActive(false);
-			podesavanja.HolderPodesavanjaMonstera.SetActive(false);
-			podesavanja.gameObject.SetActive(false);
-			meni.gameObject.SetActive(false);
-		});
+		GameObject kamera = Camera.main.gameObject;
+		for (int i = 0; i < 4; i++) Scena.Objekat("KameraDeo" + i, kamera);
+		TestTempMatematika podesavanja = Scena.Skripta<TestTempMatematika>("PodesavanjaTest", kamera, false);
+		podesavanja.OsnovniHolder = Scena.Objekat("OsnovniHolder", podesavanja.gameObject);
+		podesavanja.DugmePodesavanjaOruzja = Scena.Dugme("DugmePodesavanjaOruzja", podesavanja.OsnovniHolder, -3, 0).transform;
+		podesavanja.DugmePodesavanjaMonstera = Scena.Dugme("DugmePodesavanjaMonstera", podesavanja.OsnovniHolder, 0, 0).transform;
+		podesavanja.DugmeClosePodesavanja = Scena.Dugme("DugmeClosePodesavanja", podesavanja.gameObject, 3, 0).transform;
+		podesavanja.PauzaHolder = meni.gameObject;
+		Scena.Popuni(podesavanja);
+		podesavanja.HolderPodesavanjaOruzja.SetActive(false);
+		podesavanja.HolderPodesavanjaMonstera.SetActive(false);
+		podesavanja.gameObject.SetActive(false);
+		meni.gameObject.SetActive(false);
 	}
 
 	// A screen after the level with its buttons in a row.
@@ -204,39 +193,22 @@ public class IgraScena
 		return e;
 	}
 
-	/// <summary>Prati on the camera, which hangs under the holder that shakes it and carries the HUD; the
-	/// left buttons in DugmiciSveLevo, the door `Vrata`.</summary>
-	public Prati KameraPrati()
+	/// <summary>Prati on the camera, which hangs under the holder that shakes it and carries the HUD, the
+	/// pause and the screens after the level; the left buttons in DugmiciSveLevo, the door `Vrata`.</summary>
+	void KameraPrati()
 	{
-		Prati prati = null;
-		Host.Build(delegate
-		{
-			Transform kamera = Camera.main.transform;
-			kamera.parent = Scena.Objekat("KameraTresac").transform;
-			hud.transform.parent = kamera;
-			prati = kamera.gameObject.AddComponent<Prati>();
-			prati.Igrac = brus.gameObject;
-			prati.HealthCeo = health.gameObject;
-			prati.Vrata = Scena.Objekat("Vrata");
-			prati.DugmiciSveLevo = Scena.Objekat("DugmiciSveLevo", hud);
-			prati.DugmiciSveLevo.transform.position = new Vector3(-11, 0, 0);
-			brus.DugmeLevo.parent = brus.DugmeDesno.parent = prati.DugmiciSveLevo.transform;
-			prati.DugmiciSveDesno = Scena.Objekat("DugmiciSveDesno", hud);
-			Scena.Popuni(prati);
-		});
-		return prati;
-	}
-
-	/// <summary>A monster with script T, on the holder at x, as NoviMonstrum makes it.</summary>
-	public T Monstrum<T>(float x) where T : MonoBehaviour, new()
-	{
-		T m = null;
-		Host.Build(delegate
-		{
-			m = (T)NoviMonstrum(typeof(T), holder);
-			m.transform.position = new Vector3(x, 0, 0);
-		});
-		return m;
+		Transform kamera = Camera.main.transform;
+		kamera.parent = Scena.Objekat("KameraTresac").transform;
+		hud.transform.parent = pauza.transform.parent = posle.transform.parent = kamera;
+		Prati prati = kamera.gameObject.AddComponent<Prati>();
+		prati.Igrac = brus.gameObject;
+		prati.HealthCeo = health.gameObject;
+		prati.Vrata = Scena.Objekat("Vrata");
+		prati.DugmiciSveLevo = Scena.Objekat("DugmiciSveLevo", hud);
+		prati.DugmiciSveLevo.transform.position = new Vector3(-11, 0, 0);
+		brus.DugmeLevo.parent = brus.DugmeDesno.parent = prati.DugmiciSveLevo.transform;
+		prati.DugmiciSveDesno = Scena.Objekat("DugmiciSveDesno", hud);
+		Scena.Popuni(prati);
 	}
 
 	void GradiTutorijal()
@@ -260,17 +232,26 @@ public class IgraScena
 		tutorijal.DugmeBoosterMacevi = oruzja.DugmeBoosterMacevi;
 		tutorijal.DugmeBoosterStit = oruzja.DugmeBoosterStit;
 		tutorijal.DugmeBoosterHeal = oruzja.DugmeBoosterHeal;
-		tutorijal.DugmeSkipTutorial = Scena.Dugme("DugmeSkipTutorial", hud, 10, 5);
+		tutorijal.DugmeSkipTutorial = Scena.Dugme("DugmeSkipTutorial", hud, 6, 5);
 		Scena.Popuni(tutorijal);
+		tutorijal.Dijalog.SetActive(false);
 	}
+
+	// A monster's parts that the scene keeps hidden until a hit, an attack, a blink or its death shows them.
+	static readonly string[] SkriveniDelovi = { "Pukotina", "JajeNaOko", "Splat", "KrvaviDeo", "zParcici", "Rana", "Ruke2", "Ruke3",
+		"RukaO1", "RukaO2", "ZatvorenoOko" };
 
 	/// <summary>A monster with the script tip under roditelj, its parts and effects made for its fields, Health 10.</summary>
 	public static MonoBehaviour NoviMonstrum(Type tip, GameObject roditelj)
 	{
 		MonoBehaviour m = (MonoBehaviour)typeof(Scena).GetMethod("Skripta").MakeGenericMethod(tip).Invoke(null, new object[] { tip.Name, roditelj, true });
 		foreach (FieldInfo f in tip.GetFields(BindingFlags.Public | BindingFlags.Instance))
-			if (f.FieldType == typeof(GameObject) && ((GameObject)f.GetValue(m)).GetComponent<ParticleSystem>() == null)
-				((GameObject)f.GetValue(m)).AddComponent<ParticleSystem>();
+			if (f.FieldType == typeof(GameObject))
+			{
+				GameObject deo = (GameObject)f.GetValue(m);
+				if (deo.GetComponent<ParticleSystem>() == null) deo.AddComponent<ParticleSystem>();
+				if (Array.IndexOf(SkriveniDelovi, f.Name) >= 0) deo.SetActive(false);
+			}
 		tip.GetField("Health").SetValue(m, 10);
 		return m;
 	}

@@ -1,6 +1,7 @@
-// The menu scene beyond Scena.Meni(): the level picker, the character picker with the Stiven dialogs, the
-// pre-level screen with its dialogs, the info dialogs' scripts, the lives timer and the AdColony object. Each
-// button is a collider named as the scripts compare it; only one screen shows at a time, so rows repeat.
+// The menu scene (PrvaScena): the bridge, the menu sounds, the start-up routing with the main screen, the level
+// picker, the character picker with the Stiven dialogs, the pre-level screen with its dialogs, the info dialogs'
+// scripts, the lives timer and the AdColony object. Each button is a collider named as the scripts compare it;
+// only one screen shows at a time, so rows repeat.
 using System;
 using UnityEngine;
 
@@ -14,20 +15,35 @@ public static class MeniScena
 	public static TimeSkripta Vreme;
 	public static ZvuciPrviMeni Zvuk;
 
-	/// <summary>The menu scene built and its first frame run (the start-up routing).</summary>
-	public static void Izgradi()
+	/// <summary>The level's builder: the screens the start-up routing opens stand hidden at the root.</summary>
+	public static void Gradi()
 	{
-		Host.Level(2);
-		Host.Build(Sve);
-		Host.Frame();
-	}
-
-	static void Sve()
-	{
-		Meni = Scena.Meni();
-		E1 = Meni.PrviEkran.GetComponent<Ekran1>();
-		GameObject zvuk = E1.ZvukGame, kom = E1.KomunikacijaGame;
-		Zvuk = zvuk.GetComponent<ZvuciPrviMeni>();
+		Scena.Kamera();
+		Komunikacija komunikacija = Scena.Skripta<Komunikacija>("Komunikacija", null, false);
+		komunikacija.PrvaScena = true;
+		Zvuk = Scena.Skripta<ZvuciPrviMeni>("Zvuci");
+		Meni = Scena.Skripta<GlavnaPrviMeni>("GlavnaPrviMeni", null, false);
+		E1 = Scena.Skripta<Ekran1>("PrviEkran", null, false);
+		Meni.PrviEkran = E1.gameObject;
+		Scena.Popuni(Meni);
+		Sakrij(Meni.PrviEkran, Meni.DrugiEkran, Meni.TreciEkran, Meni.CetvrtiEkran, Meni.FacebookEkran, Meni.GoogleEkran,
+			Meni.JeziciEkran);
+		GameObject zvuk = Zvuk.gameObject, kom = komunikacija.gameObject;
+		E1.ZvukGame = zvuk;
+		E1.KomunikacijaGame = kom;
+		E1.DrugiEkran = Meni.DrugiEkran;
+		Scena.Popuni(E1);
+		Sakrij(E1.SettingsEkran, E1.LeaderBoardEkran, E1.CreditsEkran, E1.EkranGledajVideoDaDobijesZivot,
+			E1.EkranNemaVideoOglasa, E1.EkranNijeOnline);
+		komunikacija.PrviEkran = E1.gameObject;
+		komunikacija.DrugiEkran = Meni.DrugiEkran;
+		komunikacija.FacebookEkran = Meni.FacebookEkran;
+		komunikacija.GoogleEkran = Meni.GoogleEkran;
+		komunikacija.SettingsEkran = E1.SettingsEkran;
+		komunikacija.LeaderBoardEkran = E1.LeaderBoardEkran;
+		komunikacija.EkranNemaVideoOglasa = E1.EkranNemaVideoOglasa;
+		komunikacija.EkranNijeOnline = E1.EkranNijeOnline;
+		komunikacija.TimeGame = Scena.Objekat("TimeGame");
 		Dugme(E1.PlayDugme, "Play", 0, 2);
 		Dugme(E1.FacebookDugme, "Facebook", 0, 0);
 		Dugme(E1.GoogleDugme, "Google+", 0, 0);
@@ -100,7 +116,7 @@ public static class MeniScena
 		Dugme(E4.PlayDugme, "PlayFinal", 0, 0);
 		E4.Vrata.SetActive(false);
 
-		Vreme = kom.GetComponent<Komunikacija>().TimeGame.AddComponent<TimeSkripta>();
+		Vreme = komunikacija.TimeGame.AddComponent<TimeSkripta>();
 		Vreme.Srce1 = E1.ZivotiSrce;
 		Vreme.Srce2 = E2.ZivotiSrce;
 		Vreme.Srce3 = E3.ZivotiSrce;
@@ -152,30 +168,13 @@ public static class MeniScena
 		Host.Frame();
 	}
 
-	public static void Taster()
+	// Screens stand on their own in the scene, hidden until something opens them.
+	static void Sakrij(params GameObject[] ekrani)
 	{
-		Host.KeyUp(KeyCode.Escape);
-		Host.Frame();
-	}
-
-	/// <summary>Lives as the timer keeps them: the count and the moment the next one is due.</summary>
-	public static void Zivoti(int broj, double zaSekundi)
-	{
-		// Early in a second, so the timer, which keeps whole seconds, reads it before the next one starts.
-		while (DateTime.Now.Millisecond > 500) System.Threading.Thread.Sleep(10);
-		DateTime d = DateTime.Now.AddSeconds(zaSekundi);
-		PlayerPrefs.SetInt("BrojZivota", broj);
-		PlayerPrefs.SetInt("godina", d.Year);
-		PlayerPrefs.SetInt("mesec", d.Month);
-		PlayerPrefs.SetInt("dan", d.Day);
-		PlayerPrefs.SetInt("sat", d.Hour);
-		PlayerPrefs.SetInt("minut", d.Minute);
-		PlayerPrefs.SetInt("sekunda", d.Second);
-	}
-
-	/// <summary>What the Java side answers, delivered to the bridge.</summary>
-	public static void Java(string poruka, string arg = "")
-	{
-		GameObject.Find("Komunikacija").SendMessage(poruka, arg);
+		foreach (GameObject ekran in ekrani)
+		{
+			ekran.transform.parent = null;
+			ekran.SetActive(false);
+		}
 	}
 }
