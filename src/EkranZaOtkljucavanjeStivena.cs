@@ -29,6 +29,7 @@ public class EkranZaOtkljucavanjeStivena : MonoBehaviour {
  void Update () {
 	if (Input.GetKeyUp(KeyCode.Escape))
   {
+	  Ekran3.SetActive(true);
 	  gameObject.SetActive(false);
   }
 	 if (Input.GetMouseButtonDown(0))

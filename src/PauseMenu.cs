@@ -101,10 +101,16 @@ public class PauseMenu : MonoBehaviour
 						{
 							Time.timeScale=1;
 							
-							// Restart also costs a life; reaching 0 stores the refill time.
+							// Restart also costs a life; reaching 0 stores the refill time and, as the
+							// main menu does, asks for the reminder.
 							int bz=PlayerPrefs.GetInt("BrojZivota");
 							bz--;
-							if(bz==0) SacuvajSledeceVreme();
+							if(bz==0)
+							{
+								SacuvajSledeceVreme();
+								if(PlayerPrefs.GetString("notification")=="on")
+								KomunikacijaGame.SendMessage("UpaliNotifikacije");
+							}
 							PlayerPrefs.SetInt("BrojZivota",bz);
                             GlavnaPrviMeni.UcitajSta = 3;
 							Application.LoadLevel(2);

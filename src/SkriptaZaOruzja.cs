@@ -331,8 +331,9 @@ public class SkriptaZaOruzja : MonoBehaviour
 			                
 			                if(!KutijeZaOruzja[tempind].transform.GetChild(0).gameObject.activeSelf)
 			                {
-			                        // Resets the child to the spawn height before the fall
-			                        // animation.
+			                        // Puts the child over its own slot, at the spawn height, before
+			                        // the fall animation.
+			                        pozicija.x=KutijeZaOruzja[tempind].transform.position.x;
 			                        KutijeZaOruzja[tempind].transform.GetChild(0).position=pozicija;
 			                        KutijeZaOruzja[tempind].transform.GetChild(0).gameObject.SetActive(true);
 			                }

@@ -308,6 +308,10 @@ public class MeniTestovi : Osnova
 		Tapni("StivenDugme");
 		Tapni("xDugme");
 		Assert.Equal(new[] { "TreciEkran" }, Otvoreni());
+		// The back key closes it as x does.
+		Tapni("StivenDugme");
+		Taster();
+		Assert.Equal(new[] { "TreciEkran" }, Otvoreni());
 		Tapni("StivenDugme");
 		Java("Online", "da");
 		Tapni("UnlockNowDugme");

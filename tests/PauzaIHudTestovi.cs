@@ -62,14 +62,16 @@ public class PauzaIHudTestovi : Osnova
 	}
 
 	[Fact]
-	public void RestartIzPauzeNaPoslednjemZivotuCuvaVremeDopune()
+	public void RestartIzPauzeNaPoslednjemZivotuCuvaVremeDopuneIObavestenje()
 	{
 		PlayerPrefs.SetInt("BrojZivota", 1);
+		PlayerPrefs.SetString("notification", "on");
 		Glavna2.Napravi();
 		Tapni("PauzaDugme6");
 		Tapni("RestartDugme");
 		Assert.Equal(0, PlayerPrefs.GetInt("BrojZivota"));
 		Assert.InRange(KrajTestovi.MinutaDoDopune(), 9.9, 10.1);
+		Assert.Single(KrajTestovi.Pozivi("PushNotification"));
 		Assert.Equal(3, GlavnaPrviMeni.UcitajSta);
 		Assert.Equal(2, Host.LoadedLevel);
 	}

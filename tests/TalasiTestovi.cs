@@ -56,14 +56,15 @@ public class TalasiTestovi : Osnova
 		Assert.Empty(PaleKutije(s));
 		Host.Run(0.2f);
 		GameObject kutija = PaleKutije(s).Single();
-		Assert.Contains("Pad", kutija.transform.GetChild(0).animation.played);
-		Assert.InRange(kutija.transform.position.x, -31, 31);
-
-		// The fall clip ends with the crate on the ground at its slot; the player walks up to it.
-		kutija.transform.GetChild(0).localPosition = Vector3.zero;
-		s.brus.transform.position = new Vector3(kutija.transform.position.x + 2, 0, 0);
-		Host.Frame();
-		Assert.False(kutija.transform.GetChild(0).gameObject.activeSelf);
+		Transform pad = kutija.transform.GetChild(0);
+		Assert.Contains("Pad", pad.animation.played);
+		// It falls at its own slot (its fall clip ends there, on the ground); the player walks up to it.
+		Assert.Equal(kutija.transform.position.x, pad.position.x);
+		Assert.InRange(pad.position.x, -31, 31);
+		Transform dugme = pad.position.x > s.brus.transform.position.x ? s.brus.DugmeDesno : s.brus.DugmeLevo;
+		for (int i = 0; i < 40 && pad.gameObject.activeSelf; i++) IgraScena.Drzi(dugme, 5);
+		Assert.False(pad.gameObject.activeSelf);
+		Assert.InRange(s.brus.transform.position.x - pad.position.x, -3, 3);
 		Scena.Tapni(s.oruzja.DugmeMenjajOruzja.gameObject);
 		Assert.Equal("20", s.oruzja.MunicijaBeli.text);
 	}
