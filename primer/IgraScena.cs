@@ -117,7 +117,6 @@ public class IgraScena
 		umreo.KomunikacijaGame = komunikacija.gameObject;
 		komunikacija.UmreoEkran = umreo.gameObject;
 		Scena.Popuni(umreo);
-		komunikacija.SettingsEkran = Scena.Objekat("Settings", null, false);
 		prefabi.SetActive(false);
 	}
 
@@ -167,7 +166,7 @@ public class IgraScena
 		otvori.Dete = meni.gameObject;
 		meni.SoundHolder = zvuk;
 		meni.KomunikacijaGame = komunikacija;
-		meni.Settings = umreo.KomunikacijaGame.GetComponent<Komunikacija>().SettingsEkran;
+		meni.Settings = komunikacija.GetComponent<Komunikacija>().SettingsEkran = Scena.Objekat("Settings", null, false);
 		umreo.Pauza = umreo.HolderZaPauzu = pauza;
 
 		GameObject kamera = Camera.main.gameObject;

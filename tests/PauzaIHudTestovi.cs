@@ -45,34 +45,22 @@ public class PauzaIHudTestovi : Osnova
 		Assert.Equal(0, GlavnaPrviMeni.FB);
 	}
 
-	[Fact]
-	public void GlavniMeniIzPauzeTrosiZivotIVodiNaNivoe()
+	// Main menu goes to the level picker, restart to the pre-level screen; both spend the last life.
+	[Theory]
+	[InlineData("MainMenuDugme", 2)]
+	[InlineData("RestartDugme", 3)]
+	public void IzPauzeNaPoslednjemZivotuCuvaVremeDopuneIObavestenje(string dugme, int ucitajSta)
 	{
 		PlayerPrefs.SetInt("BrojZivota", 1);
 		PlayerPrefs.SetString("notification", "on");
 		Glavna2.Napravi();
 		Tapni("PauzaDugme6");
-		Tapni("MainMenuDugme");
+		Tapni(dugme);
 		Assert.Equal(0, PlayerPrefs.GetInt("BrojZivota"));
 		Assert.InRange(KrajTestovi.MinutaDoDopune(), 9.9, 10.1);
 		Assert.Single(KrajTestovi.Pozivi("PushNotification"));
 		Assert.Equal(1, Time.timeScale);
-		Assert.Equal(2, GlavnaPrviMeni.UcitajSta);
-		Assert.Equal(2, Host.LoadedLevel);
-	}
-
-	[Fact]
-	public void RestartIzPauzeNaPoslednjemZivotuCuvaVremeDopuneIObavestenje()
-	{
-		PlayerPrefs.SetInt("BrojZivota", 1);
-		PlayerPrefs.SetString("notification", "on");
-		Glavna2.Napravi();
-		Tapni("PauzaDugme6");
-		Tapni("RestartDugme");
-		Assert.Equal(0, PlayerPrefs.GetInt("BrojZivota"));
-		Assert.InRange(KrajTestovi.MinutaDoDopune(), 9.9, 10.1);
-		Assert.Single(KrajTestovi.Pozivi("PushNotification"));
-		Assert.Equal(3, GlavnaPrviMeni.UcitajSta);
+		Assert.Equal(ucitajSta, GlavnaPrviMeni.UcitajSta);
 		Assert.Equal(2, Host.LoadedLevel);
 	}
 
