@@ -1,6 +1,7 @@
 // The gameplay scene (Glavna2): the player, the monster holder with the weapons controller and the scorekeeper,
 // the spawner and the crates (off until the tutorial ends), the tutorial, the death and end screens, the pause
-// menu, the sounds, the HUD and the camera that follows the player, joined by the names and fields the scripts use.
+// menu with the settings and the tuning panels, the sounds, the HUD with its low-health blink, the texts' parser,
+// the backgrounds and the camera that follows the player, joined by the names and fields the scripts use.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -54,6 +55,14 @@ public class IgraScena
 		foreach (GameObject bar in new GameObject[] { health.Bar1, health.Bar2, health.Bar3, health.Bar4, health.Bar5, health.Bar6, health.Bar7 })
 			foreach (string stanje in new string[] { "Stanje0%", "Stanje20%", "Stanje40%", "Stanje60%", "Stanje80%", "Stanje100%" })
 				Scena.Objekat(stanje, bar);
+		// The low-health blink: each bar's lights, lit one at a time, under the holder that shows them.
+		foreach (GameObject t in new GameObject[] { health.trepkanje1, health.trepkanje2, health.trepkanje3, health.trepkanje4,
+			health.trepkanje5, health.trepkanje6, health.trepkanje7 })
+		{
+			t.transform.parent = health.trepkanjeHolder.transform;
+			for (int i = 0; i < 3; i++) Scena.Objekat("Svetlo" + i, t, false);
+			t.AddComponent<TrepkanjeHealth>();
+		}
 
 		holder = Scena.Objekat("Monsteri");
 		kraj = holder.AddComponent<TestSkriptaZaKraj>();
@@ -105,7 +114,7 @@ public class IgraScena
 		for (int i = 0; i < 11; i++)
 		{
 			kutije.PrefabKutije[i] = Scena.Objekat("Kutija" + i, prefabi);
-			Scena.Objekat("Pad", kutije.PrefabKutije[i]);
+			Scena.Objekat("Pad", kutije.PrefabKutije[i]).AddComponent<CekajIDeaktivirajKutiju>();
 		}
 		Scena.Popuni(kutije);
 
@@ -118,6 +127,23 @@ public class IgraScena
 		komunikacija.UmreoEkran = umreo.gameObject;
 		Scena.Popuni(umreo);
 		prefabi.SetActive(false);
+
+		XMLParserDruga parser = Scena.Objekat("XMLParserDruga").AddComponent<XMLParserDruga>();
+		parser.Tekstovi = Scena.Tekstovi(parser.gameObject, 47);
+		Scena.Materijali();
+		// The backgrounds: the level's textures and props, the back layer moving with the player.
+		PodesiPozadinu pozadine = Scena.Skripta<PodesiPozadinu>("Pozadine");
+		pozadine.PozadineIspred = new Material[7];
+		pozadine.PozadineIza = new Material[7];
+		for (int i = 0; i < 7; i++)
+		{
+			pozadine.PozadineIspred[i] = new Material();
+			pozadine.PozadineIza[i] = new Material();
+		}
+		foreach (GameObject g in new GameObject[] { pozadine.Nivo2, pozadine.Nivo3, pozadine.Nivo4, pozadine.Nivo9, pozadine.Nivo12,
+			pozadine.MaskaZaRonjenje })
+			g.SetActive(false);
+		Scena.Objekat("SvePozadineIza", pozadine.gameObject).AddComponent<PozadinaParalax>().Igrac = igrac.transform;
 	}
 
 	/// <summary>The level's end and the pause as UmreoEkran and the pause button reach them: the HUD score
@@ -166,22 +192,57 @@ public class IgraScena
 		otvori.Dete = meni.gameObject;
 		meni.SoundHolder = zvuk;
 		meni.KomunikacijaGame = komunikacija;
-		meni.Settings = komunikacija.GetComponent<Komunikacija>().SettingsEkran = Scena.Objekat("Settings", null, false);
+		Settings podesavanja = Scena.Podesavanja(Scena.Objekat("Settings", pauza), false, zvuci.ZvuciSvi);
+		podesavanja.ZvuciHolder = zvuk;
+		Scena.Popuni(podesavanja);
+		podesavanja.gameObject.SetActive(false);
+		meni.Settings = komunikacija.GetComponent<Komunikacija>().SettingsEkran = podesavanja.gameObject;
 		umreo.Pauza = umreo.HolderZaPauzu = pauza;
 
 		GameObject kamera = Camera.main.gameObject;
 		for (int i = 0; i < 4; i++) Scena.Objekat("KameraDeo" + i, kamera);
-		TestTempMatematika podesavanja = Scena.Skripta<TestTempMatematika>("PodesavanjaTest", kamera, false);
-		podesavanja.OsnovniHolder = Scena.Objekat("OsnovniHolder", podesavanja.gameObject);
-		podesavanja.DugmePodesavanjaOruzja = Scena.Dugme("DugmePodesavanjaOruzja", podesavanja.OsnovniHolder, -3, 0).transform;
-		podesavanja.DugmePodesavanjaMonstera = Scena.Dugme("DugmePodesavanjaMonstera", podesavanja.OsnovniHolder, 0, 0).transform;
-		podesavanja.DugmeClosePodesavanja = Scena.Dugme("DugmeClosePodesavanja", podesavanja.gameObject, 3, 0).transform;
-		podesavanja.PauzaHolder = meni.gameObject;
-		Scena.Popuni(podesavanja);
-		podesavanja.HolderPodesavanjaOruzja.SetActive(false);
-		podesavanja.HolderPodesavanjaMonstera.SetActive(false);
-		podesavanja.gameObject.SetActive(false);
+		TestTempMatematika paneli = Scena.Skripta<TestTempMatematika>("PodesavanjaTest", kamera, false);
+		paneli.OsnovniHolder = Scena.Objekat("OsnovniHolder", paneli.gameObject);
+		paneli.DugmePodesavanjaOruzja = Scena.Dugme("DugmePodesavanjaOruzja", paneli.OsnovniHolder, -3, 0).transform;
+		paneli.DugmePodesavanjaMonstera = Scena.Dugme("DugmePodesavanjaMonstera", paneli.OsnovniHolder, 0, 0).transform;
+		paneli.DugmeClosePodesavanja = Scena.Dugme("DugmeClosePodesavanja", paneli.gameObject, 3, 0).transform;
+		paneli.PauzaHolder = meni.gameObject;
+		Scena.Popuni(paneli);
+		Panel<TestPodesavanjaOruzja>(paneli.HolderPodesavanjaOruzja, paneli.OsnovniHolder, 10, "DugmiciMinusVerovatnoce",
+			"TekstoviVerovatnoce", "DugmiciPlusVerovatnoce").poruka.text = string.Empty;
+		Panel<TestPodesavanjaMonstera>(paneli.HolderPodesavanjaMonstera, paneli.OsnovniHolder, 13,
+			"DugmiciMinusZaBrojMonsteraPoTipu", "brojMonsteraPoTipu", "DugmiciPlusZaBrojMonsteraPoTipu",
+			"DugmiciMinusZaPauzeIzmedjuTalasa", "PauzeIzmedjuTalasa", "DugmiciPlusZaPauzeIzmedjuTalasa",
+			"DugmiciMinusZaBrojMonsteraPoTalasu", "brojMonsteraPoTalasu", "DugmiciPlusZaBrojMonsteraPoTalasu");
+		paneli.HolderPodesavanjaOruzja.SetActive(false);
+		paneli.HolderPodesavanjaMonstera.SetActive(false);
+		paneli.gameObject.SetActive(false);
 		meni.gameObject.SetActive(false);
+	}
+
+	/// <summary>A tuning panel on its holder, in front of the pause: a row for each entry with the columns of buttons and
+	/// numbers named, then its other buttons (the level's paging, save) in a row below; the rest as Popuni makes it.</summary>
+	static T Panel<T>(GameObject holder, GameObject osnovni, int redova, params string[] kolone) where T : MonoBehaviour, new()
+	{
+		T p = holder.AddComponent<T>();
+		for (int k = 0; k < kolone.Length; k++)
+		{
+			FieldInfo f = typeof(T).GetField(kolone[k]);
+			bool tekst = f.FieldType == typeof(TextMesh[]);
+			Array niz = Array.CreateInstance(f.FieldType.GetElementType(), redova);
+			for (int i = 0; i < redova; i++)
+			{
+				GameObject go = tekst ? Scena.Objekat(kolone[k] + i, holder) : Scena.Dugme(kolone[k] + i, holder, 0, 0, 0, 0.8f);
+				go.transform.position = new Vector3(-10 + 1.2f * k, 5.4f - 0.9f * i, -1);
+				niz.SetValue(tekst ? (object)go.AddComponent<TextMesh>() : go.transform, i);
+			}
+			f.SetValue(p, niz);
+		}
+		int j = 0;
+		foreach (FieldInfo f in typeof(T).GetFields())
+			if (f.FieldType == typeof(Transform)) f.SetValue(p, Scena.Dugme(f.Name, holder, 2 + 2.5f * j++, -5, -1).transform);
+		typeof(T).GetField("OsnovniHolder").SetValue(p, osnovni);
+		return Scena.Popuni(p);
 	}
 
 	// A screen after the level with its buttons in a row.
@@ -207,6 +268,7 @@ public class IgraScena
 		prati.DugmiciSveLevo.transform.position = new Vector3(-11, 0, 0);
 		brus.DugmeLevo.parent = brus.DugmeDesno.parent = prati.DugmiciSveLevo.transform;
 		prati.DugmiciSveDesno = Scena.Objekat("DugmiciSveDesno", hud);
+		Scena.Objekat("Nebo", kamera.gameObject).AddComponent<PomerajSeKaoKamera>().Kamera = Camera.main;
 		Scena.Popuni(prati);
 	}
 

@@ -1,7 +1,8 @@
-// The menu scene (PrvaScena): the bridge, the menu sounds, the start-up routing with the main screen, the level
-// picker, the character picker with the Stiven dialogs, the pre-level screen with its dialogs, the info dialogs'
-// scripts, the lives timer and the AdColony object. Each button is a collider named as the scripts compare it;
-// only one screen shows at a time, so rows repeat.
+// The menu scene (PrvaScena): the bridge, the menu sounds and music, the start-up routing with the main screen and
+// what it opens (settings, languages, credits, sign-in prompts, leaderboard), the level picker, the character
+// picker with the Stiven dialogs, the pre-level screen with its dialogs, the info dialogs' scripts, the lives timer
+// and the AdColony object. Each button is a collider named as the scripts compare it; only one screen shows at a
+// time, so rows repeat, and what opens over a screen stands in front of it.
 using System;
 using UnityEngine;
 
@@ -48,6 +49,7 @@ public static class MeniScena
 		Dugme(E1.FacebookDugme, "Facebook", 0, 0);
 		Dugme(E1.GoogleDugme, "Google+", 0, 0);
 		Red(Meni.PrviEkran, 4, "Settings", "MoreGames", "Leaderboard", "Credits", "Srce");
+		Ekrani1(zvuk, kom);
 		Skripta<EkranGledajVideoDaDobijesZivot>(E1.EkranGledajVideoDaDobijesZivot, -3, "OKEkranGledajVideoDaDobijesZivot",
 			"SlicicaSrculencaDugme", "UgasiDijalogEkranGledajVideoDaDobijesZivot");
 		Skripta<EkranNemaVideoOglasa>(E1.EkranNemaVideoOglasa, -4.5f, "OKEkranNemaVideoOglasa", "UgasiDijalogEkranNemaVideoOglasa");
@@ -123,6 +125,50 @@ public static class MeniScena
 		Vreme.Srce4 = E4.ZivotiSrce;
 		Scena.Popuni(Vreme);
 		Scena.Skripta<AdColonyRenvoria>("AddColonyRenvoriaGame");
+	}
+
+	/// <summary>What the main screen and the start-up routing open over or instead of it: the settings with the
+	/// language picker, the credits over the monster parade, the sign-in prompts and the leaderboard; beside them
+	/// the menu music, the texts' parser and the materials.</summary>
+	static void Ekrani1(GameObject zvuk, GameObject kom)
+	{
+		Meni.PozadinskaPrvi.gameObject.AddComponent<ZaPozadinskuMuzikuPrvaScena>();
+		XMLParser parser = Scena.Objekat("XMLParser").AddComponent<XMLParser>();
+		parser.Tekstovi = Scena.Tekstovi(parser.gameObject, 57);
+		Scena.Materijali();
+
+		Settings podesavanja = Scena.Podesavanja(E1.SettingsEkran, true, Zvuk.ZvuciSvi);
+		podesavanja.Muzika = Meni.PozadinskaPrvi;
+		podesavanja.JezikEkran = Meni.JeziciEkran;
+		Scena.Popuni(podesavanja);
+		JeziciEkran jezici = Meni.JeziciEkran.AddComponent<JeziciEkran>();
+		for (int i = 0; i < 16; i++) Scena.Dugme("Zastavica" + (i + 1), Meni.JeziciEkran, -9 + 2.5f * (i % 8), 1 - 3 * (i / 8), -3);
+		Scena.Dugme("BackDugmeJezici", Meni.JeziciEkran, 9, -5, -3);
+		jezici.JeziciDugme = podesavanja.JeziciDugme;
+		Ekran(jezici, zvuk, kom);
+
+		EkranCredits krediti = E1.CreditsEkran.AddComponent<EkranCredits>();
+		krediti.PrviEkran = E1.gameObject;
+		krediti.BackDugme = Scena.Dugme("BackDugme", E1.CreditsEkran, -9, 5);
+		krediti.MonsteriInterfejs = Scena.Skripta<MonsteriInterfejs>("MonsteriInterfejs").gameObject;
+		Ekran(krediti, zvuk, kom);
+
+		FacebookEkran facebook = Prijava<FacebookEkran>(Meni.FacebookEkran);
+		GoogleEkran google = Prijava<GoogleEkran>(Meni.GoogleEkran);
+		LeaderBoardEkran leaderboard = Prijava<LeaderBoardEkran>(E1.LeaderBoardEkran);
+		facebook.GoogleEkran = Meni.GoogleEkran;
+		facebook.PrviEkran = google.PrviEkran = leaderboard.Ekran1 = E1.gameObject;
+		Ekran(facebook, zvuk, kom);
+		Ekran(google, zvuk, kom);
+		Ekran(leaderboard, zvuk, kom);
+	}
+
+	/// <summary>A sign-in prompt or the leaderboard: its script with LogInDugme and BackDugme.</summary>
+	static T Prijava<T>(GameObject ekran) where T : MonoBehaviour, new()
+	{
+		Scena.Dugme("LogInDugme", ekran, 0, 0);
+		Scena.Dugme("BackDugme", ekran, -9, 5);
+		return ekran.AddComponent<T>();
 	}
 
 	/// <summary>A screen's shared parts: sounds, the bridge and the three info dialogs of the main screen.</summary>

@@ -30,8 +30,8 @@ public static class Program
 		Console.WriteLine("[host] lives on the heart: " + MeniScena.E1.ZivotiSrce.text);
 		Console.WriteLine("[host] the activity was asked: " + string.Join(", ", Host.ActivityCalls.ConvertAll(p => p.Key)));
 
-		// A sign-in prompt closes with the back key; then Play, the highest open level, Brus, PlayFinal.
-		if (GameObject.Find("Play") == null)
+		// The sign-in prompts close with the back key; then Play, the highest open level, Brus, PlayFinal.
+		for (int i = 0; i < 2 && GameObject.Find("Play") == null; i++)
 		{
 			Host.KeyUp(KeyCode.Escape);
 			Host.Frame();

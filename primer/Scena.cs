@@ -1,6 +1,7 @@
 // The host's part of each scene: the objects the scripts find by name, their components and the fields the
 // editor would wire. Scenes are not data here, so each level's objects are built in code: the logo, the comic strip
-// and the preloader here, the menu in MeniScena, the gameplay scene in IgraScena.
+// and the preloader here, with what the menu and the level share; the menu in MeniScena, the gameplay scene in
+// IgraScena.
 using System.Reflection;
 using UnityEngine;
 
@@ -75,6 +76,42 @@ public static class Scena
 		return go.AddComponent<ParticleSystem>();
 	}
 
+	/// <summary>Texts of their own under the object, as many as a parser fills.</summary>
+	public static TextMesh[] Tekstovi(GameObject roditelj, int broj)
+	{
+		TextMesh[] tekstovi = new TextMesh[broj];
+		for (int i = 0; i < broj; i++) tekstovi[i] = Objekat("Tekst" + i, roditelj).AddComponent<TextMesh>();
+		return tekstovi;
+	}
+
+	/// <summary>The settings screen on its object, in front of the screen it opens over: its buttons in a row, the
+	/// slider at its "on" end (left) as in the scene, the Language button showing the flag; Popuni once the
+	/// scene's own parts are joined.</summary>
+	public static Settings Podesavanja(GameObject ekran, bool prvaScena, AudioSource[] zvuci)
+	{
+		Settings s = ekran.AddComponent<Settings>();
+		string[] dugmad = { "BackDugme", "FacebookSet", "Google+Set", "Language", "Music", "Sounds", "Vibration" };
+		for (int i = 0; i < dugmad.Length; i++)
+		{
+			GameObject dugme = Dugme(dugmad[i], ekran, -9 + 3 * i, 5, -2);
+			if (dugmad[i] == "Language") s.JeziciDugme = dugme;
+		}
+		s.Slider = Dugme("Slider", ekran, -0.84f, 3.5f, -2);
+		s.prvaScena = prvaScena;
+		s.Zvuci = zvuci;
+		s.KomunikacijaGame = GameObject.Find("Komunikacija");
+		return s;
+	}
+
+	/// <summary>The materials' script: the buttons' atlas material, which an Adreno 200 switches to its shader.</summary>
+	public static void Materijali()
+	{
+		SkriptaZaSredjivanjeMaterijala m = Objekat("Materijali").AddComponent<SkriptaZaSredjivanjeMaterijala>();
+		m.matZaAtlas2 = new Material();
+		m.materijali = new Material[] { m.matZaAtlas2 };
+		m.ZaAdreno200 = new Shader();
+	}
+
 	/// <summary>Screen point of a world position, as the main camera sees it.</summary>
 	public static Vector3 NaEkranu(GameObject go) { return Camera.main.WorldToScreenPoint(go.transform.position); }
 
@@ -99,6 +136,8 @@ public static class Scena
 		logo.zvezdica2.SetActive(false);
 		logo.BelaPozadina.SetActive(false);
 		logo.Finalna.SetActive(false);
+		// The activity answers the system language to Komunikacija before the menu's bridge exists.
+		Objekat("Komunikacija").AddComponent<RezervnaKomunikaciona>();
 	}
 
 	public static void Strip()
@@ -109,6 +148,8 @@ public static class Scena
 		GameObject skip = Objekat("Skip");
 		strip.SkipDugme = Dugme("DugmeSkip", skip, 0, 0, 0, 1.5f);
 		Dugme("Ostalo", null, 0, 0, 0, 40);
+		XMLParserStrip tekstovi = Objekat("XMLParserStrip").AddComponent<XMLParserStrip>();
+		tekstovi.Tekstovi = Tekstovi(tekstovi.gameObject, 13);
 	}
 
 	/// <summary>The preloader: its camera loads the gameplay scene.</summary>

@@ -9,7 +9,7 @@ public class KomunikacijaTestovi : Osnova
 	static readonly string[] Zone = { "YOUR_ZONE_ID_LIVES", "YOUR_ZONE_ID_BOOSTER1", "YOUR_ZONE_ID_BOOSTER2",
 		"YOUR_ZONE_ID_BOOSTER3", "YOUR_ZONE_ID_CHARACTER" };
 
-	static Komunikacija M { get { return KomunikacijaScena.Most; } }
+	static Komunikacija M { get { return GameObject.Find("Komunikacija").GetComponent<Komunikacija>(); } }
 
 	/// <summary>A request as the scripts send it to the object named Komunikacija.</summary>
 	static void Zahtev(string metod, object arg = null)
@@ -36,23 +36,28 @@ public class KomunikacijaTestovi : Osnova
 		for (int j = 0; j < pre.Length; j++) Assert.Equal(pre[j] + (j == koje ? 1 : 0), posle[j]);
 	}
 
-	/// <summary>The menu with the screens the rewards are asked from open: pre-level and the Stiven dialog.</summary>
+	/// <summary>The menu at the pre-level screen (Play, level 1, Brus), where boosters and lives are asked for.</summary>
 	static void MeniZaNagrade(bool online)
 	{
-		Host.Build(KomunikacijaScena.Meni);
-		M.PrviEkran.SetActive(false);
-		KomunikacijaScena.Ekran4.SetActive(true);
-		KomunikacijaScena.StivenZakljucan.SetActive(true);
-		Host.Frame();
+		MeniTestovi.Izgradi();
+		MeniScena.Tapni("Play");
+		MeniScena.Tapni("Level1");
+		MeniScena.Tapni("BrusDugme");
 		if (online) Odgovor("Online", "da");
+	}
+
+	/// <summary>Back to the character picker and a tap on the locked Stiven: his dialog, where he is asked for.</summary>
+	static void DoStivena()
+	{
+		MeniScena.Tapni("BackDugme");
+		MeniScena.Tapni("StivenDugme");
 	}
 
 	// B1
 	[Fact]
 	public void ZahteviStizuDoAktivnostiSaArgumentima()
 	{
-		Host.Build(KomunikacijaScena.Meni);
-		Host.Frame();
+		MeniTestovi.Izgradi();
 		Zahtev("FacebookScore", 1500);
 		Zahtev("FacebookLike");
 		Zahtev("AskFriends");
@@ -77,8 +82,7 @@ public class KomunikacijaTestovi : Osnova
 	[Fact]
 	public void PrijavaJePrekidacAOdjavaPrvoBriseLokalnoStanje()
 	{
-		Host.Build(KomunikacijaScena.Meni);
-		Host.Frame();
+		MeniTestovi.Izgradi();
 		Ekran1 e1 = M.PrviEkran.GetComponent<Ekran1>();
 		Zahtev("UlogujSeNaFace");
 		Zahtev("UlogujSeNaGoogle");
@@ -99,7 +103,7 @@ public class KomunikacijaTestovi : Osnova
 	[Fact]
 	public void ReklameBranePauzuDokSeIgracNeVratiPlusSekund()
 	{
-		Host.Build(KomunikacijaScena.Meni);
+		MeniTestovi.Izgradi();
 		Zahtev("Reklame", "napocetku");
 		Assert.Equal(new[] { "ZabraniPauzuPlejera()", "Reklame(napocetku)" }, Pozivi());
 		Odgovor("VracaSeUAktivnost");
@@ -119,7 +123,7 @@ public class KomunikacijaTestovi : Osnova
 	[Fact]
 	public void NotifikacijeSeMenjajuSamoSaSacuvanimIzborom()
 	{
-		Host.Build(KomunikacijaScena.Meni);
+		MeniTestovi.Izgradi();
 		Zahtev("UkljuciNotifikacije");
 		PlayerPrefs.SetString("notification", "on");
 		Zahtev("UkljuciNotifikacije");
@@ -132,8 +136,7 @@ public class KomunikacijaTestovi : Osnova
 	[Fact]
 	public void KupljenZivotSeVidiNaSrcu()
 	{
-		Host.Build(KomunikacijaScena.Meni);
-		Host.Frame();
+		MeniTestovi.Izgradi();
 		TextMesh srce = M.PrviEkran.GetComponent<Ekran1>().ZivotiSrce;
 		Assert.Equal("5", srce.text);
 		Odgovor("KupioZivote");
@@ -146,15 +149,17 @@ public class KomunikacijaTestovi : Osnova
 	public void SvakaKupovinaIVunglaOblikDajuPoJednoIOsvezavajuEkrane()
 	{
 		MeniZaNagrade(false);
-		Ekran4 e4 = KomunikacijaScena.Ekran4.GetComponent<Ekran4>();
+		Ekran4 e4 = MeniScena.E4;
 		Assert.Equal(new[] { 5, 4, 4, 4, 0 }, Imovina());
 		foreach (string kupio in new string[] { "KupioBooster1", "KupioB1V", "KupioBooster2", "KupioB2V", "KupioBooster3",
-			"KupioB3V", "KupioZivotV", "DobioZivotSaFacea", "KupioStivena" })
+			"KupioB3V", "KupioZivotV", "DobioZivotSaFacea" })
 			Odgovor(kupio);
-		Assert.Equal(new[] { 7, 6, 6, 6, 1 }, Imovina());
 		Assert.Equal(new[] { "6", "6", "6", "7" }, new[] { e4.TextBooster1.text, e4.TextBooster2.text, e4.TextBooster3.text,
 			e4.ZivotiSrce.text });
-		EkranZaOtkljucavanjeStivena st = KomunikacijaScena.StivenZakljucan.GetComponent<EkranZaOtkljucavanjeStivena>();
+		DoStivena();
+		Odgovor("KupioStivena");
+		Assert.Equal(new[] { 7, 6, 6, 6, 1 }, Imovina());
+		EkranZaOtkljucavanjeStivena st = MeniScena.E3.EkranZaStivena.GetComponent<EkranZaOtkljucavanjeStivena>();
 		Assert.True(st.EkranzaOtkljucanogStivena.activeInHierarchy);
 		Assert.False(st.gameObject.activeSelf);
 		// A revive means nothing in the menu.
@@ -168,10 +173,8 @@ public class KomunikacijaTestovi : Osnova
 	public void OtkljucaniNivoiIOblakOsvezavajuBiracNivoa()
 	{
 		PlayerPrefs.SetInt("OtkljucanoDo", 2);
-		Host.Build(KomunikacijaScena.Meni);
-		M.PrviEkran.SetActive(false);
-		M.DrugiEkran.SetActive(true);
-		Host.Frame();
+		MeniTestovi.Izgradi();
+		MeniScena.Tapni("Play");
 		Ekran2 e2 = M.DrugiEkran.GetComponent<Ekran2>();
 		Color siva = new Color(0.2f, 0.2f, 0.2f, 1);
 		Assert.Equal(siva, e2.SliciceNivoi[3].renderer.material.color);
@@ -191,13 +194,9 @@ public class KomunikacijaTestovi : Osnova
 	[Fact]
 	public void PrijavaIOdjavaPomerajuDugmadGlavnogEkranaIVracajuNatpise()
 	{
-		PlayerPrefs.SetString("FacebookTekstSignIn", "FB in");
-		PlayerPrefs.SetString("FacebookTekstSignOut", "FB out");
-		PlayerPrefs.SetString("GoogleTekstSignIn", "G in");
-		PlayerPrefs.SetString("GoogleTekstSignOut", "G out");
-		Host.Build(KomunikacijaScena.Meni);
-		M.SettingsEkran.SetActive(true);
-		Host.Frame();
+		// The labels are the words the menu's parser saves from the language file.
+		MeniTestovi.Izgradi();
+		MeniScena.Tapni("Settings");
 		Ekran1 e1 = M.PrviEkran.GetComponent<Ekran1>();
 		Settings s = M.SettingsEkran.GetComponent<Settings>();
 		Odgovor("UlogovaoSeNaFacebook");
@@ -207,29 +206,21 @@ public class KomunikacijaTestovi : Osnova
 		Odgovor("IzlogovaoSeNaFacebook");
 		Odgovor("IzlogovaoSeNaGoogle");
 		Assert.True(e1.FacebookDugme.activeSelf && e1.GoogleDugme.activeSelf);
-		Assert.Equal(new[] { "FB in", "G in" }, new[] { s.facebookTekst.text, s.googleTekst.text });
+		Assert.Equal(new[] { "Log in with Facebook", "Sign in with Google" }, new[] { s.facebookTekst.text, s.googleTekst.text });
 		Assert.False(Komunikacija.GoogleLoged);
 
 		Assert.Equal(0, Host.ErrorCount);
 	}
 
+	// The revive answers in the level: KrajTestovi.OtkazanoOzivljavanjeOdbrojavaDoSmrti.
 	[Fact]
-	public void UIgriOzivljavanjeStizeDoUmreoEkranaAPrijavaDoPodesavanja()
+	public void UIgriPrijavaStizeDoPodesavanja()
 	{
-		PlayerPrefs.SetInt("Sounds", 1);
-		PlayerPrefs.SetInt("nivo", 3);
 		PlayerPrefs.SetString("FacebookTekstSignOut", "FB out");
-		Host.Build(KomunikacijaScena.Igra);
-		Host.Frame();
+		Glavna2.Napravi(3);
 		Assert.Equal(new[] { "FlurryEventPoceoNivo(3)" }, Pozivi());
-		UmreoSkripta u = M.UmreoEkran.GetComponent<UmreoSkripta>();
-		Odgovor("OtkazaoOzivi");
-		Assert.Equal("30", u.BrojSekundi.text);
-		Host.Frame();
-		Assert.Equal("29", u.BrojSekundi.text);
-
-		M.SettingsEkran.SetActive(true);
-		Host.Frame();
+		MeniScena.Tapni("PauzaDugme6");
+		MeniScena.Tapni("SettingsDugme");
 		Odgovor("UlogovaoSeNaFacebook");
 		Assert.Equal("FB out", M.SettingsEkran.GetComponent<Settings>().facebookTekst.text);
 		Assert.Equal(0, Host.ErrorCount);
@@ -239,8 +230,7 @@ public class KomunikacijaTestovi : Osnova
 	[Fact]
 	public void VideoZaZivotSaAdColonyDajeZivot()
 	{
-		Host.Build(KomunikacijaScena.Meni);
-		Host.Frame();
+		MeniTestovi.Izgradi();
 		Zahtev("ProveriOnline");
 		Odgovor("Online", "da");
 		AdColony.DodajOglas("YOUR_ZONE_ID_LIVES");
@@ -282,6 +272,7 @@ public class KomunikacijaTestovi : Osnova
 		MeniZaNagrade(true);
 		for (int i = 0; i < Zahtevi.Length; i++)
 		{
+			if (Zahtevi[i] == "KupiStivena") DoStivena();
 			int[] pre = Imovina();
 			AdColony.DodajOglas(Zone[i]);
 			Zahtev(Zahtevi[i], 1);
@@ -313,6 +304,7 @@ public class KomunikacijaTestovi : Osnova
 		ApplifierImpactMobile.PreskociVideo = false;
 		for (int i = 0; i < Zahtevi.Length; i++)
 		{
+			if (Zahtevi[i] == "KupiStivena") DoStivena();
 			pre = Imovina();
 			ApplifierImpactMobile.DodajOglas();
 			Zahtev(Zahtevi[i], 1);
@@ -338,28 +330,33 @@ public class KomunikacijaTestovi : Osnova
 		Assert.True(M.EkranNemaVideoOglasa.activeSelf);
 		Assert.Equal(pre, Imovina());
 
+		// The level opened on its own has no AdColony object (the menu's stays on load): the requests come as
+		// the AdColony object sends them when it has no ad.
 		Host.Reset();
 		Host.Echo(false);
-		Host.Build(KomunikacijaScena.Igra);
-		Host.Frame();
+		Glavna2.Napravi();
 		Odgovor("Online", "da");
-		foreach (string z in Zahtevi) Zahtev(z, 1);
+		foreach (string z in Zahtevi) Zahtev(z, 2);
 		Host.Run(1.1f);
-		Assert.Equal(new[] { "FlurryEventPoceoNivo(0)", "DozvoliPauzuPlejera()" }, Pozivi());
+		// The door opens at 1 s and stops the ads.
+		Assert.Equal(new[] { "FlurryEventPoceoNivo(1)", "ObustaviReklame()", "DozvoliPauzuPlejera()" }, Pozivi());
 		Assert.Equal(new int[5], Imovina());
 		Assert.Equal(0, Host.ErrorCount);
 	}
 
 	// B4
+	// On a first launch the logo's Komunikacija keeps the system language for the comic strip's texts.
 	[Fact]
-	public void RezervnaKomunikacionaPamtiJezikSistema()
+	public void RezervnaKomunikacionaPamtiJezikSistemaZaStrip()
 	{
-		Host.Build(delegate
-		{
-			Scena.Logo();
-			Scena.Objekat("RezervnaKomunikaciona").AddComponent<RezervnaKomunikaciona>();
-		});
-		GameObject.Find("RezervnaKomunikaciona").SendMessage("JezikIzSistemaJe", "srpski");
-		Assert.Equal("srpski", PlayerPrefs.GetString("JezikIzSistemaJe"));
+		Host.OnLevel(1, Scena.Strip);
+		Host.Build(Scena.Logo);
+		Odgovor("JezikIzSistemaJe", "arapski");
+		Assert.Equal("arapski", PlayerPrefs.GetString("JezikIzSistemaJe"));
+		Host.Run(7);
+		Host.Frame();
+		Assert.Equal(1, Host.LoadedLevel);
+		Assert.Equal("16 ikspara", GameObject.Find("XMLParserStrip").GetComponent<XMLParserStrip>().Tekstovi[0].text);
+		Assert.Equal("leveL", PlayerPrefs.GetString("LevelTekst"));
 	}
 }

@@ -7,7 +7,7 @@ using static MeniScena;
 public class MeniTestovi : Osnova
 {
 	/// <summary>The menu scene built and its first frame run (the start-up routing).</summary>
-	static void Izgradi()
+	internal static void Izgradi()
 	{
 		Host.Level(2);
 		Host.Build(MeniScena.Gradi);
@@ -115,7 +115,7 @@ public class MeniTestovi : Osnova
 		Assert.True(E1.SettingsEkran.activeSelf);
 		Taster();
 		Assert.False(Host.QuitRequested);
-		E1.SettingsEkran.SetActive(false);
+		Assert.False(E1.SettingsEkran.activeSelf);
 		Tapni("Srce");
 		Assert.Equal("ProveriOnline", Pozivi().Last());
 		Tapni("OKEkranGledajVideoDaDobijesZivot");
@@ -129,7 +129,7 @@ public class MeniTestovi : Osnova
 		Tapni("Credits");
 		Assert.True(E1.CreditsEkran.activeSelf);
 		Assert.False(E1.gameObject.activeSelf);
-		E1.gameObject.SetActive(true);
+		Tapni("BackDugme");
 		Tapni("Play");
 		Assert.Equal(new[] { "DrugiEkran" }, Otvoreni());
 		Assert.Equal(0, Host.ErrorCount);

@@ -75,7 +75,7 @@ public class PauzaIHudTestovi : Osnova
 		// Escape is the settings screen's own while it is open.
 		KrajTestovi.Escape();
 		Assert.True(meni.gameObject.activeSelf);
-		meni.Settings.SetActive(false);
+		Assert.False(meni.Settings.activeSelf);
 
 		Tapni("ZPodesavanjaDugme");
 		TestTempMatematika paneli = Camera.main.transform.GetChild(4).GetComponent<TestTempMatematika>();
@@ -94,15 +94,7 @@ public class PauzaIHudTestovi : Osnova
 	{
 		IgraScena s = Glavna2.Napravi();
 		Prati prati = Camera.main.GetComponent<Prati>();
-		PozadinaParalax pozadina = null;
-		PomerajSeKaoKamera nebo = null;
-		Host.Build(delegate
-		{
-			pozadina = Scena.Skripta<PozadinaParalax>("Pozadina");
-			pozadina.Igrac = s.brus.transform;
-			nebo = Scena.Skripta<PomerajSeKaoKamera>("Nebo");
-			nebo.Kamera = Camera.main;
-		});
+		GameObject pozadina = GameObject.Find("SvePozadineIza"), nebo = GameObject.Find("Nebo");
 		Transform kamera = prati.transform;
 		Host.Run(0.9f);
 		// Brus faces right at 0: the camera stands 5 ahead.
@@ -135,16 +127,8 @@ public class PauzaIHudTestovi : Osnova
 		for (int nivo = 1; nivo <= 12; nivo++)
 		{
 			Host.Reset();
-			PlayerPrefs.SetInt("nivo", nivo);
-			PodesiPozadinu p = null;
-			Host.Build(delegate
-			{
-				p = Scena.Skripta<PodesiPozadinu>("Pozadine");
-				p.PozadineIspred = Enumerable.Range(0, 7).Select(i => new Material()).ToArray();
-				p.PozadineIza = Enumerable.Range(0, 7).Select(i => new Material()).ToArray();
-				foreach (GameObject g in new GameObject[] { p.Nivo2, p.Nivo3, p.Nivo4, p.Nivo9, p.Nivo12, p.MaskaZaRonjenje }) g.SetActive(false);
-			});
-			Host.Frame();
+			Glavna2.Napravi(nivo);
+			PodesiPozadinu p = GameObject.Find("Pozadine").GetComponent<PodesiPozadinu>();
 			Assert.All(p.PozadineIspred.Concat(p.PozadineIza), m => Assert.NotNull(m.mainTexture));
 			Assert.Equal(nivo == 2, p.Nivo2.activeSelf);
 			Assert.Equal(nivo == 3, p.Nivo3.activeSelf);
@@ -160,15 +144,6 @@ public class PauzaIHudTestovi : Osnova
 	{
 		IgraScena s = Glavna2.Napravi();
 		HealthScript h = s.health;
-		Host.Build(delegate
-		{
-			foreach (GameObject t in new GameObject[] { h.trepkanje1, h.trepkanje2, h.trepkanje3, h.trepkanje4, h.trepkanje5, h.trepkanje6, h.trepkanje7 })
-			{
-				t.transform.parent = h.trepkanjeHolder.transform;
-				for (int i = 0; i < 3; i++) Scena.Objekat("Svetlo" + i, t, false);
-				t.AddComponent<TrepkanjeHealth>();
-			}
-		});
 		s.brus.Health = 41;
 		s.brus.Damage(0);
 		Assert.True(h.trepkanjeHolder.activeSelf);
@@ -189,8 +164,6 @@ public class PauzaIHudTestovi : Osnova
 	public void PalaKutijaPosle5sTrepnePaPosle10sNestane()
 	{
 		IgraScena s = Glavna2.Napravi();
-		foreach (GameObject k in s.kutije.KutijeZaOruzja.Where(k => k != null))
-			k.transform.GetChild(0).gameObject.AddComponent<CekajIDeaktivirajKutiju>();
 		GameObject pala = null;
 		for (int i = 0; i < 300 && pala == null; i++)
 		{

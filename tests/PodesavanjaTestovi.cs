@@ -7,35 +7,45 @@ public class PodesavanjaTestovi : Osnova
 {
 	static GameObject Nadji(string ime) { return GameObject.Find(ime); }
 
-	static string Tekstura(GameObject go)
-	{
-		Texture t = go.renderer.material.mainTexture;
-		return t == null ? null : t.name;
-	}
+	static string Tekstura(GameObject go) { return Tekstura(go.renderer.material); }
+
+	static string Tekstura(Material m) { return m.mainTexture == null ? null : m.mainTexture.name; }
 
 	static string PoslednjiPoziv() { return Host.ActivityCalls.Last().Key; }
+
+	static void Tapni(string dugme) { MeniScena.Tapni(dugme); }
+
+	/// <summary>The menu built and its first frame run; its settings screen, closed until Settings is tapped.</summary>
+	static Settings Meni()
+	{
+		MeniTestovi.Izgradi();
+		return MeniScena.E1.SettingsEkran.GetComponent<Settings>();
+	}
+
+	static Komunikacija Most() { return Nadji("Komunikacija").GetComponent<Komunikacija>(); }
 
 	// M12
 	[Fact]
 	public void PodesavanjaUMenijuGaseIPaleMuzikuZvukeIVibraciju()
 	{
-		Settings s = PodesavanjaScena.Meni();
-		s.gameObject.SetActive(true);
-		Scena.Tapni(Nadji("Music"));
+		Settings s = Meni();
+		Tapni("Settings");
+		Tapni("Music");
+		Assert.Same(MeniScena.Meni.PozadinskaPrvi, s.Muzika);
 		Assert.Equal(0f, s.Muzika.volume);
 		Assert.Equal(0, PlayerPrefs.GetInt("Music"));
 		Assert.True(s.MusicOffDugme.activeSelf && !s.MusicOnDugme.activeSelf);
-		Scena.Tapni(Nadji("Music"));
+		Tapni("Music");
 		Assert.Equal(0.5f, s.Muzika.volume);
 		Assert.Equal(1, PlayerPrefs.GetInt("Music"));
 
-		Scena.Tapni(Nadji("Sounds"));
+		Tapni("Sounds");
 		Assert.False(ZvuciPrviMeni.Zvuci);
 		Assert.Equal(0, PlayerPrefs.GetInt("Sounds"));
-		Assert.Equal(0f, s.Zvuci[1].volume);
+		Assert.Equal(0f, MeniScena.Zvuk.ZvuciSvi[1].volume);
 		Assert.True(s.SoundOffDugme.activeSelf);
 
-		Scena.Tapni(Nadji("Vibration"));
+		Tapni("Vibration");
 		Assert.False(PomerajBrusa.vibracija);
 		Assert.Equal(0, PlayerPrefs.GetInt("Vibration"));
 		Assert.True(s.VibrationOffDugme.activeSelf);
@@ -45,9 +55,8 @@ public class PodesavanjaTestovi : Osnova
 	[Fact]
 	public void PodesavanjaKlizacObavestenjaPrevlacenjeITapCuvajuSeNaNazad()
 	{
-		Settings s = PodesavanjaScena.Meni();
-		s.gameObject.SetActive(true);
-		Host.Frame();
+		Settings s = Meni();
+		Tapni("Settings");
 		Vector3 p = Scena.NaEkranu(s.Slider);
 		Host.PointerDown(p.x, p.y);
 		Host.Frame();
@@ -57,12 +66,12 @@ public class PodesavanjaTestovi : Osnova
 		Host.Frame();
 		Assert.Equal(0.84f, s.Slider.transform.localPosition.x);
 		Assert.True(s.Crveno.activeSelf && !s.Zeleno.activeSelf);
-		Scena.Tapni(Nadji("BackDugme"));
+		Tapni("BackDugme");
 		Assert.False(s.gameObject.activeSelf);
 		Assert.Equal("off", PlayerPrefs.GetString("notification"));
 		Assert.Equal("NotificationsOff", PoslednjiPoziv());
 
-		s.gameObject.SetActive(true);
+		Tapni("Settings");
 		Scena.Tapni(s.Slider);
 		Host.Run(0.5f);
 		Assert.Equal(-0.84f, s.Slider.transform.localPosition.x);
@@ -70,6 +79,7 @@ public class PodesavanjaTestovi : Osnova
 		Host.KeyUp(KeyCode.Escape);
 		Host.Frame();
 		Assert.False(s.gameObject.activeSelf);
+		Assert.False(Host.QuitRequested);
 		Assert.Equal("on", PlayerPrefs.GetString("notification"));
 		Assert.Equal("NotificationsOn", PoslednjiPoziv());
 	}
@@ -77,48 +87,40 @@ public class PodesavanjaTestovi : Osnova
 	[Fact]
 	public void PodesavanjaPrijavaMenjaNatpiseAJezikOtvaraBirac()
 	{
-		Settings s = PodesavanjaScena.Meni();
-		Host.Frame();
-		s.gameObject.SetActive(true);
+		Settings s = Meni();
+		Tapni("Settings");
 		Assert.Equal("Log in with Facebook", s.facebookTekst.text);
 		Assert.Equal("Sign in with Google", s.googleTekst.text);
 
-		Scena.Tapni(Nadji("FacebookSet"));
+		Tapni("FacebookSet");
 		Assert.Equal("FacebookSignIn", PoslednjiPoziv());
 		Nadji("Komunikacija").SendMessage("UlogovaoSeNaFacebook", "");
 		Assert.Equal("Log out of Facebook", s.facebookTekst.text);
-		Scena.Tapni(Nadji("Google+Set"));
+		Tapni("Google+Set");
 		Assert.Equal("GooglePlusSignIn", PoslednjiPoziv());
 		Nadji("Komunikacija").SendMessage("UlogovaoSeNaGoogle", "");
 		Assert.Equal("Sign out of Google", s.googleTekst.text);
 
-		Scena.Tapni(Nadji("Language"));
+		Tapni("Language");
 		Assert.True(s.JezikEkran.activeSelf);
+		Assert.Same(MeniScena.Meni.JeziciEkran, s.JezikEkran);
 		Assert.Equal(0, Host.ErrorCount);
 	}
 
 	[Fact]
 	public void PodesavanjaUIgriGaseMuzikuIgreIZvukePrekoZvuciHoldera()
 	{
-		Host.Level(4);
 		PlayerPrefs.SetString("SetovanJezik", "ruski");
-		ZvuciSkriptaGlavna zg = null;
-		Host.Build(() =>
-		{
-			Scena.Kamera();
-			Komunikacija k = PodesavanjaScena.Most(false);
-			zg = Scena.Skripta<ZvuciSkriptaGlavna>("ZvuciHolder");
-			zg.ZvuciSvi = PodesavanjaScena.Izvori(zg.gameObject, 4);
-			zg.ZvuciKombo = zg.ZvuciRandom = new AudioSource[0];
-			PodesavanjaScena.Podesavanja(k, false, zg.gameObject, zg.ZvuciSvi);
-		});
-		Scena.Tapni(Nadji("Music"));
+		ZvuciSkriptaGlavna zg = Glavna2.Napravi().zvuci;
+		Tapni("PauzaDugme6");
+		Tapni("SettingsDugme");
+		Tapni("Music");
 		Assert.Equal(0f, zg.PozadinskaMuzika.volume);
 		Assert.Equal(0, PlayerPrefs.GetInt("Music"));
-		Scena.Tapni(Nadji("Music"));
+		Tapni("Music");
 		Assert.Equal(1f, zg.PozadinskaMuzika.volume);
 
-		Scena.Tapni(Nadji("Sounds"));
+		Tapni("Sounds");
 		zg.gameObject.SendMessage("PustiZvuk", 2);
 		Assert.Equal(0, zg.ZvuciSvi[2].plays);
 		Assert.Null(Tekstura(Nadji("Language")));
@@ -129,16 +131,15 @@ public class PodesavanjaTestovi : Osnova
 	[Fact]
 	public void PodesavanjaPokazujuZastavicuItalijanskogIVijetnamskog()
 	{
-		Settings s = PodesavanjaScena.Meni();
-		Host.Frame();
+		Settings s = Meni();
 		Nadji("Komunikacija").SendMessage("JezikIzSistemaJe", "italijanski");
-		s.gameObject.SetActive(true);
+		Tapni("Settings");
 		Assert.Equal("11", Tekstura(s.JeziciDugme));
 
-		Scena.Tapni(Nadji("Language"));
-		Scena.Tapni(Nadji("Zastavica15"));
-		Scena.Tapni(Nadji("BackDugme"));
-		s.gameObject.SetActive(true);
+		Tapni("Language");
+		Tapni("Zastavica15");
+		Tapni("BackDugme");
+		Tapni("Settings");
 		Assert.Equal("15", Tekstura(s.JeziciDugme));
 	}
 
@@ -146,16 +147,15 @@ public class PodesavanjaTestovi : Osnova
 	[Fact]
 	public void ZastavicaCuvaJezikIOdmahPrevodiArapskiObrnuto()
 	{
-		Settings s = PodesavanjaScena.Meni();
-		Host.Frame();
+		Settings s = Meni();
 		TextMesh[] t = Nadji("XMLParser").GetComponent<XMLParser>().Tekstovi;
 		Assert.Equal("Log in with Facebook", t[0].text);
 		Assert.Equal("Level", t[9].text);
 		Assert.Equal("engleski 74", t[17].text);
-		s.gameObject.SetActive(true);
 
-		Scena.Tapni(Nadji("Language"));
-		Scena.Tapni(Nadji("Zastavica7"));
+		Tapni("Settings");
+		Tapni("Language");
+		Tapni("Zastavica7");
 		Assert.Equal("arapski", PlayerPrefs.GetString("SetovanJezik"));
 		Assert.Equal("7", Tekstura(s.JeziciDugme));
 		Assert.False(s.JezikEkran.activeSelf);
@@ -164,32 +164,24 @@ public class PodesavanjaTestovi : Osnova
 		Assert.Equal("elgooG htiw ni ngiS", PlayerPrefs.GetString("GoogleTekstSignIn"));
 		Assert.Equal("leveL", PlayerPrefs.GetString("LevelTekst"));
 
-		Scena.Tapni(Nadji("Language"));
-		Scena.Tapni(Nadji("Zastavica13"));
+		Tapni("Language");
+		Tapni("Zastavica13");
 		Assert.Equal("srpski 74", t[17].text);
 		Assert.Equal("srpski 1", t[10].text);
 		Assert.Equal("Log out of Facebook", PlayerPrefs.GetString("FacebookTekstSignOut"));
 		Assert.Equal(0, Host.ErrorCount);
 	}
 
+	// The comic strip's parser: KomunikacijaTestovi.RezervnaKomunikacionaPamtiJezikSistemaZaStrip.
 	[Fact]
-	public void DrugiParseriCitajuIzabraniJezikIObrcuArapski()
+	public void DrugiParserCitaIzabraniJezikIObrceArapski()
 	{
 		PlayerPrefs.SetString("JezikIzSistemaJe", "engleski");
 		PlayerPrefs.SetString("SetovanJezik", "arapski");
-		TextMesh[] druga = null, strip = null;
-		Host.Build(() =>
-		{
-			XMLParserDruga d = Scena.Objekat("XMLParserDruga").AddComponent<XMLParserDruga>();
-			druga = d.Tekstovi = PodesavanjaScena.Tekstovi(d.gameObject, 47);
-			XMLParserStrip p = Scena.Objekat("XMLParserStrip").AddComponent<XMLParserStrip>();
-			strip = p.Tekstovi = PodesavanjaScena.Tekstovi(p.gameObject, 13);
-		});
-		Host.Frame();
+		Glavna2.Napravi();
+		TextMesh[] druga = Nadji("XMLParserDruga").GetComponent<XMLParserDruga>().Tekstovi;
 		Assert.Equal("arapski 78", druga[29].text);
 		Assert.Equal("13 ikspara", druga[30].text);
-		Assert.Equal("16 ikspara", strip[0].text);
-		Assert.Equal("leveL", PlayerPrefs.GetString("LevelTekst"));
 		Assert.Equal(0, Host.ErrorCount);
 	}
 
@@ -197,17 +189,9 @@ public class PodesavanjaTestovi : Osnova
 	[Fact]
 	public void KreditiSeVrteVukuSeIVracajuNaPrviEkran()
 	{
-		EkranCredits c = null;
-		Host.Build(() =>
-		{
-			Scena.Kamera();
-			c = Scena.Objekat("CreditsEkran").AddComponent<EkranCredits>();
-			c.ZvukGame = PodesavanjaScena.Zvuci().gameObject;
-			c.PrviEkran = Scena.Objekat("PrviEkran", null, false);
-			c.MonsteriInterfejs = Scena.Objekat("MonsteriInterfejs");
-			c.BackDugme = Scena.Dugme("BackDugme", c.gameObject, -9, 5);
-			Scena.Popuni(c);
-		});
+		Meni();
+		EkranCredits c = MeniScena.E1.CreditsEkran.GetComponent<EkranCredits>();
+		Tapni("Credits");
 		Assert.False(c.MonsteriInterfejs.activeSelf);
 		Host.Run(1);
 		float y = c.Tekstovi.transform.localPosition.y;
@@ -222,23 +206,22 @@ public class PodesavanjaTestovi : Osnova
 		Host.Run(1);
 		Assert.InRange(c.Tekstovi.transform.localPosition.y, y + 11, y + 11.5f);
 
-		Scena.Tapni(c.BackDugme);
+		Tapni("BackDugme");
 		Assert.False(c.gameObject.activeSelf);
 		Assert.True(c.PrviEkran.activeSelf && c.MonsteriInterfejs.activeSelf);
-		c.PrviEkran.SetActive(false);
-		c.gameObject.SetActive(true);
+		Tapni("Credits");
 		Host.KeyUp(KeyCode.Escape);
 		Host.Frame();
 		Assert.True(c.PrviEkran.activeSelf && !c.gameObject.activeSelf);
+		Assert.False(Host.QuitRequested);
 		Assert.Equal(0, Host.ErrorCount);
 	}
 
 	[Fact]
 	public void ParadaMonsteraHodaIKreceIspocetkaZajedno()
 	{
-		MonsteriInterfejs m = null;
-		Host.Build(() => m = Scena.Skripta<MonsteriInterfejs>("MonsteriInterfejs"));
-		Host.Frame();
+		Meni();
+		MonsteriInterfejs m = Nadji("MonsteriInterfejs").GetComponent<MonsteriInterfejs>();
 		Assert.True(m.dete.animation.IsPlaying("WalkNoge") && m.dete.animation.IsPlaying("WalkRuke"));
 		Host.Run(200);
 		Assert.InRange(m.Kraljica.transform.position.x, -34.1f, -33.9f);
@@ -252,19 +235,21 @@ public class PodesavanjaTestovi : Osnova
 		Assert.InRange(m.Kraljica.transform.position.x, 22.5f, 24.5f);
 	}
 
-	// M15
+	// M15: the sixth launch offers the Facebook prompt, then the Google one.
 	[Fact]
 	public void PrijavaNaFacebookPaNaGoogleVodiNaGlavniEkran()
 	{
-		Komunikacija k = PodesavanjaScena.Prijave();
-		k.FacebookEkran.SetActive(true);
-		Scena.Tapni(Nadji("LogInDugme"));
+		PlayerPrefs.SetInt("PaljenjePoRedu", 5);
+		Meni();
+		Komunikacija k = Most();
+		Assert.True(k.FacebookEkran.activeSelf);
+		Tapni("LogInDugme");
 		Assert.Equal("FacebookSignIn", PoslednjiPoziv());
 		k.gameObject.SendMessage("UlogovaoSeNaFacebook", "");
 		Assert.False(k.FacebookEkran.activeSelf);
 		Assert.True(k.GoogleEkran.activeSelf);
 
-		Scena.Tapni(Nadji("LogInDugme"));
+		Tapni("LogInDugme");
 		Assert.Equal("GooglePlusSignIn", PoslednjiPoziv());
 		k.gameObject.SendMessage("UlogovaoSeNaGoogle", "");
 		Assert.False(k.GoogleEkran.activeSelf);
@@ -273,27 +258,43 @@ public class PodesavanjaTestovi : Osnova
 	}
 
 	[Fact]
-	public void LeaderBoardPrijavaINazadSaPromptova()
+	public void LeaderBoardPrijavaVodiNaGlavniEkran()
 	{
-		Komunikacija k = PodesavanjaScena.Prijave();
-		k.LeaderBoardEkran.SetActive(true);
-		Scena.Tapni(Nadji("LogInDugme"));
+		Meni();
+		Komunikacija k = Most();
+		Tapni("Leaderboard");
+		Assert.True(k.LeaderBoardEkran.activeSelf);
+		Tapni("LogInDugme");
 		Assert.Equal("GooglePlusSignIn", PoslednjiPoziv());
 		k.gameObject.SendMessage("UlogovaoSeNaGoogle", "");
 		Assert.True(k.PrviEkran.activeSelf && !k.LeaderBoardEkran.activeSelf);
+		Assert.Equal(0, Host.ErrorCount);
+	}
 
-		foreach (GameObject ekran in new[] { k.FacebookEkran, k.GoogleEkran, k.LeaderBoardEkran })
+	// Back and Escape on each: the Facebook prompt (Google signed in) and the Google prompt on a sixth launch, the
+	// leaderboard from the main screen.
+	[Theory]
+	[InlineData("FacebookEkran", false)]
+	[InlineData("FacebookEkran", true)]
+	[InlineData("GoogleEkran", false)]
+	[InlineData("GoogleEkran", true)]
+	[InlineData("LeaderBoardEkran", false)]
+	[InlineData("LeaderBoardEkran", true)]
+	public void PromptoviNazadIEscapeVracajuNaGlavniEkran(string ime, bool escape)
+	{
+		PlayerPrefs.SetInt("PaljenjePoRedu", ime == "LeaderBoardEkran" ? 1 : 5);
+		PlayerPrefs.SetString(ime == "FacebookEkran" ? "GoogleLogovan" : "FacebookLoged", "a");
+		Meni();
+		if (ime == "LeaderBoardEkran") Tapni("Leaderboard");
+		GameObject ekran = Nadji(ime);
+		if (escape)
 		{
-			k.PrviEkran.SetActive(false);
-			ekran.SetActive(true);
-			Scena.Tapni(Nadji("BackDugme"));
-			Assert.True(k.PrviEkran.activeSelf && !ekran.activeSelf);
-			k.PrviEkran.SetActive(false);
-			ekran.SetActive(true);
 			Host.KeyUp(KeyCode.Escape);
 			Host.Frame();
-			Assert.True(k.PrviEkran.activeSelf && !ekran.activeSelf);
 		}
+		else Tapni("BackDugme");
+		Assert.True(Most().PrviEkran.activeSelf && !ekran.activeSelf);
+		Assert.False(Host.QuitRequested);
 		Assert.Equal(0, Host.ErrorCount);
 	}
 
@@ -303,17 +304,11 @@ public class PodesavanjaTestovi : Osnova
 	{
 		PlayerPrefs.SetInt("Music", 0);
 		PlayerPrefs.SetInt("Vibration", 1);
-		ZvuciPrviMeni z = null;
-		AudioSource muzika = null;
-		Host.Build(() =>
-		{
-			z = PodesavanjaScena.Zvuci();
-			muzika = Scena.Objekat("Muzika").AddComponent<AudioSource>();
-			muzika.gameObject.AddComponent<ZaPozadinskuMuzikuPrvaScena>();
-		});
+		Meni();
+		ZvuciPrviMeni z = MeniScena.Zvuk;
+		AudioSource muzika = MeniScena.Meni.PozadinskaPrvi;
 		Assert.Equal(0f, muzika.volume);
 		Assert.Equal(1, muzika.plays);
-		Host.Frame();
 		z.gameObject.SendMessage("PustiZvuk", 1);
 		z.gameObject.SendMessage("PustiZvuk", 2);
 		Assert.Equal(1, z.ZvuciSvi[1].plays);
@@ -327,31 +322,22 @@ public class PodesavanjaTestovi : Osnova
 		Assert.Single(TouchSense.OdigraniEfekti);
 	}
 
-	// M17
+	// M17: the level keeps the winter atlas only in its days; the menu brings the normal one back.
 	[Fact]
 	public void ZimskiAtlasPoDatumuANormalanSeVracaUPrvojSceni()
 	{
 		DateTime d = DateTime.Now;
 		bool zima = (d.Month == 12 && d.Day > 20) || (d.Month == 1 && d.Day < 5);
-		Material atlas = new Material();
-		Shader adreno = new Shader();
-		Material[] materijali = { new Material() };
 		SystemInfo.device = "Adreno (TM) 200";
-		foreach (int nivo in new[] { 4, 2 })
-		{
-			Host.Level(nivo);
-			Host.Build(() =>
-			{
-				SkriptaZaSredjivanjeMaterijala m = Scena.Objekat("Materijali" + nivo).AddComponent<SkriptaZaSredjivanjeMaterijala>();
-				m.matZaAtlas2 = atlas;
-				m.materijali = materijali;
-				m.ZaAdreno200 = adreno;
-			});
-			Host.Frame();
-			string ocekivan = zima ? "atlas-button-2z" : nivo == 2 ? "atlas-button-2" : null;
-			Assert.Equal(ocekivan, atlas.mainTexture == null ? null : atlas.mainTexture.name);
-		}
-		Assert.Same(adreno, materijali[0].shader);
+		Glavna2.Napravi();
+		SkriptaZaSredjivanjeMaterijala m = Nadji("Materijali").GetComponent<SkriptaZaSredjivanjeMaterijala>();
+		Assert.Equal(zima ? "atlas-button-2z" : null, Tekstura(m.matZaAtlas2));
+		Assert.Same(m.ZaAdreno200, m.matZaAtlas2.shader);
+
+		Host.Reset();
+		MeniTestovi.Izgradi();
+		m = Nadji("Materijali").GetComponent<SkriptaZaSredjivanjeMaterijala>();
+		Assert.Equal(zima ? "atlas-button-2z" : "atlas-button-2", Tekstura(m.matZaAtlas2));
 	}
 
 	[Fact]

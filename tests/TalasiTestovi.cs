@@ -81,23 +81,18 @@ public class TalasiTestovi : Osnova
 		Assert.Single(PaleKutije(s));
 	}
 
+	/// <summary>Level 1 and a tuning panel opened from the pause menu: pause, the panels' button, the panel's.</summary>
+	static TestTempMatematika Panel(string dugme)
+	{
+		Glavna2.Napravi();
+		foreach (string ime in new[] { "PauzaDugme6", "ZPodesavanjaDugme", dugme }) MeniScena.Tapni(ime);
+		return Camera.main.transform.GetChild(4).GetComponent<TestTempMatematika>();
+	}
+
 	[Fact]
 	public void PodesavanjaOruzjaCuvajuSamoZbir100()
 	{
-		IgraScena s = Glavna2.Napravi();
-		// The door opens after a second: the camera has come up to the player and stands still.
-		Host.Run(1);
-		TestPodesavanjaOruzja p = null;
-		Host.Build(delegate
-		{
-			p = Scena.Skripta<TestPodesavanjaOruzja>("HolderPodesavanjaOruzja");
-			p.DugmiciPlusVerovatnoce[0] = Scena.Dugme("Plus1", p.gameObject, -4, 3).transform;
-			p.DugmiciMinusVerovatnoce[1] = Scena.Dugme("Minus2", p.gameObject, -2, 1).transform;
-			p.DugmeSaveAndExit = Scena.Dugme("SaveAndExit", p.gameObject, 0, -2).transform;
-			p.OsnovniHolder.SetActive(false);
-			p.poruka.text = "";
-		});
-		Host.Frame();
+		TestPodesavanjaOruzja p = Panel("DugmePodesavanjaOruzja").HolderPodesavanjaOruzja.GetComponent<TestPodesavanjaOruzja>();
 		Assert.Equal("55", p.TekstoviVerovatnoce[0].text);
 		Assert.Equal("10", p.TekstoviVerovatnoce[1].text);
 
@@ -169,20 +164,7 @@ public class TalasiTestovi : Osnova
 	[Fact]
 	public void PodesavanjaMonsteraPrikazujuICuvajuNizoveNivoa()
 	{
-		IgraScena s = Glavna2.Napravi();
-		// The door opens after a second: the camera has come up to the player and stands still.
-		Host.Run(1);
-		Host.Frame();
-		TestPodesavanjaMonstera p = null;
-		Host.Build(delegate
-		{
-			p = Scena.Skripta<TestPodesavanjaMonstera>("HolderPodesavanjaMonstera");
-			p.DugmiciPlusZaBrojMonsteraPoTipu[2] = Scena.Dugme("PlusTip3", p.gameObject, -4, 3).transform;
-			p.DugmeSledeci = Scena.Dugme("Sledeci", p.gameObject, 4, -2).transform;
-			p.SaveAndExit = Scena.Dugme("SaveAndExit", p.gameObject, 0, -2).transform;
-			p.OsnovniHolder.SetActive(false);
-		});
-		Host.Frame();
+		TestPodesavanjaMonstera p = Panel("DugmePodesavanjaMonstera").HolderPodesavanjaMonstera.GetComponent<TestPodesavanjaMonstera>();
 		Assert.Equal(new[] { "6", "4", "0" }, p.brojMonsteraPoTipu.Take(3).Select(t => t.text));
 		Assert.Equal(new[] { "3", "3", "4", "0" }, p.brojMonsteraPoTalasu.Take(4).Select(t => t.text));
 		Assert.Equal(new[] { "3", "15" }, p.PauzeIzmedjuTalasa.Take(2).Select(t => t.text));
@@ -199,7 +181,7 @@ public class TalasiTestovi : Osnova
 		Assert.Equal(1, PlayerPrefsX.GetIntArray("brpotalasu1")[12]);
 
 		NovoPokretanje();
-		s = Glavna2.Napravi();
+		IgraScena s = Glavna2.Napravi();
 		Host.Frame();
 		Assert.Equal("0/11", s.kraj.ScoreExperience2.text);
 	}
