@@ -9,7 +9,7 @@ public class KomunikacijaTestovi : Osnova
 	static readonly string[] Zone = { "YOUR_ZONE_ID_LIVES", "YOUR_ZONE_ID_BOOSTER1", "YOUR_ZONE_ID_BOOSTER2",
 		"YOUR_ZONE_ID_BOOSTER3", "YOUR_ZONE_ID_CHARACTER" };
 
-	static Komunikacija M { get { return GameObject.Find("Komunikacija").GetComponent<Komunikacija>(); } }
+	internal static Komunikacija M { get { return GameObject.Find("Komunikacija").GetComponent<Komunikacija>(); } }
 
 	/// <summary>A request as the scripts send it to the object named Komunikacija.</summary>
 	static void Zahtev(string metod, object arg = null)
@@ -39,9 +39,7 @@ public class KomunikacijaTestovi : Osnova
 	/// <summary>The menu at the pre-level screen (Play, level 1, Brus), where boosters and lives are asked for.</summary>
 	static void MeniZaNagrade(bool online)
 	{
-		MeniTestovi.Izgradi();
-		MeniScena.Tapni("Play");
-		MeniScena.Tapni("Level1");
+		MeniTestovi.DoPrvogLika("Level1");
 		MeniScena.Tapni("BrusDugme");
 		if (online) Odgovor("Online", "da");
 	}

@@ -156,7 +156,7 @@ public class MeniTestovi : Osnova
 
 	static string Zatamnjeni() { return string.Concat(E2.SliciceNivoi.Select(n => n.renderer.material.color.r < 1 ? "x" : "o")); }
 
-	static void DoPrvogLika(string nivo)
+	internal static void DoPrvogLika(string nivo)
 	{
 		Izgradi();
 		Tapni("Play");

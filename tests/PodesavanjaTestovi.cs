@@ -22,8 +22,6 @@ public class PodesavanjaTestovi : Osnova
 		return MeniScena.E1.SettingsEkran.GetComponent<Settings>();
 	}
 
-	static Komunikacija Most() { return Nadji("Komunikacija").GetComponent<Komunikacija>(); }
-
 	// M12
 	[Fact]
 	public void PodesavanjaUMenijuGaseIPaleMuzikuZvukeIVibraciju()
@@ -241,7 +239,7 @@ public class PodesavanjaTestovi : Osnova
 	{
 		PlayerPrefs.SetInt("PaljenjePoRedu", 5);
 		Meni();
-		Komunikacija k = Most();
+		Komunikacija k = KomunikacijaTestovi.M;
 		Assert.True(k.FacebookEkran.activeSelf);
 		Tapni("LogInDugme");
 		Assert.Equal("FacebookSignIn", PoslednjiPoziv());
@@ -261,7 +259,7 @@ public class PodesavanjaTestovi : Osnova
 	public void LeaderBoardPrijavaVodiNaGlavniEkran()
 	{
 		Meni();
-		Komunikacija k = Most();
+		Komunikacija k = KomunikacijaTestovi.M;
 		Tapni("Leaderboard");
 		Assert.True(k.LeaderBoardEkran.activeSelf);
 		Tapni("LogInDugme");
@@ -293,7 +291,7 @@ public class PodesavanjaTestovi : Osnova
 			Host.Frame();
 		}
 		else Tapni("BackDugme");
-		Assert.True(Most().PrviEkran.activeSelf && !ekran.activeSelf);
+		Assert.True(KomunikacijaTestovi.M.PrviEkran.activeSelf && !ekran.activeSelf);
 		Assert.False(Host.QuitRequested);
 		Assert.Equal(0, Host.ErrorCount);
 	}
