@@ -378,6 +378,8 @@ public class BolegUpravljanje : MonoBehaviour {
 		// Restored only after the object is disabled, so the next activation starts fresh through
 		// OnEnable.
 		Health = startniHealth;
+		krecise = true;
+		dozvoljennapad = true;
 		krecise2 = true;
 		nijeUmro = true;
 	}

@@ -355,6 +355,8 @@ public class CetvororukiUpravljanje : MonoBehaviour {
 		gameObject.SetActive(false);
 		zParcici.SetActive(false);
 		Health = startniHealth;
+		krecise = true;
+		dozvoljennapad = true;
 		krecise2 = true;
 		nijeUmro = true;
 	}

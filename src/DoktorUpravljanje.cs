@@ -352,6 +352,8 @@ public class DoktorUpravljanje : MonoBehaviour {
 		gameObject.SetActive(false);
 		// Reset after deactivation so the next activation starts at full health.
 		Health = startniHealth;
+		krecise = true;
+		dozvoljennapad = true;
 		krecise2 = true;
 		nijeUmro = true;
 	}

@@ -86,14 +86,19 @@ public class Ekran2 : MonoBehaviour {
 	{
 		OtkljucanoDo=int.Parse(pom);
 		
-		// Tiles past the unlocked index are dimmed to 20 percent grey. For example, with index 3,
-		// tiles 4 through 11 are dimmed.
+		if(OtkljucanoDo>11)
+			OtkljucanoDo=11;
+		
+		// Tiles past the unlocked index are dimmed to 20 percent grey, the others shown in full
+		// colour. For example, with index 3, tiles 4 through 11 are dimmed.
 		for(int i=0;i<12;i++)
 		{
 			if(i>OtkljucanoDo)
 			{
 				SliciceNivoi[i].renderer.material.color=new Color(0.2f,0.2f,0.2f,1);
 			}
+			else
+				SliciceNivoi[i].renderer.material.color=new Color(1,1,1,1);
 		}
 		
 		if(OtkljucanoDo>6)

@@ -387,6 +387,8 @@ public class JajeKontroler : MonoBehaviour
 		Napukao = false;
 		Health = startniHealth;
 		
+		krecise = true;
+		dozvoljennapad = true;
 		krecise2 = true;
 		nijeUmro = true;
 	}

@@ -299,6 +299,8 @@ public class JajeKontroler1 : MonoBehaviour
 		gameObject.SetActive(false);
 		Napukao = false;
 		Health = startniHealth;
+		krecise = true;
+		dozvoljennapad = true;
 		krecise2 = true;
 		nijeUmro = true;
 

@@ -338,6 +338,8 @@ public class KiklopUpravljanje : MonoBehaviour
 		Health = startniHealth;
 		
 		
+		krecise = true;
+		dozvoljennapad = true;
 		krecise2 = true;
 		nijeUmro = true;
 	}

@@ -113,8 +113,8 @@ public class KraljicaUpravljanje : MonoBehaviour
 			OkreniSeLevo();
 		}
 		
-		// Unlike movement and turning, attack and resume here are not gated by krecise2.
-		if (Mathf.Abs(transform.position.x - Igrac.position.x) < range && dozvoljennapad && dozvoljennapad2)
+		// Unlike movement, turning and attack, resume here is not gated by krecise2.
+		if (Mathf.Abs(transform.position.x - Igrac.position.x) < range && dozvoljennapad && dozvoljennapad2 && krecise2)
 		{
 			Napadni();
 		}else if (Mathf.Abs(transform.position.x - Igrac.position.x) > range && dozvoljennastavak)
@@ -353,6 +353,8 @@ public class KraljicaUpravljanje : MonoBehaviour
 		Health = startniHealth;
 		
 		
+		krecise = true;
+		dozvoljennapad = true;
 		krecise2 = true;
 		nijeUmro = true;
 	}

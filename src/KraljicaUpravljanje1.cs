@@ -84,9 +84,8 @@ public class KraljicaUpravljanje1 : MonoBehaviour
 		else if(transform.position.x > Igrac.position.x + 0.5f && OkrenutDesno && krecise2){
 			OkreniSeLevo();
 		}
-		// Unlike the other enemies this check ignores krecise2, so a dying enemy still in range
-		// can keep attacking until it is moved away.
-		if (Mathf.Abs(transform.position.x - Igrac.position.x) < range  && dozvoljennapad && dozvoljennapad2){
+		// Unlike the other enemies the resume check ignores krecise2; a dying enemy does not attack.
+		if (Mathf.Abs(transform.position.x - Igrac.position.x) < range  && dozvoljennapad && dozvoljennapad2 && krecise2){
 			Napadni();
 		}
 		else if(Mathf.Abs(transform.position.x - Igrac.position.x) > range  && dozvoljennastavak){
@@ -249,6 +248,9 @@ public class KraljicaUpravljanje1 : MonoBehaviour
 		}
 		gameObject.SetActive(false);
 		Health = startniHealth;
+		krecise = true;
+		dozvoljennapad = true;
+		dozvoljennapad2 = true;
 		krecise2 = true;
 		nijeUmro = true;
 

@@ -364,6 +364,12 @@ public class NekSkripta : MonoBehaviour
         // Resets the wounded state, health and flags so that a reused enemy starts fresh.
         Napukao = false;
         Health = startniHealth;
+        krecise = true;
+        dozvoljennapad = true;
+        dozvoljennapad2 = true;
+        // A turn cut short by the death leaves both facing flags off; they follow the body again.
+        OkrenutDesno = transform.rotation.y != 0;
+        OkrenutLevo = !OkrenutDesno;
         krecise2 = true;
         nijeUmro = true;
     }

@@ -239,6 +239,12 @@ public class NekSkripta1 : MonoBehaviour
 		gameObject.SetActive(false);
 		Napukao = false;
 		Health = startniHealth;
+		krecise = true;
+		dozvoljennapad = true;
+		dozvoljennapad2 = true;
+		// A turn cut short by the death leaves both facing flags off; they follow the body again.
+		OkrenutDesno = transform.rotation.y != 0;
+		OkrenutLevo = !OkrenutDesno;
 		krecise2 = true;
 		nijeUmro = true;
 		

@@ -410,6 +410,8 @@ public class OktopodKontroler : MonoBehaviour
         Napukao = false;
         Pukotina.SetActive(false);
         Health = startniHealth;
+        krecise = true;
+        dozvoljennapad = true;
         krecise2 = true;
         nijeUmro = true;
     }

@@ -325,7 +325,10 @@ public class OktopodKontroler1 : MonoBehaviour
 		// to move.
 		base.gameObject.SetActive(false);
 		this.Napukao = false;
+		this.Pukotina.SetActive(false);
 		this.Health = this.startniHealth;
+		this.krecise = true;
+		this.dozvoljennapad = true;
 		this.krecise2 = true;
 		this.nijeUmro = true;
 		yield break;

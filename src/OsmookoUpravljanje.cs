@@ -350,6 +350,8 @@ public class OsmookoUpravljanje : MonoBehaviour
 
         // Restores health and flags so a reused enemy starts fresh.
         Health = startniHealth;
+        krecise = true;
+        dozvoljennapad = true;
         krecise2 = true;
         nijeUmro = true;
     }

@@ -284,6 +284,8 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 		// State is reset after deactivation so the next activation starts fresh.
 		base.gameObject.SetActive(false);
 		this.Health = this.startniHealth;
+		this.krecise = true;
+		this.dozvoljennapad = true;
 		this.krecise2 = true;
 		this.nijeUmro = true;
 		yield break;

@@ -265,6 +265,8 @@ for (int i = 0; i < Delovi.Length; i++) {
 	gameObject.SetActive(false);
 			// Reset after SetActive(false) so the next activation starts alive with full health.
 			Health=startniHealth;
+			krecise=true;
+			dozvoljennapad=true;
 			krecise2=true;
 			nijeUmro=true;
 }

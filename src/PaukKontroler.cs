@@ -255,6 +255,8 @@ for (int i = 0; i < Delovi.Length; i++) {
 		// Restored only after deactivation, ready for the next spawn.
 		Health=startniHealth;
 	
+	krecise=true;
+	dozvoljennapad=true;
 	krecise2=true;
 	nijeUmro=true;
 }

@@ -72,10 +72,10 @@ public class SkriptaZaOruzja : MonoBehaviour
 	{
         telefon = ZaOruzjePucanjeMonstere.telefon;
 
-		// Levels above 12 wrap around, so 13 becomes 1 and 24 becomes 0; exactly 12 stays 12 here
+		// Levels above 12 wrap around, so 13 becomes 1 and 24 becomes 12; exactly 12 stays 12 here
 		// and is reduced by the decrement below.
 		nivo=PlayerPrefs.GetInt("nivo");
-		if(nivo>12) nivo=nivo%12;
+		if(nivo>12) nivo=(nivo-1)%12+1;
 		int[] tempvernizaleveleste=new int[13];
 		
 		// First run writes the default table to PlayerPrefs; later runs read it back, so edits to
@@ -250,8 +250,9 @@ public class SkriptaZaOruzja : MonoBehaviour
 						}
 						else
 						{
-						 	// Walks slots left to right until one is at or past the player.
-						 	while(PozicijaKutijeX<PozicijaIgracaUDatomTrenutku)
+						 	// Walks slots left to right until one is at or past the player, or the
+						 	// last filled one.
+						 	while(PozicijaKutijeX<PozicijaIgracaUDatomTrenutku && pomindeks<ListaPozicija.Count-1)
 				                    {
 				                            pomindeks++;
 				                            PozicijaKutijeX=KutijeZaOruzja[pomindeks].transform.position.x;

@@ -82,7 +82,7 @@ public class TutorialSkripta : MonoBehaviour
 	bool hudtutorijal;
 	bool kliknuonaskiptut;
 	/// <summary>
-	/// Never assigned here, so the skip path always passes its default of 0.
+	/// Set by the skip: the tutorial monsters left alive.
 	/// </summary>
 	int tempBrojNeubijenih;
 
@@ -390,6 +390,10 @@ public class TutorialSkripta : MonoBehaviour
 						oruzje.transform.parent=this.gameObject.transform;
 						}
 
+					// The tutorial monsters still alive are the holder's children; they count
+					// toward the level's total.
+					kliknuonaskiptut=true;
+					tempBrojNeubijenih=ObjekatZaOruzjaPucanjeMonstere.transform.childCount;
 					KrajTutorijala();
 					
 					}

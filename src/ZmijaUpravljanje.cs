@@ -266,6 +266,8 @@ Splat.SetActive(false);
 			Health=startniHealth;
 			
 	// Cleared last so a reactivated enemy moves and can die again.
+	krecise=true;
+	dozvoljennapad=true;
 	krecise2=true;
 	nijeUmro=true;
 }

@@ -290,6 +290,8 @@ public class ZombiUpravljanje : MonoBehaviour {
 		
 		Napukao = false;
 		Health = startniHealth;
+		krecise=true;
+		dozvoljennapad=true;
 		krecise2=true;
 		nijeUmro=true;
     }

@@ -240,6 +240,10 @@ public class MeniTestovi : Osnova
 		Assert.False(E2.Nivoi[10].animation.IsPlaying("playpulse"));
 		Java("OtkljucaoSveNivoe");
 		Assert.Equal("ooooooooooox", Zatamnjeni());
+		// Progress past the last regular level, as after level 12: every tile in full colour, the last one pulses.
+		Java("CloudSaveVraca", "12");
+		Assert.Equal("oooooooooooo", Zatamnjeni());
+		Assert.True(E2.Nivoi[11].animation.IsPlaying("playpulse"));
 		Tapni("BackDugme");
 		Assert.Equal(new[] { "PrviEkran" }, Otvoreni());
 		Tapni("Play");

@@ -69,5 +69,27 @@ public class MonsteriTestovi : Osnova
 		Assert.False(m.gameObject.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("ppprvibroj"));
 		Assert.Equal(5, s.holder.transform.childCount);
+
+		// Back from its pool as the endless spawner brings it, twice: uncracked, it comes and attacks again;
+		// killed within its attack's cooldown (the first time by a hit within the pause of the hit before), it
+		// attacks no more while it dies, though the player walks up to it.
+		for (int k = 0; k < 2; k++)
+		{
+			m.transform.parent = s.holder.transform;
+			m.transform.position = new Vector3(9, 0, 0);
+			m.gameObject.SetActive(true);
+			foreach (string deo in new[] { "Pukotina", "KrvaviDeo" })
+				if (skripta.GetField(deo) != null) Assert.False(((GameObject)skripta.GetField(deo).GetValue(m)).activeSelf);
+			int h = s.brus.Health;
+			for (int i = 0; i < 300 && s.brus.Health == h; i++) Host.Frame();
+			Assert.Equal(h - steta, s.brus.Health);
+			Host.Run(0.5f);
+			if (k == 0) m.gameObject.SendMessage("Damage", new Vector2(1, 0));
+			m.gameObject.SendMessage("Damage", new Vector2(100, 0));
+			IgraScena.Drzi(s.brus.DugmeDesno, 20);
+			Host.Run(4.5f);
+			Assert.Equal(h - steta, s.brus.Health);
+			Assert.False(m.gameObject.activeSelf);
+		}
 	}
 }

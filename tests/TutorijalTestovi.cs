@@ -3,7 +3,7 @@ using Xunit;
 
 public class TutorijalTestovi : Osnova
 {
-	static void ProveriKraj(IgraScena s)
+	static void ProveriKraj(IgraScena s, string ubijeni = "0/10")
 	{
 		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
 		Assert.False(s.tutorijal.gameObject.activeSelf);
@@ -11,7 +11,7 @@ public class TutorijalTestovi : Osnova
 		Assert.True(s.instanciraj.gameObject.activeSelf);
 		Assert.True(s.oruzja.DugmePucaj.collider.enabled && s.oruzja.DugmeBoosterHeal.collider.enabled);
 		Host.Frame();
-		Assert.Equal("0/10", s.kraj.ScoreExperience2.text);
+		Assert.Equal(ubijeni, s.kraj.ScoreExperience2.text);
 	}
 
 	[Fact]
@@ -67,6 +67,15 @@ public class TutorijalTestovi : Osnova
 		Scena.Tapni(s.tutorijal.DugmeSkipTutorial);
 		Assert.False(s.tutorijal.DugmeSkipTutorial.activeSelf);
 		ProveriKraj(s);
+
+		// Skipped once its three monsters are out: they count toward the level's total.
+		Host.Reset();
+		s = Glavna2.SaTutorijalom();
+		Scena.Tapni(s.brus.DugmeDesno.gameObject);
+		IgraScena.Drzi(s.brus.DugmeDesno, 30);
+		Assert.Equal(3, s.holder.transform.childCount);
+		Scena.Tapni(s.tutorijal.DugmeSkipTutorial);
+		ProveriKraj(s, "0/13");
 	}
 
 	[Fact]
