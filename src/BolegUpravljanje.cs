@@ -166,8 +166,6 @@ public class BolegUpravljanje : MonoBehaviour {
 
 		OkrenutLevo = false;
 
-		// Both turn directions check dozvoljenokretnadesno, so clearing it blocks turning either
-		// way.
 		if(dozvoljenokretnadesno) {
 
 			StartCoroutine( CekajIOkreniDesno() );
@@ -212,7 +210,7 @@ public class BolegUpravljanje : MonoBehaviour {
 
 		OkrenutDesno = false;
 
-		if(dozvoljenokretnadesno) {
+		if(dozvoljenokretnalevo) {
 
 			StartCoroutine( CekajIOkreniLevo() );
 		}

@@ -199,7 +199,7 @@ public class CetvororukiUpravljanje : MonoBehaviour {
 		
 		OkrenutDesno = false;
 		
-		if(dozvoljenokretnadesno) {
+		if(dozvoljenokretnalevo) {
 			
 			StartCoroutine( CekajIOkreniLevo() );
 		}

@@ -196,7 +196,7 @@ public class DoktorUpravljanje : MonoBehaviour {
 
 		OkrenutDesno = false;
 
-		if(dozvoljenokretnadesno) {
+		if(dozvoljenokretnalevo) {
 
 			StartCoroutine( CekajIOkreniLevo() );
 		}

@@ -24,8 +24,8 @@ public class Ekran2 : MonoBehaviour {
 	public Transform TackicaLevo;
 	public Transform TackicaDesno;
 	
-	Vector3 ManjaTackica;
-	Vector3 VecaTackica;
+	Vector3 ManjaTackica=new Vector3(0.5f,0.5f,1);
+	Vector3 VecaTackica=new Vector3(1,1,1);
 	
 	public float pozXSlider;	
 	

@@ -8,7 +8,7 @@ public class FacebookLike : MonoBehaviour {
 	public GameObject NijeProsaoEkran;
 	public GameObject ProsaoEkran;
 	//Ostalo
-	string rez;
+	string rez=string.Empty;
 
 	// Use this for initialization
 	void Start () {

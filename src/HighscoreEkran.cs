@@ -11,7 +11,7 @@ public class HighscoreEkran : MonoBehaviour {
 	public GameObject RateEkran;
 	public GameObject ProsaoLevelEkran;
 	public GameObject NijeProsaoEkran;
-	string rez;
+	string rez=string.Empty;
 	int NoviHighScore;
 	public TextMesh Score;
 

@@ -227,7 +227,7 @@ public class JajeKontroler : MonoBehaviour
 	void OkreniSeLevo ()
 	{
 		OkrenutDesno = false;
-		if (dozvoljenokretnadesno)
+		if (dozvoljenokretnalevo)
 		{
 			StartCoroutine(CekajIOkreniLevo());
 		}

@@ -182,8 +182,7 @@ public class JajeKontroler1 : MonoBehaviour
 
 	void OkreniSeLevo(){
 		OkrenutDesno = false;
-		// The left turn is also gated on dozvoljenokretnadesno.
-		if(dozvoljenokretnadesno){
+		if(dozvoljenokretnalevo){
 			StartCoroutine(CekajIOkreniLevo());
 		}
 	}

@@ -192,7 +192,7 @@ public class KiklopUpravljanje : MonoBehaviour
 	void OkreniSeLevo ()
 	{
 		OkrenutDesno = false;
-		if (dozvoljenokretnadesno)
+		if (dozvoljenokretnalevo)
 		{
 			StartCoroutine(CekajIOkreniLevo());
 		}

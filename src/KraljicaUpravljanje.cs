@@ -186,7 +186,7 @@ public class KraljicaUpravljanje : MonoBehaviour
 	void OkreniSeLevo ()
 	{
 		OkrenutDesno = false;
-		if (dozvoljenokretnadesno)
+		if (dozvoljenokretnalevo)
 		{
 			StartCoroutine(CekajIOkreniLevo());
 		}

@@ -142,7 +142,7 @@ public class KraljicaUpravljanje1 : MonoBehaviour
 
 	void OkreniSeLevo(){
 		OkrenutDesno = false;
-		if(dozvoljenokretnadesno){
+		if(dozvoljenokretnalevo){
 			StartCoroutine(CekajIOkreniLevo());
 		}
 	}

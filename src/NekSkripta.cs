@@ -222,7 +222,7 @@ public class NekSkripta : MonoBehaviour
     {
         OkrenutDesno = false;
 
-        if (dozvoljenokretnadesno)
+        if (dozvoljenokretnalevo)
         {
             StartCoroutine(CekajIOkreniLevo());
         }

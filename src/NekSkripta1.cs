@@ -141,7 +141,7 @@ public class NekSkripta1 : MonoBehaviour
 
 	void OkreniSeLevo(){
 		OkrenutDesno = false;
-		if(dozvoljenokretnadesno){
+		if(dozvoljenokretnalevo){
 			StartCoroutine(CekajIOkreniLevo());
 		}
 	}

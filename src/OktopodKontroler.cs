@@ -257,7 +257,7 @@ public class OktopodKontroler : MonoBehaviour
     {
         OkrenutDesno = false;
 
-        if (dozvoljenokretnadesno)
+        if (dozvoljenokretnalevo)
         {
             StartCoroutine(CekajIOkreniLevo());
         }

@@ -174,9 +174,7 @@ public class OktopodKontroler1 : MonoBehaviour
 	private void OkreniSeLevo()
 	{
 		this.OkrenutDesno = false;
-		// Tests dozvoljenokretnadesno, not the left flag, so that one flag blocks turning either
-		// way.
-		bool flag = !this.dozvoljenokretnadesno;
+		bool flag = !this.dozvoljenokretnalevo;
 		if (!flag)
 		{
 			this.StartCoroutine(this.CekajIOkreniLevo());

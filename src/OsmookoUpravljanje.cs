@@ -188,7 +188,7 @@ public class OsmookoUpravljanje : MonoBehaviour
     {
         OkrenutDesno = false;
 
-        if (dozvoljenokretnadesno)
+        if (dozvoljenokretnalevo)
         {
             StartCoroutine(CekajIOkreniLevo());
         }

@@ -140,8 +140,7 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 	private void OkreniSeLevo()
 	{
 		this.OkrenutDesno = false;
-		// Tests the right-turn flag, so that one flag blocks turning in both directions.
-		bool flag = !this.dozvoljenokretnadesno;
+		bool flag = !this.dozvoljenokretnalevo;
 		if (!flag)
 		{
 			this.StartCoroutine(this.CekajIOkreniLevo());

@@ -3,7 +3,7 @@ using UnityEngine;
 public class OtkljucanStiven : MonoBehaviour
 {
 	public GameObject ProsaoNivoEkran,ZvukGame;
-	string rez;
+	string rez=string.Empty;
 	void Start ()
 	{
 

@@ -150,7 +150,7 @@ StartCoroutine (Korakni1());
 
 void OkreniSeLevo () {
 OkrenutDesno=false;
-if(dozvoljenokretnadesno==true){
+if(dozvoljenokretnalevo==true){
 StartCoroutine (CekajIOkreniLevo());
 }
 

@@ -4,7 +4,7 @@ using System.Collections;
 public class ProsaoNivoEkran : MonoBehaviour
 {
 	 public GameObject ZvukGame;
-	 string rez;
+	 string rez=string.Empty;
 	 public GameObject ContinueDugme;
 	 public GameObject Brus,Stiven;
 	 public TextMesh ScoreText,NaslovText;

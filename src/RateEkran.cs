@@ -7,7 +7,7 @@ public class RateEkran : MonoBehaviour
 	GameObject KomunikacijaGame;	
 	public GameObject NijeProsaoEkran,ProsaoEkran;
 	
-	string rez;
+	string rez=string.Empty;
 	void Start ()
 	{
 		gameObject.transform.position=new Vector3(Camera.main.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z);

@@ -9,7 +9,7 @@ public class TweetEkran : MonoBehaviour
 {
 	public GameObject ZvukGame;
 	GameObject KomunikacijaGame;
-	string rez;
+	string rez=string.Empty;
 	public GameObject NijeProsaoEkran;
 	public GameObject ProsaoEkran;
 

@@ -12,7 +12,7 @@ public class UmreoSigurnoEkran : MonoBehaviour
 
 		public GameObject ZvukGame;
 		public AudioSource Muzika;
-		string rez;
+		string rez=string.Empty;
 		public GameObject Brus, Stiven;
 		public TextMesh ScoreText;
 		public TextMesh NaslovText;

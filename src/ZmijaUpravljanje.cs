@@ -144,8 +144,7 @@ StartCoroutine (Korakni1());
 
 void OkreniSeLevo () {
 OkrenutDesno=false;
-// Turning left is gated by the right-turn flag too; dozvoljenokretnalevo is never read.
-if(dozvoljenokretnadesno==true){
+if(dozvoljenokretnalevo==true){
 StartCoroutine (CekajIOkreniLevo());
 }
 
