@@ -101,7 +101,7 @@ public class Ekran2 : MonoBehaviour {
 				SliciceNivoi[i].renderer.material.color=new Color(1,1,1,1);
 		}
 		
-		if(OtkljucanoDo>6)
+		if(OtkljucanoDo>5)
 		{
 			Levels.transform.position=new Vector3(-24,Levels.transform.position.y,Levels.transform.position.z);
 			TackicaLevo.localScale=ManjaTackica;

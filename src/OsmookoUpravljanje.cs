@@ -350,6 +350,7 @@ public class OsmookoUpravljanje : MonoBehaviour
 
         // Restores health and flags so a reused enemy starts fresh.
         Health = startniHealth;
+        mozeOko = true;
         krecise = true;
         dozvoljennapad = true;
         krecise2 = true;

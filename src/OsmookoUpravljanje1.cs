@@ -283,6 +283,7 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 		// State is reset after deactivation so the next activation starts fresh.
 		base.gameObject.SetActive(false);
 		this.Health = this.startniHealth;
+		this.mozeOko = true;
 		this.krecise = true;
 		this.dozvoljennapad = true;
 		this.krecise2 = true;

@@ -481,8 +481,8 @@ public class PomerajBrusa : MonoBehaviour {
 		public void Damage(int Cudoviste)
 		{
 			// Both flags must be true: boolDamage is cleared for the whole shield,
-			// boolSacekajDamage for the 0.7 s window after each hit.
-			if(boolDamage && boolSacekajDamage){
+			// boolSacekajDamage for the 0.7 s window after each hit; a dead player takes no hits.
+			if(boolDamage && boolSacekajDamage && !Samrt){
 				dete.animation.Play("pogodjen");		
 					
 				// Cudoviste indexes Damages directly, so it must be 0..12; any other value throws

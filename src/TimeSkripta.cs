@@ -157,8 +157,7 @@ public class TimeSkripta : MonoBehaviour {
 		sekunda2=PlayerPrefs.GetInt("sekunda");
 
 
-		// Unlike Awake, seconds here are dropped to 0 when rebuilding the due time.
-		VremeKadDaDoda=new DateTime(godina2,mesec2,dan2,sat2,minut2,0);
+		VremeKadDaDoda=new DateTime(godina2,mesec2,dan2,sat2,minut2,sekunda2);
 
 		razlika=DatumVremePromenljiva-VremeKadDaDoda;
 

@@ -289,6 +289,7 @@ public class ZombiUpravljanje : MonoBehaviour {
 		gameObject.SetActive (false); 
 		
 		Napukao = false;
+		brojAnimacija=4;
 		Health = startniHealth;
 		krecise=true;
 		dozvoljennapad=true;
