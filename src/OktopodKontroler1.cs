@@ -13,10 +13,9 @@ public class OktopodKontroler1 : MonoBehaviour
 	{
 		// Kept so the health and the crack threshold can be restored when this object is recycled.
 		this.startniHealth = this.Health;
-		int @int = PlayerPrefs.GetInt("nivo");
+		int nivo = PlayerPrefs.GetInt("nivo");
 		// Level 12 is treated as endless mode, here and in the scorekeeper.
-		bool flag = @int == 12;
-		if (flag)
+		if (nivo == 12)
 		{
 			this.endless = true;
 			this.TatkoZaEndless = GameObject.Find("TatkoZaEndless04oktropod");
@@ -65,45 +64,39 @@ public class OktopodKontroler1 : MonoBehaviour
 		this.Ruke1.SetActive(true);
 		this.Ruke2.SetActive(false);
 		this.Ruke3.SetActive(false);
-		yield break;
 	}
 
 	private void LateUpdate()
 	{
 		// krecise is cleared by attacks and turns; krecise2 only by death, and it also gates
 		// turning and attacking below.
-		bool flag = this.krecise && this.krecise2;
-		if (flag)
+		if (this.krecise && this.krecise2)
 		{
 			base.transform.Translate(new Vector3(-Time.deltaTime * this.brzina, 0f, 0f));
 		}
 		// The 0.5 margin on each side stops the enemy flipping back and forth when it stands
 		// almost on the player's x.
-		bool flag3 = base.transform.position.x < this.Igrac.position.x - 0.5f && this.OkrenutLevo && this.krecise2;
-		if (flag3)
+		if (base.transform.position.x < this.Igrac.position.x - 0.5f && this.OkrenutLevo && this.krecise2)
 		{
 			this.OkreniSeDesno();
 		}
 		else
 		{
-			bool flag4 = base.transform.position.x > this.Igrac.position.x + 0.5f && this.OkrenutDesno && this.krecise2;
-			if (flag4)
+			if (base.transform.position.x > this.Igrac.position.x + 0.5f && this.OkrenutDesno && this.krecise2)
 			{
 				this.OkreniSeLevo();
 			}
 		}
 		// Both gates must hold: dozvoljennapad is reopened by movement and turning,
 		// dozvoljennapad2 by the AttackRate cooldown.
-		bool flag5 = Mathf.Abs(base.transform.position.x - this.Igrac.position.x) < this.range && this.dozvoljennapad && this.dozvoljennapad2 && this.krecise2;
-		if (flag5)
+		if (Mathf.Abs(base.transform.position.x - this.Igrac.position.x) < this.range && this.dozvoljennapad && this.dozvoljennapad2 && this.krecise2)
 		{
 			this.Napadni();
 		}
 		else
 		{
 			// At exactly range neither branch runs, so the enemy keeps its current state.
-			bool flag6 = Mathf.Abs(base.transform.position.x - this.Igrac.position.x) > this.range && this.dozvoljennastavak && this.krecise2;
-			if (flag6)
+			if (Mathf.Abs(base.transform.position.x - this.Igrac.position.x) > this.range && this.dozvoljennastavak && this.krecise2)
 			{
 				this.Nastavi();
 			}
@@ -125,7 +118,6 @@ public class OktopodKontroler1 : MonoBehaviour
 		this.nekidogadjaj = false;
 		yield return new WaitForSeconds(this.vremedogadjaja1);
 		this.nekidogadjaj = true;
-		yield break;
 	}
 
 	private void Nastavi()
@@ -141,8 +133,7 @@ public class OktopodKontroler1 : MonoBehaviour
 		this.OkrenutLevo = false;
 		// The flag tested is the right-turn one; if false, OkrenutLevo is already cleared and no
 		// turn follows, so this branch will not fire again.
-		bool flag = !this.dozvoljenokretnadesno;
-		if (!flag)
+		if (this.dozvoljenokretnadesno)
 		{
 			this.StartCoroutine(this.CekajIOkreniDesno());
 		}
@@ -157,7 +148,6 @@ public class OktopodKontroler1 : MonoBehaviour
 		// Movement and attacks stay blocked for this pause, then KreniDesno flips the body.
 		yield return new WaitForSeconds(this.pauzazaokret);
 		this.KreniDesno();
-		yield break;
 	}
 
 	private void KreniDesno()
@@ -174,8 +164,7 @@ public class OktopodKontroler1 : MonoBehaviour
 	private void OkreniSeLevo()
 	{
 		this.OkrenutDesno = false;
-		bool flag = !this.dozvoljenokretnalevo;
-		if (!flag)
+		if (this.dozvoljenokretnalevo)
 		{
 			this.StartCoroutine(this.CekajIOkreniLevo());
 		}
@@ -189,7 +178,6 @@ public class OktopodKontroler1 : MonoBehaviour
 		this.StaniAnimacije();
 		yield return new WaitForSeconds(this.pauzazaokret);
 		this.KreniLevo();
-		yield break;
 	}
 
 	private void KreniLevo()
@@ -221,7 +209,6 @@ public class OktopodKontroler1 : MonoBehaviour
 		this.dozvoljennapad2 = false;
 		yield return new WaitForSeconds(this.AttackRate);
 		this.dozvoljennapad2 = true;
-		yield break;
 	}
 
 	private void KreniAnimacije()
@@ -242,18 +229,16 @@ public class OktopodKontroler1 : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		this.dozvoljennapad = true;
 		this.dozvoljennastavak = true;
-		yield break;
 	}
 
 	public void Damage(Vector2 poruka)
 	{
 		// Only x of the message is used as damage, truncated to int.
-		int num = (int)poruka.x;
+		int steta = (int)poruka.x;
 		// Every hit knocks the enemy 2 units along its local x, opposite to its walking direction.
 		base.gameObject.transform.Translate(2f, 0f, 0f);
-		this.Health -= num;
-		bool flag = this.Health <= 0 && this.nijeUmro;
-		if (flag)
+		this.Health -= steta;
+		if (this.Health <= 0 && this.nijeUmro)
 		{
 			this.nijeUmro = false;
 			this.StartCoroutine(this.Umirem());
@@ -261,21 +246,18 @@ public class OktopodKontroler1 : MonoBehaviour
 		else
 		{
 			// A hit after death has started does nothing further.
-			bool flag2 = this.Health <= 0 && !this.nijeUmro;
-			if (!flag2)
+			if (this.Health > 0 || this.nijeUmro)
 			{
 				// With startniHealth 20 the crack shows once health drops below 11; that hit skips
 				// the stagger pause.
-				bool flag3 = this.Health < this.startniHealth / 2 + 1 && !this.Napukao;
-				if (flag3)
+				if (this.Health < this.startniHealth / 2 + 1 && !this.Napukao)
 				{
 					this.Napukao = true;
 					this.Pukotina.SetActive(true);
 				}
 				else
 				{
-					bool flag4 = this.nijeUmro;
-					if (flag4)
+					if (this.nijeUmro)
 					{
 						this.StartCoroutine(this.CekajINastavi());
 					}
@@ -307,8 +289,7 @@ public class OktopodKontroler1 : MonoBehaviour
 	    {
 	        t.gameObject.SetActive(true);
 	    }
-	    bool flag = this.endless;
-		if (flag)
+		if (this.endless)
 		{
 			// In endless mode it is parented to a pool object; the dead animation is played
 			// backwards at speed -10 to return the pose before reuse.
@@ -329,7 +310,6 @@ public class OktopodKontroler1 : MonoBehaviour
 		this.dozvoljennapad = true;
 		this.krecise2 = true;
 		this.nijeUmro = true;
-		yield break;
 	}
 
 	private IEnumerator CekajINastavi()
@@ -340,12 +320,10 @@ public class OktopodKontroler1 : MonoBehaviour
 		this.StaniAnimacije();
 		yield return new WaitForSeconds(this.pauzazaokret);
 		// Stops a stagger from restarting movement if the enemy died during the pause.
-		bool flag = this.nijeUmro;
-		if (flag)
+		if (this.nijeUmro)
 		{
 			this.Nastavi();
 		}
-		yield break;
 	}
 
 	public GameObject Ruke1;

@@ -12,9 +12,8 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 	private void Start()
 	{
 		this.startniHealth = this.Health;
-		int @int = PlayerPrefs.GetInt("nivo");
-		bool flag = @int == 12;
-		if (flag)
+		int nivo = PlayerPrefs.GetInt("nivo");
+		if (nivo == 12)
 		{
 			this.endless = true;
 			// Endless pool object is separate from the first enemy type's.
@@ -37,42 +36,36 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 	{
 		// krecise is cleared by attacks and turns; krecise2 only by death, and it also gates
 		// turning and attacking below.
-		bool flag = this.krecise && this.krecise2;
-		if (flag)
+		if (this.krecise && this.krecise2)
 		{
 			base.transform.Translate(new Vector3(-Time.deltaTime * this.brzina, 0f, 0f));
 		}
 		// The 0.5 margin on each side stops the enemy flipping back and forth when it stands
 		// almost on the player's x.
-		bool flag3 = base.transform.position.x < this.Igrac.position.x - 0.5f && this.OkrenutLevo && this.krecise2;
-		if (flag3)
+		if (base.transform.position.x < this.Igrac.position.x - 0.5f && this.OkrenutLevo && this.krecise2)
 		{
 			this.OkreniSeDesno();
 		}
 		else
 		{
-			bool flag4 = base.transform.position.x > this.Igrac.position.x + 0.5f && this.OkrenutDesno && this.krecise2;
-			if (flag4)
+			if (base.transform.position.x > this.Igrac.position.x + 0.5f && this.OkrenutDesno && this.krecise2)
 			{
 				this.OkreniSeLevo();
 			}
 		}
-		bool flag5 = Mathf.Abs(base.transform.position.x - this.Igrac.position.x) < this.range && this.dozvoljennapad && this.dozvoljennapad2 && this.krecise2;
-		if (flag5)
+		if (Mathf.Abs(base.transform.position.x - this.Igrac.position.x) < this.range && this.dozvoljennapad && this.dozvoljennapad2 && this.krecise2)
 		{
 			this.Napadni();
 		}
 		else
 		{
-			bool flag6 = Mathf.Abs(base.transform.position.x - this.Igrac.position.x) > this.range && this.dozvoljennastavak && this.krecise2;
-			if (flag6)
+			if (Mathf.Abs(base.transform.position.x - this.Igrac.position.x) > this.range && this.dozvoljennastavak && this.krecise2)
 			{
 				this.Nastavi();
 			}
 		}
 		// mozeOko stays false until Trepni finishes, so only one blink cycle runs at a time.
-		bool flag8 = this.mozeOko;
-		if (flag8)
+		if (this.mozeOko)
 		{
 			this.mozeOko = false;
 			this.StartCoroutine(this.Trepni());
@@ -94,7 +87,6 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 		this.nekidogadjaj = false;
 		yield return new WaitForSeconds(this.vremedogadjaja1);
 		this.nekidogadjaj = true;
-		yield break;
 	}
 
 	private void Nastavi()
@@ -108,8 +100,7 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 	private void OkreniSeDesno()
 	{
 		this.OkrenutLevo = false;
-		bool flag = !this.dozvoljenokretnadesno;
-		if (!flag)
+		if (this.dozvoljenokretnadesno)
 		{
 			this.StartCoroutine(this.CekajIOkreniDesno());
 		}
@@ -123,7 +114,6 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 		this.StaniAnimacije();
 		yield return new WaitForSeconds(this.pauzazaokret);
 		this.KreniDesno();
-		yield break;
 	}
 
 	private void KreniDesno()
@@ -140,8 +130,7 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 	private void OkreniSeLevo()
 	{
 		this.OkrenutDesno = false;
-		bool flag = !this.dozvoljenokretnalevo;
-		if (!flag)
+		if (this.dozvoljenokretnalevo)
 		{
 			this.StartCoroutine(this.CekajIOkreniLevo());
 		}
@@ -155,7 +144,6 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 		this.StaniAnimacije();
 		yield return new WaitForSeconds(this.pauzazaokret);
 		this.KreniLevo();
-		yield break;
 	}
 
 	private void KreniLevo()
@@ -186,7 +174,6 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 		this.dozvoljennapad2 = false;
 		yield return new WaitForSeconds(this.AttackRate);
 		this.dozvoljennapad2 = true;
-		yield break;
 	}
 
 	private IEnumerator Trepni()
@@ -199,7 +186,6 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 		this.OtvorenoOko.SetActive(true);
 		this.ZatvorenoOko.SetActive(false);
 		this.mozeOko = true;
-		yield break;
 	}
 
 	/// <summary>
@@ -218,17 +204,15 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		this.dozvoljennapad = true;
 		this.dozvoljennastavak = true;
-		yield break;
 	}
 
 	public void Damage(Vector2 poruka)
 	{
 		// Only x of the message is used as damage, truncated to int.
-		int num = (int)poruka.x;
+		int steta = (int)poruka.x;
 		base.gameObject.transform.Translate(2f, 0f, 0f);
-		this.Health -= num;
-		bool flag = this.Health <= 0 && this.nijeUmro;
-		if (flag)
+		this.Health -= steta;
+		if (this.Health <= 0 && this.nijeUmro)
 		{
 			this.nijeUmro = false;
 			this.StartCoroutine(this.Umirem());
@@ -269,8 +253,7 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 	    // The eye is reset open so a recycled enemy does not appear with it closed.
 	    this.OtvorenoOko.SetActive(true);
 		this.ZatvorenoOko.SetActive(false);
-		bool flag = this.endless;
-		if (flag)
+		if (this.endless)
 		{
 			base.gameObject.transform.parent = this.TatkoZaEndless.transform;
             // Played backwards at speed -10 to return the pose before reuse from the pool.
@@ -288,7 +271,6 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 		this.dozvoljennapad = true;
 		this.krecise2 = true;
 		this.nijeUmro = true;
-		yield break;
 	}
 
 	private IEnumerator CekajINastavi()
@@ -298,12 +280,10 @@ public class OsmookoUpravljanje1 : MonoBehaviour
 		this.krecise = false;
 		this.StaniAnimacije();
 		yield return new WaitForSeconds(this.pauzazaokret);
-		bool flag = this.nijeUmro;
-		if (flag)
+		if (this.nijeUmro)
 		{
 			this.Nastavi();
 		}
-		yield break;
 	}
 
 	public int Health;

@@ -12,8 +12,7 @@ public class TestSkriptaZaKraj : MonoBehaviour
 		this.nivo = PlayerPrefs.GetInt("nivo");
 		this.ScoreExperience.gameObject.SetActive(false);
 		// Highscore is kept per level under a key ending in the level number.
-		bool flag = !PlayerPrefs.HasKey("highscore" + this.nivo);
-		if (flag)
+		if (!PlayerPrefs.HasKey("highscore" + this.nivo))
 		{
 			PlayerPrefs.SetInt("highscore" + this.nivo, 0);
 		}
@@ -28,14 +27,11 @@ public class TestSkriptaZaKraj : MonoBehaviour
 	{
 		// In the tutorial kills add no score; after three, the tutorial object is told the
 		// tutorial ended.
-		bool flag = !this.tutorijal;
-		if (flag)
+		if (!this.tutorijal)
 		{
-			bool flag2 = this.prvoubistvo;
-			if (flag2)
+			if (this.prvoubistvo)
 			{
-				bool flag3 = PlayerPrefs.GetInt("Sounds") == 1;
-				if (flag3)
+				if (PlayerPrefs.GetInt("Sounds") == 1)
 				{
 					this.zvuci.UbioPrvog();
 				}
@@ -47,8 +43,7 @@ public class TestSkriptaZaKraj : MonoBehaviour
 			{
 				// Kills within 0.5 s of the previous one build the combo; a slower kill resets it
 				// to 0.
-				bool flag4 = Time.time - this.vremeubistva > 0.5f;
-				if (flag4)
+				if (Time.time - this.vremeubistva > 0.5f)
 				{
 					this.combopoeni = 0;
 					this.vremeubistva = Time.time;
@@ -56,23 +51,20 @@ public class TestSkriptaZaKraj : MonoBehaviour
 				else
 				{
 					this.combopoeni++;
-					bool flag5 = PlayerPrefs.GetInt("Sounds") == 1;
-					if (flag5)
+					if (PlayerPrefs.GetInt("Sounds") == 1)
 					{
-						int i2 = this.combopoeni;
-						int num = i2;
 						// Combo sounds play at 5, 10, 15, 20, 25 and 30 with indexes 0 to 5.
-						if (num != 5)
+						if (this.combopoeni != 5)
 						{
-							if (num != 10)
+							if (this.combopoeni != 10)
 							{
-								if (num != 15)
+								if (this.combopoeni != 15)
 								{
-									if (num != 20)
+									if (this.combopoeni != 20)
 									{
-										if (num != 25)
+										if (this.combopoeni != 25)
 										{
-											if (num == 30)
+											if (this.combopoeni == 30)
 											{
 												this.zvuci.UbioX(5);
 											}
@@ -108,8 +100,7 @@ public class TestSkriptaZaKraj : MonoBehaviour
 			this.BrojUbijenihMonstera++;
 			// i is a 1-based monster type; for type 4 with combo 2 this adds 4 + 2 = 6.
 			this.score = this.score + this.poeniPoMonsteru[i - 1] + this.combopoeni;
-			bool flag6 = this.nivo != 12;
-			if (flag6)
+			if (this.nivo != 12)
 			{
 				this.ScoreExperience2.text = this.BrojUbijenihMonstera.ToString() + "/" + this.UkupanBrojMonstera.ToString();
 			}
@@ -124,8 +115,7 @@ public class TestSkriptaZaKraj : MonoBehaviour
 		else
 		{
 			this.ubijenihtutorijal++;
-			bool flag7 = this.ubijenihtutorijal >= 3;
-			if (flag7)
+			if (this.ubijenihtutorijal >= 3)
 			{
 				this.tutorijal = false;
 				GameObject.Find("TutorialIOstalo").SendMessage("UbijeniM");
@@ -136,11 +126,9 @@ public class TestSkriptaZaKraj : MonoBehaviour
 
 	private IEnumerator KrajTut()
 	{
-	    const float x = 0.01f;
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(0.01f);
 		this.tutorijal = false;
 		GameObject.Find("TutorialIOstalo").SendMessage("UbijeniM");
-		yield break;
 	}
 
 	public int UkupanBrojPoena()
@@ -152,8 +140,7 @@ public class TestSkriptaZaKraj : MonoBehaviour
 	{
 		// Outside endless mode the level is won when no enemies remain as children; in endless
 		// mode a new wave is requested whenever fewer than 5 remain.
-		bool flag = base.gameObject.transform.childCount == 0 && this.nivo != 12;
-		if (flag)
+		if (base.gameObject.transform.childCount == 0 && this.nivo != 12)
 		{
 			this.nijekraj = false;
 			Debug.Log("kraj");
@@ -162,8 +149,7 @@ public class TestSkriptaZaKraj : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = base.gameObject.transform.childCount < 5 && this.nivo == 12;
-			if (flag2)
+			if (base.gameObject.transform.childCount < 5 && this.nivo == 12)
 			{
 				this.InstancirajMonstera.SendMessage("SledeciTalas");
 			}
@@ -189,8 +175,7 @@ public class TestSkriptaZaKraj : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		bool flag = this.vremejezaproveru;
-		if (flag)
+		if (this.vremejezaproveru)
 		{
 			this.vremejezaproveru = false;
 			this.StartCoroutine(this.ProveriIPrimakni());
@@ -205,33 +190,27 @@ public class TestSkriptaZaKraj : MonoBehaviour
 	{
 		for (int i = 0; i < base.gameObject.transform.childCount; i++)
 		{
-			bool flag = this.nijedanblizu && base.gameObject.transform.GetChild(i).gameObject.activeInHierarchy;
-			if (flag)
+			if (this.nijedanblizu && base.gameObject.transform.GetChild(i).gameObject.activeInHierarchy)
 			{
-				bool flag2 = base.gameObject.transform.GetChild(i).transform.position.x - Camera.main.transform.position.x < this.granicaX;
-				if (flag2)
+				if (base.gameObject.transform.GetChild(i).transform.position.x - Camera.main.transform.position.x < this.granicaX)
 				{
-					bool flag3 = Camera.main.transform.position.x - base.gameObject.transform.GetChild(i).transform.position.x < this.granicaX;
-					if (flag3)
+					if (Camera.main.transform.position.x - base.gameObject.transform.GetChild(i).transform.position.x < this.granicaX)
 					{
 						this.nijedanblizu = false;
 					}
 				}
 			}
 		}
-		bool flag4 = this.nijedanblizu;
-		if (flag4)
+		if (this.nijedanblizu)
 		{
 			// Upper bound is exclusive, so this picks 1, 2 or 3.
 			this.kolikodaihpriblizi = UnityEngine.Random.Range(1, 4);
 			for (int j = 0; j < base.gameObject.transform.childCount; j++)
 			{
-				bool flag5 = this.kolikodaihpriblizi > 0 && base.gameObject.transform.GetChild(j).gameObject.activeInHierarchy;
-				if (flag5)
+				if (this.kolikodaihpriblizi > 0 && base.gameObject.transform.GetChild(j).gameObject.activeInHierarchy)
 				{
 					this.kolikodaihpriblizi--;
-					bool flag6 = base.gameObject.transform.GetChild(j).transform.position.x - Camera.main.transform.position.x > 0f;
-					if (flag6)
+					if (base.gameObject.transform.GetChild(j).transform.position.x - Camera.main.transform.position.x > 0f)
 					{
 						base.gameObject.transform.GetChild(j).transform.position = new Vector3(Camera.main.transform.position.x + this.granicaX, base.gameObject.transform.GetChild(j).transform.position.y, base.gameObject.transform.GetChild(j).transform.position.z);
 					}
@@ -246,7 +225,6 @@ public class TestSkriptaZaKraj : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		this.nijedanblizu = true;
 		this.vremejezaproveru = true;
-		yield break;
 	}
 
 	public TextMesh ScoreExperience2;
