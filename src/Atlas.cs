@@ -33,18 +33,12 @@ public class Atlas : MonoBehaviour {
         uvv4.x = kolona * (1.0f / Tiles);
         uvv4.y = (red + visina) * (1.0f / Tiles);
 
-        Mesh mesh = new Mesh();
-        MeshFilter meshFilter = new MeshFilter();
-        meshFilter = (MeshFilter)gameObject.GetComponent("MeshFilter");
-        mesh = meshFilter.mesh;
+        MeshFilter meshFilter = (MeshFilter)gameObject.GetComponent("MeshFilter");
+        Mesh mesh = meshFilter.mesh;
 
-        Vector2 uvv1_prom = uvv1;
-        Vector2 uvv2_prom = uvv2;
-        Vector2 uvv3_prom = uvv3;
-        Vector2 uvv4_prom = uvv4;
         // Order is bottom-left, bottom-right, top-left, top-right, which must match the mesh's
         // vertex order.
-        mesh.uv = new[] {uvv1_prom, uvv2_prom, uvv4_prom, uvv3_prom};
+        mesh.uv = new[] {uvv1, uvv2, uvv4, uvv3};
         // Only the component is destroyed, after the UVs are written; the mesh keeps them.
         Destroy(this);
     }

@@ -297,9 +297,9 @@ public class BolegUpravljanje : MonoBehaviour {
 	/// </summary>
 	public void Damage(Vector2 poruka) {
 
-		int Primio = (int)poruka.x;
+		int steta = (int)poruka.x;
 
-		Health = Health - Primio;
+		Health = Health - steta;
 
 		// nijeUmro lets the death sequence start once even if more hits arrive while health stays
 		// at or below zero.

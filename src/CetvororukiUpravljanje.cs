@@ -285,9 +285,9 @@ public class CetvororukiUpravljanje : MonoBehaviour {
 	
 	public void Damage(Vector2 poruka) {
 		
-		int Primio = (int)poruka.x;
+		int steta = (int)poruka.x;
 		
-		Health = Health - Primio;
+		Health = Health - steta;
 		
 		// Every hit that does not start death, even one landing while already dead, emits blood
 		// and pauses.

@@ -279,9 +279,9 @@ public class DoktorUpravljanje : MonoBehaviour {
 
 	public void Damage(Vector2 poruka) {
 
-		int Primio = (int)poruka.x;
+		int steta = (int)poruka.x;
 
-		Health = Health - Primio;
+		Health = Health - steta;
 
 		// Once dead, further hits still emit blood and start a pause, which then skips Nastavi.
 		if( (Health <= 0) && (nijeUmro) ) {

@@ -48,7 +48,7 @@ public class JajeKontroler : MonoBehaviour
 	
 	bool endless = false;
 	GameObject TatkoZaEndless;
-	int brojpoena = 0;
+	int steta = 0;
 	
 	float tempbrzina;
 	
@@ -60,8 +60,8 @@ public class JajeKontroler : MonoBehaviour
 		// threshold stays fixed.
 		startniHealth = Health;
 		
-		int temp = PlayerPrefs.GetInt("nivo");
-		if (temp == 12)
+		int nivo = PlayerPrefs.GetInt("nivo");
+		if (nivo == 12)
 		{
 			endless = true;
 			TatkoZaEndless = GameObject.Find("TatkoZaEndless01jaje");
@@ -310,8 +310,8 @@ public class JajeKontroler : MonoBehaviour
 	public void Damage (Vector2 poruka)
 	{
 		// Only x carries the damage, truncated to int, so 2.9 deals 2.
-		brojpoena = (int)poruka.x;
-		Health = Health - brojpoena;
+		steta = (int)poruka.x;
+		Health = Health - steta;
 		if (Health <= 0 && nijeUmro)
 		{
 			nijeUmro = false;

@@ -39,7 +39,7 @@ public class JajeKontroler1 : MonoBehaviour
 	
 	private bool nijeUmro = true;
 	private bool endless;
-	private int brojpoena;
+	private int steta;
 	private GameObject TatkoZaEndless;
 
 	void Start ()
@@ -245,8 +245,8 @@ public class JajeKontroler1 : MonoBehaviour
 	
 	public void Damage(Vector2 poruka)
 	{
-		brojpoena = (int)poruka.x;
-		Health = Health - brojpoena;
+		steta = (int)poruka.x;
+		Health = Health - steta;
 		if (Health <= 0 && nijeUmro) { 
 			nijeUmro = false; 
 			StartCoroutine(Umirem()); 

@@ -60,8 +60,8 @@ public class KiklopUpravljanje : MonoBehaviour
 		
 		startniHealth = Health;
 		
-		int temp = PlayerPrefs.GetInt("nivo");
-		if (temp == 12)
+		int nivo = PlayerPrefs.GetInt("nivo");
+		if (nivo == 12)
 		{
 			endless = true;
 			TatkoZaEndless = GameObject.Find("TatkoZaEndless10kiklop");
@@ -265,8 +265,8 @@ public class KiklopUpravljanje : MonoBehaviour
 	public void Damage (Vector2 poruka)
 	{
 		// Only x counts, truncated toward zero.
-		int temp = (int)poruka.x;
-		Health = Health - temp;
+		int steta = (int)poruka.x;
+		Health = Health - steta;
 		if (Health <= 0 && nijeUmro)
 		{
 			nijeUmro = false;

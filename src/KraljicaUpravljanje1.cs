@@ -214,11 +214,11 @@ public class KraljicaUpravljanje1 : MonoBehaviour
 	
 	public void Damage(Vector2 poruka)
 	{
-		int POruka = (int)poruka.x;
+		int steta = (int)poruka.x;
 		// Knockback of 2 along local x, which is away from the direction of travel in either
 		// facing.
 		gameObject.transform.Translate(2f,0f,0f);
-		Health = Health - POruka;
+		Health = Health - steta;
 		if (Health <= 0 && nijeUmro) { 
 			nijeUmro = false; 
 			StartCoroutine(Umirem()); 

@@ -44,8 +44,8 @@ public class NekSkripta : MonoBehaviour
         // Kept so that death can restore full health before the object is reused.
         startniHealth = Health;
         // Level 12 is endless mode. The named object is where the dead enemy is parked for reuse.
-        int idj = PlayerPrefs.GetInt("nivo");
-        if (idj == 12)
+        int nivo = PlayerPrefs.GetInt("nivo");
+        if (nivo == 12)
         {
             endless = true;
             TatkoZaEndless = GameObject.Find("TatkoZaEndless02nek");
@@ -293,9 +293,9 @@ public class NekSkripta : MonoBehaviour
     public void Damage(Vector2 poruka)
     {
         // Only x carries damage, truncated toward zero, so 2.9 deals 2.
-        int damageToDeal = (int)poruka.x;
+        int steta = (int)poruka.x;
 
-        Health -= damageToDeal;
+        Health -= steta;
 
         // nijeUmro makes sure the death routine starts only once, even if more hits land during
         // it.

@@ -45,9 +45,9 @@ public class OsmookoUpravljanje : MonoBehaviour
     {
         // Kept so that death can restore full health before reuse.
         startniHealth = Health;
-        int idj = PlayerPrefs.GetInt("nivo");
+        int nivo = PlayerPrefs.GetInt("nivo");
         // Level 12 is endless mode. The named object is the parking parent for this kind.
-        if (idj == 12)
+        if (nivo == 12)
         {
             endless = true;
             TatkoZaEndless = GameObject.Find("TatkoZaEndless05osmooko");
@@ -270,9 +270,9 @@ public class OsmookoUpravljanje : MonoBehaviour
     public void Damage(Vector2 poruka)
     {
         // Only x is used, truncated to int, so 2.9 deals 2.
-        int damageToDeal = (int)poruka.x;
+        int steta = (int)poruka.x;
 
-        Health -= damageToDeal;
+        Health -= steta;
 
         // nijeUmro starts the death routine once. Every other hit, including hits after death,
         // takes the else branch.

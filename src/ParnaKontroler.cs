@@ -212,8 +212,8 @@ dozvoljennastavak=true;
 /// more hits land during death.
 /// </summary>
 public void Damage(Vector2 poruka){
-int poleteoretanspit= (int)poruka.x;
-Health = Health-poleteoretanspit;
+int steta= (int)poruka.x;
+Health = Health-steta;
 if(Health<=0&&nijeUmro==true){
 nijeUmro=false;
 StartCoroutine(Umirem());

@@ -203,8 +203,8 @@ dozvoljennastavak=true;
 /// Health may go below zero; nijeUmro stops a second death from starting while Umirem runs.
 /// </summary>
 public void Damage(Vector2 poruka){
-int poleteoretanspit= (int)poruka.x;
-Health = Health-poleteoretanspit;
+int steta= (int)poruka.x;
+Health = Health-steta;
 if(Health<=0&&nijeUmro){
 nijeUmro=false;
 StartCoroutine(Umirem());

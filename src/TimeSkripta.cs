@@ -182,14 +182,14 @@ public class TimeSkripta : MonoBehaviour {
 
 
 		DateTime datumKadSeDodaje=DateTime.Now;
-		DateTime ssss=datumKadSeDodaje.AddYears(5);
+		DateTime sledeceVreme=datumKadSeDodaje.AddYears(5);
 
-		PlayerPrefs.SetInt("godina",ssss.Year);
-		PlayerPrefs.SetInt("mesec",ssss.Month);
-		PlayerPrefs.SetInt("dan",ssss.Day);
-		PlayerPrefs.SetInt("sat",ssss.Hour);
-		PlayerPrefs.SetInt("minut",ssss.Minute);
-		PlayerPrefs.SetInt("sekunda",ssss.Second);
+		PlayerPrefs.SetInt("godina",sledeceVreme.Year);
+		PlayerPrefs.SetInt("mesec",sledeceVreme.Month);
+		PlayerPrefs.SetInt("dan",sledeceVreme.Day);
+		PlayerPrefs.SetInt("sat",sledeceVreme.Hour);
+		PlayerPrefs.SetInt("minut",sledeceVreme.Minute);
+		PlayerPrefs.SetInt("sekunda",sledeceVreme.Second);
 
 	}
 

@@ -177,8 +177,8 @@ public class UmreoSigurnoEkran : MonoBehaviour
            // Adds 4.71 to the screen-point z before casting; hits beyond 70 units are ignored and
            // give an empty name.
            ray = Camera.main.ScreenPointToRay (tach+new Vector3(0,0,4.71f));
-			bool bya = Physics.Raycast (ray, out hit, 70);
-			if (bya == true)
+			bool pogodak = Physics.Raycast (ray, out hit, 70);
+			if (pogodak == true)
 			{
 
 				return hit.transform.name;

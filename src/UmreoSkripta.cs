@@ -32,7 +32,6 @@ public class UmreoSkripta : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         
-		int a = PlayerPrefs.GetInt ("brojPrikazivanja");
 		
         // The counter of end screens starts at 1 on first run so the like prompt is shown first.
         if (PlayerPrefs.HasKey("brojPrikazivanja"))
@@ -135,17 +134,17 @@ public class UmreoSkripta : MonoBehaviour {
 		 Brus.SetActive(false);
          Time.timeScale = 1;
             PotvrdjenaSmrt = false;
-            int a = PlayerPrefs.GetInt("nivo");
-            int e = PlayerPrefs.GetInt("OtkljucanoDo");
+            int nivo = PlayerPrefs.GetInt("nivo");
+            int otkljucanoDo = PlayerPrefs.GetInt("OtkljucanoDo");
             // Unlock progress only moves forward; replaying an earlier level never lowers it.
-            if (e < a)
+            if (otkljucanoDo < nivo)
             {
-                PlayerPrefs.SetInt("OtkljucanoDo", a);
+                PlayerPrefs.SetInt("OtkljucanoDo", nivo);
             }
-            int r = PlayerPrefs.GetInt("OtkljucanoDo");
+            int otkljucano = PlayerPrefs.GetInt("OtkljucanoDo");
             if (ZaOruzjePucanjeMonstere.telefon == true)
             {
-                KomunikacijaGame.SendMessage("SacuvajNaCloud", r.ToString());
+                KomunikacijaGame.SendMessage("SacuvajNaCloud", otkljucano.ToString());
             }
             
             HUD.SetActive(false);
@@ -158,29 +157,29 @@ public class UmreoSkripta : MonoBehaviour {
             int Exp = int.Parse(Experience.text);
 
             // The best score and the run score for a level are both kept only if higher.
-            if (PlayerPrefs.HasKey("highscoreNivo" + a.ToString()))
+            if (PlayerPrefs.HasKey("highscoreNivo" + nivo.ToString()))
             {
-                int highs = PlayerPrefs.GetInt("highscoreNivo" + a.ToString());
+                int highs = PlayerPrefs.GetInt("highscoreNivo" + nivo.ToString());
                 if (Exp > highs)
                 {
-                    PlayerPrefs.SetInt("highscoreNivo" + a.ToString(), Exp);
+                    PlayerPrefs.SetInt("highscoreNivo" + nivo.ToString(), Exp);
                 }
             }
             else
             {
-                PlayerPrefs.SetInt("highscoreNivo" + a.ToString(), Exp);
+                PlayerPrefs.SetInt("highscoreNivo" + nivo.ToString(), Exp);
             }
-            if (PlayerPrefs.HasKey("ScoreNivo" + a.ToString()))
+            if (PlayerPrefs.HasKey("ScoreNivo" + nivo.ToString()))
             {
-                int scoren = PlayerPrefs.GetInt("ScoreNivo" + a.ToString());
+                int scoren = PlayerPrefs.GetInt("ScoreNivo" + nivo.ToString());
                 if (Exp > scoren)
                 {
-                    PlayerPrefs.SetInt("ScoreNivo" + a.ToString(), Exp);
+                    PlayerPrefs.SetInt("ScoreNivo" + nivo.ToString(), Exp);
                 }
             }
             else
             {
-                PlayerPrefs.SetInt("ScoreNivo" + a.ToString(), Exp);
+                PlayerPrefs.SetInt("ScoreNivo" + nivo.ToString(), Exp);
             }
             IzracunajHighScore(false);
 			zvuci.CancelRandom();
@@ -274,15 +273,13 @@ public class UmreoSkripta : MonoBehaviour {
     /// </summary>
     void SacuvajSledeceVreme()
     {
-		System.DateTime d2 = System.DateTime.Now;
-        System.DateTime d1 = d2.AddMinutes(10);
-        System.TimeSpan duration = d2 - d1;
-        PlayerPrefs.SetInt("godina", d1.Year);
-        PlayerPrefs.SetInt("mesec", d1.Month);
-        PlayerPrefs.SetInt("dan", d1.Day);
-        PlayerPrefs.SetInt("sat", d1.Hour);
-        PlayerPrefs.SetInt("minut", d1.Minute);
-        PlayerPrefs.SetInt("sekunda", d1.Second);
+        System.DateTime sledeceVreme = System.DateTime.Now.AddMinutes(10);
+        PlayerPrefs.SetInt("godina", sledeceVreme.Year);
+        PlayerPrefs.SetInt("mesec", sledeceVreme.Month);
+        PlayerPrefs.SetInt("dan", sledeceVreme.Day);
+        PlayerPrefs.SetInt("sat", sledeceVreme.Hour);
+        PlayerPrefs.SetInt("minut", sledeceVreme.Minute);
+        PlayerPrefs.SetInt("sekunda", sledeceVreme.Second);
     }
 
 
@@ -298,7 +295,7 @@ public class UmreoSkripta : MonoBehaviour {
             MonsteriHolder.SetActive(false);
             Brus.SetActive(false);
             Time.timeScale = 1;
-            int a = PlayerPrefs.GetInt("nivo");
+            int nivo = PlayerPrefs.GetInt("nivo");
             PotvrdjenaSmrt = true;
             // Lives drop on each confirmed death; the refill time and the notification are set
             // only when exactly 0 is reached.
@@ -315,29 +312,29 @@ public class UmreoSkripta : MonoBehaviour {
             }
             int Exp = int.Parse(Experience.text);
 
-            if (PlayerPrefs.HasKey("highscoreNivo" + a.ToString()))
+            if (PlayerPrefs.HasKey("highscoreNivo" + nivo.ToString()))
             {
-                int highs = PlayerPrefs.GetInt("highscoreNivo" + a.ToString());
+                int highs = PlayerPrefs.GetInt("highscoreNivo" + nivo.ToString());
                 if (Exp > highs)
                 {
-                    PlayerPrefs.SetInt("highscoreNivo" + a.ToString(), Exp);
+                    PlayerPrefs.SetInt("highscoreNivo" + nivo.ToString(), Exp);
                 }
             }
             else
             {
-                PlayerPrefs.SetInt("highscoreNivo" + a.ToString(), Exp);
+                PlayerPrefs.SetInt("highscoreNivo" + nivo.ToString(), Exp);
             }
-            if (PlayerPrefs.HasKey("ScoreNivo" + a.ToString()))
+            if (PlayerPrefs.HasKey("ScoreNivo" + nivo.ToString()))
             {
-                int scoren = PlayerPrefs.GetInt("ScoreNivo" + a.ToString());
+                int scoren = PlayerPrefs.GetInt("ScoreNivo" + nivo.ToString());
                 if (Exp > scoren)
                 {
-                    PlayerPrefs.SetInt("ScoreNivo" + a.ToString(), Exp);
+                    PlayerPrefs.SetInt("ScoreNivo" + nivo.ToString(), Exp);
                 }
             }
             else
             {
-                PlayerPrefs.SetInt("ScoreNivo" + a.ToString(), Exp);
+                PlayerPrefs.SetInt("ScoreNivo" + nivo.ToString(), Exp);
             }
             // The run total is read and then the level scores are cleared, so the high-score check
             // below uses the whole run.
@@ -357,7 +354,7 @@ public class UmreoSkripta : MonoBehaviour {
                     }
                     else
                     {
-                        if (a > 5)
+                        if (nivo > 5)
                         {
                             PrikaziTwFbRateReklame();
                         }
@@ -466,8 +463,8 @@ public class UmreoSkripta : MonoBehaviour {
 		Ray ray;
 
            ray = Camera.main.ScreenPointToRay (tach+new Vector3(0,0,4.71f));
-			bool bya = Physics.Raycast (ray, out hit, 70);
-			if (bya == true)
+			bool pogodak = Physics.Raycast (ray, out hit, 70);
+			if (pogodak == true)
 			{
 				
 					return hit.transform.name;

@@ -107,11 +107,11 @@ public class XMLParser : MonoBehaviour {
 	public void SrediArapski(){
 
 		for(int i=0;i<Tekstovi.Length;i++){
-			string stri=Tekstovi[i].text;
+			string tekst=Tekstovi[i].text;
 			if(i!=17){
 				Tekstovi[i].text=string.Empty;
-				for(int j=0;j<stri.Length;j++){
-					Tekstovi[i].text+=stri[stri.Length-j-1];
+				for(int j=0;j<tekst.Length;j++){
+					Tekstovi[i].text+=tekst[tekst.Length-j-1];
 				}}
 		}
 	}

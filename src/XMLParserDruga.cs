@@ -45,10 +45,10 @@ public class XMLParserDruga : MonoBehaviour {
 		
 		// Only Tekstovi 30 to 39 are reversed for Arabic, so Tekstovi needs at least 40 entries.
 		for(int i=30;i<40;i++){
-			string stri=Tekstovi[i].text;
+			string tekst=Tekstovi[i].text;
 			Tekstovi[i].text=string.Empty;
-			for(int j=0;j<stri.Length;j++){
-				Tekstovi[i].text+=stri[stri.Length-j-1];
+			for(int j=0;j<tekst.Length;j++){
+				Tekstovi[i].text+=tekst[tekst.Length-j-1];
 			}
 		}
 	}

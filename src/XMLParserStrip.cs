@@ -100,10 +100,10 @@ public class XMLParserStrip : MonoBehaviour {
 
 		// Unlike XMLParser, no index is skipped here; every label is reversed.
 		for(int i=0;i<Tekstovi.Length;i++){
-			string stri=Tekstovi[i].text;
+			string tekst=Tekstovi[i].text;
 		Tekstovi[i].text=string.Empty;
-				for(int j=0;j<stri.Length;j++){
-				Tekstovi[i].text+=stri[stri.Length-j-1];
+				for(int j=0;j<tekst.Length;j++){
+				Tekstovi[i].text+=tekst[tekst.Length-j-1];
 				}
 		}
 	}

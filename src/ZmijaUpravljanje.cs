@@ -206,8 +206,8 @@ dozvoljennastavak=true;
 /// Hits during the dying sequence still land in the else branch and bleed.
 /// </summary>
 public void Damage(Vector2 poruka){
-int poleteoretanspit= (int)poruka.x;
-Health = Health-poleteoretanspit;
+int steta= (int)poruka.x;
+Health = Health-steta;
 if(Health<=0&&nijeUmro==true){
 nijeUmro=false;
 StartCoroutine(Umirem());

@@ -212,8 +212,8 @@ public class ZombiUpravljanje : MonoBehaviour {
 	///////////////////	
 	public void Damage (Vector2 poruka) {
 		// Only the x component of the message is used, truncated to whole damage points.
-		int dmg = (int) poruka.x;
-		Health -= dmg;
+		int steta = (int) poruka.x;
+		Health -= steta;
 
 		// nijeUmro makes the death sequence start only once, even if hits keep arriving while it
 		// runs.
