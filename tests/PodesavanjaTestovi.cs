@@ -125,7 +125,7 @@ public class PodesavanjaTestovi : Osnova
 		Assert.Equal(0, Host.ErrorCount);
 	}
 
-	// Mend: Settings' list had "koreanski" and "vietnamski" where JeziciEkran has "italijanski" and "vijetnamski".
+	// Settings and JeziciEkran list the languages in the same order, so Italian and Vietnamese show their own flags.
 	[Fact]
 	public void PodesavanjaPokazujuZastavicuItalijanskogIVijetnamskog()
 	{
